@@ -1,0 +1,14 @@
+/*
+ * Stand-in for the LiveCharts WPF chart. No chart is drawn: the control keeps the series it is given.
+ */
+using System.Windows.Controls;
+
+namespace LiveCharts.Wpf
+{
+    public enum LegendLocation { None, Top, Bottom, Left, Right }
+
+    public class CartesianChart : UserControl
+    {
+        public LegendLocation LegendLocation { get; set; }
+    }
+}
