@@ -800,6 +800,22 @@ public partial class MainWindow : Window
 		imgConnection.Source = new BitmapImage(new Uri("Pictures/btn_Disconnected.png", UriKind.Relative));
 	}
 
+	/// <summary>
+	/// Texts the PMDG_B737 co-pilot steps keep for the transponder: the alternate read from the
+	/// MCDU and the squawk code to set. Both are empty until something sets them.
+	/// </summary>
+	public static class aircraftHelp
+	{
+		public static class Frequencies
+		{
+			public static string Squawk { get; set; } = string.Empty;
+			public static class Alternate
+			{
+				public static string Text { get; set; } = string.Empty;
+			}
+		}
+	}
+
 	#region FSUIPC Offsets
 
 	//FAST SimConnect MSFS Data
@@ -1097,7 +1113,7 @@ public partial class MainWindow : Window
 	private readonly BitmapImage _micPauseImage = new BitmapImage(new Uri("Pictures/btn_MicPause.png", UriKind.Relative));
 	private readonly BitmapImage _micOnImage = new BitmapImage(new Uri("Pictures/btn_MicOn.png", UriKind.Relative));
 	private readonly BitmapImage _isConnectedImage = new BitmapImage(new Uri("Pictures/btn_Connected.png", UriKind.Relative));
-	private readonly BitmapImage _isNotConnectedImage = new BitmapImage(new Uri("Pictures/btn_Disonnected.png", UriKind.Relative));
+	private readonly BitmapImage _isNotConnectedImage = new BitmapImage(new Uri("Pictures/btn_Disconnected.png", UriKind.Relative));
 	private void SetTopRowImages()
 	{
 		if (FSUIPCConnection.IsOpen)

@@ -293,6 +293,9 @@ namespace FSFO_MAKE_RUNWAY
 			_processedAirports = 0;
 
 			_tcsBuild = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+			// FinishBuild and AbortBuild stop the timers, so each build starts them again.
+			_nextAirportTimer?.Start();
+			_airportListWatchdog?.Start();
 
 			// sanity log in case the wrong managed DLL is being used at runtime
 			Log?.Invoke($"SimConnect managed assembly: { typeof(SimConnect).Assembly.FullName }");

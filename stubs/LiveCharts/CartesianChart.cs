@@ -10,5 +10,8 @@ namespace LiveCharts.Wpf
     public class CartesianChart : UserControl
     {
         public LegendLocation LegendLocation { get; set; }
+
+        /// <summary>The lines the chart holds.</summary>
+        public SeriesCollection Series { get; set; }
     }
 }

@@ -9,7 +9,7 @@ using static FSFO_V6.Classes.Controls_Actions.Aerosoft;
 using static FSFO_V6.Classes.Controls_Actions;
 using static FSFO_V6.Classes.Ground_Actions.GroundComms;
 using static FSFO_V6.Classes.CrewActions.ColdWeatherOps;
-using FSFO_V6.Classes.CrewActions;
+using static FSFO_V6.Classes.CrewActions;
 
 namespace FSFO_V6.Aircraft
 {
@@ -116,7 +116,7 @@ namespace FSFO_V6.Aircraft
         /// untouched. Some items ignore flowChk, such as the tests, WARNINGS and the trims, which
         /// act and pass on every call.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             switch (system)
             {
@@ -558,11 +558,11 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_AIRC_RECIRC_FAN", 1); break; }
+                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_AIRC_RECIRC_FAN", 0); break; }
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_AIRC_RECIRC_FAN") == 0) { CheckListAndFlows._isCheckListItemSet = true; }
                             break;
                         case "AUTO":
-                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_AIRC_RECIRC_FAN", 0); break; }
+                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_AIRC_RECIRC_FAN", 1); break; }
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_AIRC_RECIRC_FAN") > 0) { CheckListAndFlows._isCheckListItemSet = true; }
                             break;
                     }
@@ -1633,7 +1633,7 @@ namespace FSFO_V6.Aircraft
         {
             // Each record's first field is the item, the second a comma-separated list of values,
             // and the third the same Yes on every line.
-            var setOptionsString = ("Battery;Off,On;Yes" + "\n" + "External_Power;Off,On,Removed;Yes" + "\n" + "Ground_Power_Unit;Off,On,Removed;Yes" + "\n" + "A_P_U;Off,On,Set;Yes" + "\n" + "A_P_U_Generator;Off,On;Yes" + "\n" + "Generators;Off,Auto;Yes" + "\n" + "D_C_Service;Off,On;Yes" + "\n" + "Engine_Start_Switches;Off,On,Start_1,Start_2;Yes" + "\n" + "Isolation_Valve;Closed,Open;Yes" + "\n" + "Fuel_Flow;Manual,Auto;Yes" + "\n" + "Landing_Elevation;Checked,Set;Yes" + "\n" + "Fuel_Pumps;Off,On;Yes" + "\n" + "Hydraulic_Pumps;Off,On,Auto;Yes" + "\n" + "Hydraulic_Pump_3A;Off,On;Yes" + "\n" + "Bleed_Valves;Closed,Auto,Manual;Yes" + "\n" + "Seatbelt_Signs;Off,On,Auto;Yes" + "\n" + "Smoking_Signs;Off,On,Auto;Yes" + "\n" + "Packs;Off,On,Set;Yes" + "\n" + "Reirculation_Fans;Off,Auto;Yes" + "\n" + "Air_Temperature;Low,Med,High,Max;Yes" + "\n" + "Window_Heat;Off,Low,High;Yes" + "\n" + "Probe_Heat;Off,On;Yes" + "\n" + "Emergency_Exit;Arm,On,Off;Yes" + "\n" + "Engine_Anti_Ice;Off,On,Set;Yes" + "\n" + "Wing_Anti_Ice;Off,On,Set;Yes" + "\n" + "Gear;Up,Down;Yes" + "\n" + "Nose_Wheel_Steering;Off,Armed;Yes" + "\n" + "Wipers;Park,Int,Slow,Fast;Yes" + "\n" + "Warnings;Clear,Checked;Yes" + "\n" + "Flight_Directors;Off,On;Yes" + "\n" + "Altitude;Set,On,Off,Readback;Yes" + "\n" + "Heading;Set,On,Off,Readback;Yes" + "\n" + "Airspeed,Set,On,Off,Readback;Yes" + "\n" + "Transponder;Off,On;Yes" + "\n" + "Spoiler_Switch;Man,Auto,Disarm;Yes" + "\n" + "Thrust_Reversers;Off,Armed;Yes" + "\n" + "Yaw_Damper;Off,Armed;Yes" + "\n" + "Stab_Trim;Off,Armed;Yes" + "\n" + "Mach_Trim;Off,Armed;Yes" + "\n" + "Anti_Skid;Off,Armed;Yes" + "\n" + "Flaps;Up,Down,Set;Yes" + "\n" + "Thrust_Levers;Cutoff,Off,Idle,Climb,Toga,Max,Eng1_Start,Eng2_Start;Yes" + "\n" + "Speed_Brake;Off,Full;Yes" + "\n" + "Parking_Brake;Off,On;Yes" + "\n" + "Eicas_Page;PRI,STAT,ECS,HYD,ELEC,FUEL,FCTL,AICE,DOORS,CAS;Yes" + "\n" + "Weather_Radar;Off,Test,Map,Wx;Yes" + "\n" + "IRS_Selectors;Off,Nav,Att;Yes" + "\n" + "Dome_Lights;Off,On,Set;Yes" + "\n" + "Instrument_Brightness;Low,Med,High,Max;Yes" + "\n" + "Nav_Lights;Off,On;Yes" + "\n" + "Landing_Lights;Off,On;Yes" + "\n" + "Taxi_Lights;Off,On;Yes" + "\n" + "Wing_Lights;Off,On,Set;Yes" + "\n" + "Logo_Lights;Off,On,Set;Yes" + "\n" + "Strobe_Lights;Off,On;Yes" + "\n" + "Beacon_Lights;Off,On;Yes" + "\n" + "TCAS_Test;Test,Completed;Yes" + "\n" + "Fire_Test;Test,Completed;Yes" + "\n" + "Oxygen_Test;Test,Completed;Yes" + "\n" + "Lights_Test;Test,Completed;Yes" + "\n" + "Stall_Warning_Test;Test,Completed;Yes" + "\n" + "MLG_Overheat_Test;Test,Completed;Yes" + "\n" + "Anti_Skid_Test;Test,Completed;Yes" + "\n" + "F_M_C;Pos_Init,Load,Perf;Yes" + "\n" + "F_M_C_Page;FPLN,PROG,LEGS,PERF;Yes" + "\n" + "Chocks;Removed,Set;Yes" + "\n" + "EFIS_Range;10,20,40,80,160,320,640;Yes" + "\n" + "EFIS_Mode;HSI,NAV,MAP,PLN,TCAS,WX;Yes" + "\n" + "Radar;Off,On,Set;Yes" + "\n" + "H_G_S;DEP,APR,Set;Yes");
+            var setOptionsString = ("Battery;Off,On;Yes" + "\n" + "External_Power;Off,On,Removed;Yes" + "\n" + "Ground_Power_Unit;Off,On,Removed;Yes" + "\n" + "A_P_U;Off,On,Set;Yes" + "\n" + "A_P_U_Generator;Off,On;Yes" + "\n" + "Generators;Off,Auto;Yes" + "\n" + "D_C_Service;Off,On;Yes" + "\n" + "Engine_Start_Switches;Off,On,Start_1,Start_2;Yes" + "\n" + "Isolation_Valve;Closed,Open;Yes" + "\n" + "Fuel_Flow;Manual,Auto;Yes" + "\n" + "Landing_Elevation;Checked,Set;Yes" + "\n" + "Fuel_Pumps;Off,On;Yes" + "\n" + "Hydraulic_Pumps;Off,On,Auto;Yes" + "\n" + "Hydraulic_Pump_3A;Off,On;Yes" + "\n" + "Bleed_Valves;Closed,Auto,Manual;Yes" + "\n" + "Seatbelt_Signs;Off,On,Auto;Yes" + "\n" + "Smoking_Signs;Off,On,Auto;Yes" + "\n" + "Packs;Off,On,Set;Yes" + "\n" + "Reirculation_Fans;Off,Auto;Yes" + "\n" + "Air_Temperature;Low,Med,High,Max;Yes" + "\n" + "Window_Heat;Off,Low,High;Yes" + "\n" + "Probe_Heat;Off,On;Yes" + "\n" + "Emergency_Exit;Arm,On,Off;Yes" + "\n" + "Engine_Anti_Ice;Off,On,Set;Yes" + "\n" + "Wing_Anti_Ice;Off,On,Set;Yes" + "\n" + "Gear;Up,Down;Yes" + "\n" + "Nose_Wheel_Steering;Off,Armed;Yes" + "\n" + "Wipers;Park,Int,Slow,Fast;Yes" + "\n" + "Warnings;Clear,Checked;Yes" + "\n" + "Flight_Directors;Off,On;Yes" + "\n" + "Altitude;Set,On,Off,Readback;Yes" + "\n" + "Heading;Set,On,Off,Readback;Yes" + "\n" + "Airspeed;Set,On,Off,Readback;Yes" + "\n" + "Transponder;Off,On;Yes" + "\n" + "Spoiler_Switch;Man,Auto,Disarm;Yes" + "\n" + "Thrust_Reversers;Off,Armed;Yes" + "\n" + "Yaw_Damper;Off,Armed;Yes" + "\n" + "Stab_Trim;Off,Armed;Yes" + "\n" + "Mach_Trim;Off,Armed;Yes" + "\n" + "Anti_Skid;Off,Armed;Yes" + "\n" + "Flaps;Up,Down,Set;Yes" + "\n" + "Thrust_Levers;Cutoff,Off,Idle,Climb,Toga,Max,Eng1_Start,Eng2_Start;Yes" + "\n" + "Speed_Brake;Off,Full;Yes" + "\n" + "Parking_Brake;Off,On;Yes" + "\n" + "Eicas_Page;PRI,STAT,ECS,HYD,ELEC,FUEL,FCTL,AICE,DOORS,CAS;Yes" + "\n" + "Weather_Radar;Off,Test,Map,Wx;Yes" + "\n" + "IRS_Selectors;Off,Nav,Att;Yes" + "\n" + "Dome_Lights;Off,On,Set;Yes" + "\n" + "Instrument_Brightness;Low,Med,High,Max;Yes" + "\n" + "Nav_Lights;Off,On;Yes" + "\n" + "Landing_Lights;Off,On;Yes" + "\n" + "Taxi_Lights;Off,On;Yes" + "\n" + "Wing_Lights;Off,On,Set;Yes" + "\n" + "Logo_Lights;Off,On,Set;Yes" + "\n" + "Strobe_Lights;Off,On;Yes" + "\n" + "Beacon_Lights;Off,On;Yes" + "\n" + "TCAS_Test;Test,Completed;Yes" + "\n" + "Fire_Test;Test,Completed;Yes" + "\n" + "Oxygen_Test;Test,Completed;Yes" + "\n" + "Lights_Test;Test,Completed;Yes" + "\n" + "Stall_Warning_Test;Test,Completed;Yes" + "\n" + "MLG_Overheat_Test;Test,Completed;Yes" + "\n" + "Anti_Skid_Test;Test,Completed;Yes" + "\n" + "F_M_C;Pos_Init,Load,Perf;Yes" + "\n" + "F_M_C_Page;FPLN,PROG,LEGS,PERF;Yes" + "\n" + "Chocks;Removed,Set;Yes" + "\n" + "EFIS_Range;10,20,40,80,160,320,640;Yes" + "\n" + "EFIS_Mode;HSI,NAV,MAP,PLN,TCAS,WX;Yes" + "\n" + "Radar;Off,On,Set;Yes" + "\n" + "H_G_S;DEP,APR,Set;Yes");
             return setOptionsString;
         }
 

@@ -22,6 +22,16 @@ namespace FSFO_V6.Aircraft
     internal class FBW_A320
     {
         /// <summary>
+        /// The third argument of FsuipcMgt.SetLvar, named by the kind of write: the pause that
+        /// follows a write that changed the variable. The same writes in FBW_A380 pass these
+        /// numbers.
+        /// </summary>
+        private static class Write
+        {
+            public const int LVARONLY = 0, FSUIPC = 1, ChangeMonitor = 2, Momentary = 5;
+        }
+
+        /// <summary>
         /// Blocks the calling thread for up to waitTime seconds, polling once a second, and is the
         /// only wait used by the items in this class. msg goes to the alerts box in orange, the
         /// countdown repeats it each second, and a green "Completed" line closes it however the
@@ -191,7 +201,7 @@ namespace FSFO_V6.Aircraft
         /// to false, so it must already be false before a check for a failed check to be seen. Some
         /// items set it for any flowChk, and the READBACK values run whatever flowChk is.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             // Most cases share one shape: "if flowChk is 2 and the state matches, set the flag;
             // else if flowChk is 1, act". With flowChk 2 and a non-matching state both tests fail,

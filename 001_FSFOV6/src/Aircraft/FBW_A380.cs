@@ -148,7 +148,7 @@ namespace FSFO_V6.Aircraft
         /// flowChk other than 2. Blocking waits and awaited delays both happen inline, so the
         /// returned Task finishes only after the item's whole sequence.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             // Each outer case handles one item, and its inner switch on value picks the target
             // state. An unlisted value for a listed item falls out of the inner switch without
@@ -2603,7 +2603,7 @@ namespace FSFO_V6.Aircraft
             "Anti_Skid;Off,On;Yes\n" +
             "Baro_Selector;IN,HPA;Yes\n" +
             "EFIS_Mode;ILS,VOR,NAV,ARC,PLN;Yes\n" +
-            "EFIS_Range;ZOOM,10,20,40,80,160,320,640\n" +
+            "EFIS_Range;ZOOM,10,20,40,80,160,320,640;Yes\n" +
             "Nav_Lights;Off,Nav;Yes\n" +
             "Nose_Lights;Off,Taxi,To;Yes\n" +
             "Strobe_Lights;Off,Auto,On;Yes\n" +

@@ -25,7 +25,7 @@ namespace FSFO_V6.Aircraft
         //|***************************************************************|
         //|*******Function To Set Various Flow & Checklist Actions*********|
         //|***************************************************************|
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             #region External Power Off, On
 

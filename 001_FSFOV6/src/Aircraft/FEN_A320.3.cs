@@ -10,10 +10,8 @@ using System;
 using System.CodeDom;
 using System.Media;
 using System.Runtime.Remoting.Messaging;
-using CefSharp.DevTools.IO;
 using CefSharp.Wpf;
 using FSFO_V6.Classes;
-using Input = FSFO_V6.Classes.Input;
 using MessageBox = System.Windows.MessageBox;
 
 namespace FSFO_V6.Aircraft
@@ -22,7 +20,7 @@ namespace FSFO_V6.Aircraft
     /// Holds only static members and keeps no state between calls, so the two methods can be called
     /// in any order.
     /// </summary>
-    class FEN_A320
+    partial class FEN_A320
     {
         /// <summary>
         /// Each line reads Control;State1,State2,...;Yes: the control name, its allowed states in

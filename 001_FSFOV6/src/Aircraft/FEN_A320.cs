@@ -22,7 +22,7 @@ internal partial class FEN_A320
 /// Blocks the calling thread for up to waitTime seconds. An unlisted system code matches nothing,
 /// so only the timeout, bypass or kill flag can end the wait.
 /// </summary>
-private static void WaitForAction(int waitTime, string msg, int system)
+private static void WaitForAction(int waitTime, string msg, int system = 0)
 {
     // Message the user in the alerts box
     Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + msg, Brushes.Orange);

@@ -11,7 +11,7 @@
  * the answers.
  */
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.CrewActions;
+using static FSFO_V6.Classes.CrewActions;
 using FSUIPC;
 using System;
 using System.Threading.Tasks;
@@ -162,7 +162,7 @@ namespace FSFO_V6.Aircraft
         /// change nothing, and so does any other flowChk in most items. The exceptions, noted
         /// below, act or raise the flag on every pass.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
 
             // A system name with no case here falls out of the switch, and the method returns
@@ -2345,7 +2345,7 @@ namespace FSFO_V6.Aircraft
                         case "READBACK":
 
                             // Playback
-                            _ = await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_ALT").ToString("F0"), true);
+                            await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_ALT").ToString("F0"), true);
                             // readback1 is a single shared field in CheckListAndFlows. Every
                             // READBACK case overwrites it, so it holds only the most recent knob
                             // value read back.
@@ -2392,7 +2392,7 @@ namespace FSFO_V6.Aircraft
                         case "READBACK":
 
                             // Playback
-                            _ = await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_HDG").ToString("F0"), true);
+                            await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_HDG").ToString("F0"), true);
                             Classes.CheckListAndFlows.readback1 = (int)FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_HDG");
 
                             break;
@@ -2437,7 +2437,7 @@ namespace FSFO_V6.Aircraft
                         case "READBACK":
 
                             // Playback
-                            _ = await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_SPD").ToString("F0"), true);
+                            await Classes.SoundPlayer.PlayBackChar(FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_SPD").ToString("F0"), true);
                             Classes.CheckListAndFlows.readback1 = (int)FSUIPCConnection.ReadLVar("FSS_EXX_FGC_ROT_VAL_SPD");
 
                             break;

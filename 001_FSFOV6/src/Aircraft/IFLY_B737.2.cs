@@ -1,16 +1,15 @@
 /*
  * Turns a cockpit system name and a wanted position into FSUIPC reads and writes of the add-on's
- * local variables (Lvars) and simulator controls. SendACARSCommand is the single entry point, and
- * the shared CheckListAndFlows.flowChk value picks its mode. With 2 it only reads a control and
- * sets CheckListAndFlows._isCheckListItemSet when the control already matches. With 1 it sends
- * trigger codes to move the control, usually after reading the position Lvar so that nothing is
+ * local variables (Lvars) and simulator controls. SendACARSCommand, which FlowAndChecklistActions
+ * calls for every item, is the single entry point, and its flowChk argument picks its mode. With 2
+ * it only reads a control and sets CheckListAndFlows._isCheckListItemSet when the control already
+ * matches. With 1 it sends trigger codes to move the control, usually after reading the position Lvar so that nothing is
  * sent for a control already in place. Longer jobs, such as power-up, APU start and FMC
  * programming, chain spoken requests, delays and WaitForAction prompts, and use flight-plan data,
  * user settings and MainWindow state values. Because the method awaits its own delays and sounds,
  * a caller that awaits it gets control back only when the whole sequence has run.
  */
 using FSFO_V6.Classes;
-using LiveCharts.Wpf.Charts.Base;
 using MySql.Data.MySqlClient;
 using System;
 using System.Threading.Tasks;
@@ -52,7 +51,7 @@ namespace FSFO_V6.Aircraft
  *
  * @return  void
  */
-        public async static Task SendACARSCommand(string system, string value)
+        public async static Task SendACARSCommand(string system, string value, int flowChk)
         {
             // Dispatches first on the system name, then on the wanted value. In checklist mode
             // (flowChk 2) a case sets _isCheckListItemSet to true only when the Lvars read the
@@ -78,14 +77,14 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             // The checklist passes only when VC_Battery_SW_VAL reads exactly 0.
                             // Any other reading leaves the flag untouched.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // When the cover Lvar reads 0, code 60 is first sent with
                                 // parameter 0, followed by a 500 ms pause. The pause lets that
                                 // step settle before the switch is read and pressed.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_Cover_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_Cover_VAL") == 0)
                                 {
                                     Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 60, 0);
                                     await Task.Delay(500);
@@ -93,20 +92,20 @@ namespace FSFO_V6.Aircraft
                                 // The switch is pressed only if it still reads above 0 after the
                                 // cover step. A reading of 0 means it is already off, and nothing
                                 // more is sent.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 60, 1);
                             }
                             break;
                         // Mirrors OFF: the checklist passes on any switch reading above 0, not
                         // just one particular detent.
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Same cover step as OFF: code 60 with parameter 0 and a 500 ms
                                 // wait whenever the cover Lvar reads 0.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_Cover_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_Cover_VAL") == 0)
                                 {
                                     Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 60, 0);
                                     await Task.Delay(500);
@@ -114,7 +113,7 @@ namespace FSFO_V6.Aircraft
 
                                 // The press is sent only from a reading of 0, the opposite test to
                                 // OFF. A switch already on is left alone.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Battery_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Battery_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 60, 1);
                             }
                             break;
@@ -138,10 +137,10 @@ namespace FSFO_V6.Aircraft
                             // The checklist passes when the available light reads 0. The flow acts
                             // only while the light reads above 0, and it does not switch anything
                             // itself: it asks aloud and shows a prompt.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                            if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") > 0)
+                            if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") > 0)
                             {
                                 // PlaySoundHelper is awaited, so the prompt below is raised only
                                 // after the task it returns has completed.
@@ -154,30 +153,30 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             // OFF and ON both judge by iFly737MAX_Sound_ACPower_VAL. A reading of
                             // 0 passes OFF, and any reading above 0 passes ON.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_ACPower_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_ACPower_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_ACPower_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_ACPower_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 17, 1);
                             break;
                         case "ON":
                             // ON in a flow runs three checks in a row. Each one rereads its Lvar,
                             // so when an earlier step changes the state, the next step sees the
                             // new value.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_ACPower_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_ACPower_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Step one: when no ground power is available (light reading 0),
                                 // the first officer asks for the unit and shows a 180-count prompt
                                 // with action 1.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") == 0)
                                 {
                                     await Classes.SoundPlayer.PlaySoundHelper("FO\\Connect_G_P_U.wav", 0, "Can you ask the ground crew to connect the G P U");
                                     WaitForAction(180, "PLEASE CONNECT GPU VIA EFB > SYSTEM PAGE", 1);
                                 }
                                 // Step two: with the available light above 0, code 18 is sent with
                                 // parameter 0, followed by a ten-count power-up prompt.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") > 0)
                                 {
                                     Classes.FsuipcMgt.SetLvar("VC_Electrical_trigger_VAL", 18, 0);                                                                // Turn On
                                     WaitForAction(10, "secs for power up");
@@ -187,7 +186,7 @@ namespace FSFO_V6.Aircraft
                                 // for the APU or GPU. For example, if the light stays at 0 after
                                 // the first prompt, step two is skipped and this step follows
                                 // straight away.
-                                if (Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_ACPower_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_ACPower_VAL") == 0)
                                 {
                                     await Classes.SoundPlayer.PlaySoundHelper("FO\\G_P_U_Connection_Failed.wav", 0, "the G P U won't connect; can you start the A P U");
                                     WaitForAction(360, "PLEASE START APU OR GPU", 2);
@@ -209,9 +208,9 @@ namespace FSFO_V6.Aircraft
                     {
                         case "OFF":
                             // The checklist reading must be strictly below 50.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_APU_N1_VAL") < 50)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") < 50)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_APU_N1_VAL") > 50)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") > 50)
                             {
                                 // The flow acts only above 50. It sends code 7 twice with 250 ms
                                 // between the sends.
@@ -226,9 +225,9 @@ namespace FSFO_V6.Aircraft
                             // This is a plain if rather than else-if. Since flowChk holds one
                             // value at a time, the flow block below still cannot run in the same
                             // call as this check.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_APU_N1_VAL") > 50)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") > 50)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            if (CheckListAndFlows.flowChk == 1)
+                            if (flowChk == 1)
                             {
                                 // When either engine combustion flag reads above 0, the APU is
                                 // only started. No spool wait, generator switching or prompt
@@ -237,7 +236,7 @@ namespace FSFO_V6.Aircraft
                                 {
                                     // The start is skipped when N1 is already 50 or more, so an
                                     // APU that is running gets no more presses.
-                                    if (Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_APU_N1_VAL") < 50)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") < 50)
                                     {
                                         // Code 8 is sent four times, 50 ms apart. The branch with
                                         // the engines stopped uses the same burst.
@@ -248,7 +247,7 @@ namespace FSFO_V6.Aircraft
                                         }
                                     }
                                 }
-                                else if (Classes.FsuipcMgt.ReadLvar("iFly737MAX_Sound_APU_N1_VAL") < 50)
+                                else if (FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") < 50)
                                 {
                                     for (int num3 = 0; num3 < 4; ++num3)
                                     {
@@ -262,7 +261,7 @@ namespace FSFO_V6.Aircraft
                                     // A generator off-bus light reading above 2 counts as ready.
                                     // Codes 26 and 28 are then sent, the same pair that
                                     // A_P_U_GENERATOR ON uses.
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_APU_GEN_OFF_BUS_LIGHT_VAL") > 2)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_APU_GEN_OFF_BUS_LIGHT_VAL") > 2)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 26, 1);
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 28, 1);
@@ -288,10 +287,10 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 // Codes 25 and 27 switch the APU generator off. ON uses 26 and 28
                                 // instead. The codes are sent without reading any switch first.
@@ -300,10 +299,10 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_ELECTRICAL_LIGHT_APU_GEN_OFF_BUS_LIGHT_VAL") > 2)
+                                if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_APU_GEN_OFF_BUS_LIGHT_VAL") > 2)
                             {
                                 // The ON codes are sent only when the off-bus light reads above 2,
                                 // the same readiness test the APU ON flow applies.
@@ -324,9 +323,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_Generator_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_Generator_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_Generator_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_Generator_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Codes 21 and 23 turn the generators off, and 22 and 24 turn them
                                 // on. The codes go out without first reading the generator
@@ -336,9 +335,9 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_Generator_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_Generator_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_Generator_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_Generator_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 22, 1);
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 24, 1);
@@ -358,15 +357,15 @@ namespace FSFO_V6.Aircraft
                     {
                         case "OFF":
                             // A reading of 0 passes OFF, and any reading above 0 passes ON.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_CAB_UTIL_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_CAB_UTIL_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 9, 1);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_CAB_UTIL_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_CAB_UTIL_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 10, 1);
                             break;
                     }
@@ -382,15 +381,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IFE_PASS_SEAT_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IFE_PASS_SEAT_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 29, 1);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IFE_PASS_SEAT_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IFE_PASS_SEAT_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Electrical_trigger_VAL", 30, 1);
                             break;
                     }
@@ -407,15 +406,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Yaw_Damper_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Yaw_Damper_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Yaw_Damper_SW_VAL", "VC_Flight_Control_trigger_VAL", 14, 0);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Yaw_Damper_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Yaw_Damper_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Yaw_Damper_SW_VAL", "VC_Flight_Control_trigger_VAL", 14, 10);
                             break;
                     }
@@ -432,9 +431,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IRS_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_IRS_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // IRS 1 is turned with code 36 and IRS 2 with code 38. Both calls
                                 // receive the same target, so the two selectors end at one
@@ -446,27 +445,27 @@ namespace FSFO_V6.Aircraft
                         case "ALIGN":
                             // ALIGN needs both switches at exactly 10. A switch at 20 fails this
                             // check even though it is above 0.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IRS_1_SW_VAL") == 10 && Classes.FsuipcMgt.ReadLvar("VC_IRS_2_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") == 10 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_1_SW_VAL", "VC_Navigation_trigger_VAL", 36, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_2_SW_VAL", "VC_Navigation_trigger_VAL", 38, 10);
                             }
                             break;
                         case "NAV":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IRS_1_SW_VAL") == 20 && Classes.FsuipcMgt.ReadLvar("VC_IRS_2_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") == 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_1_SW_VAL", "VC_Navigation_trigger_VAL", 36, 20);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_2_SW_VAL", "VC_Navigation_trigger_VAL", 38, 20);
                             }
                             break;
                         case "ATT":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IRS_1_SW_VAL") == 30 && Classes.FsuipcMgt.ReadLvar("VC_IRS_2_SW_VAL") == 30)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") == 30 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") == 30)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_1_SW_VAL", "VC_Navigation_trigger_VAL", 36, 30);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_IRS_2_SW_VAL", "VC_Navigation_trigger_VAL", 38, 30);
@@ -486,33 +485,33 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                             {
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_FWD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_L_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_R_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_FWD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_AFT_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") == 0)
                                     CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Each pump is stopped only if it reads above 0, so a pump already
                                 // off gets no code.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_AFT_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_AFT_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 7, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_APU_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_FWD_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_APU_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") == 0)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 8, 1);
                                 }
-                                else if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_FWD_SW_VAL") > 0)
+                                else if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 9, 1);
                                 // The centre pumps get their stop codes 3 and 5 whenever they read
                                 // above 0, whatever the tank quantity. Only ON looks at the centre
                                 // fuel.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_L_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 3, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_R_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 5, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_FWD_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 11, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_AFT_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 13, 1);
                             }
                             break;
@@ -520,12 +519,12 @@ namespace FSFO_V6.Aircraft
                             // The ON check reads only the four wing pumps. It therefore passes
                             // whether the centre pumps are on or off, just as the flow sets them
                             // according to the centre fuel.
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                             {
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_AFT_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_FWD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_FWD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_AFT_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_AFT_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") > 0)
                                     CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // PayloadServices is refreshed right before the tank is read, so
                                 // the centre tank weight comes from this call rather than from an
@@ -538,9 +537,9 @@ namespace FSFO_V6.Aircraft
 
                                 // Each wing pump is started only if it reads 0, so a repeated flow
                                 // sends nothing to pumps already running.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_AFT_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_AFT_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 6, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_L_FWD_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 8, 1);
                                 //if fuel level is > 1000 lbs then select Fuel and balance selectors
                                 if (centreTank > 1000)
@@ -548,9 +547,9 @@ namespace FSFO_V6.Aircraft
                                     // Above 1000 lbs, each centre pump still at 0 gets its start
                                     // code, 2 or 4. For example, 2500 lbs with both centre pumps
                                     // off starts both.
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_L_SW_VAL") == 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") == 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 2, 1);
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_R_SW_VAL") == 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") == 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 4, 1);
                                 }
                                 else //if less then turn the centre pumps off if they are on
@@ -558,16 +557,16 @@ namespace FSFO_V6.Aircraft
                                     // At 1000 lbs or less, each running centre pump gets its stop
                                     // code. For example, 800 lbs with both running stops both, and
                                     // exactly 1000 lbs also lands in this branch.
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_L_SW_VAL") > 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") > 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 3, 1);
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_CENTER_R_SW_VAL") > 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") > 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 5, 1);
                                 }
                                 // The right pumps follow the same rule as the left: each gets its
                                 // even start code only from a reading of 0.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_FWD_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 10, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fuel_R_AFT_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 12, 1);
                             }
                             break;
@@ -586,20 +585,20 @@ namespace FSFO_V6.Aircraft
                         case "NORM":
                             // NORM needs both supplies at 0. ALTN accepts any reading above 0 on
                             // each.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Equipment_Cooling_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Equipment_Cooling_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Equipment_Cooling_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Equipment_Cooling_2_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Equipment_Cooling_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 2, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Equipment_Cooling_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 4, 0);
                             }
                             break;
                         case "ALTN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Equipment_Cooling_1_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Equipment_Cooling_2_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Equipment_Cooling_1_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Equipment_Cooling_2_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Equipment_Cooling_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 2, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Equipment_Cooling_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 4, 10);
@@ -618,12 +617,12 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Light Cover Switch Open Ensure Its Closed
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_Cover_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_Cover_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 13, 1);
 
                                 // Code 13 is sent twice with parameter 0, 250 ms apart, whatever
@@ -638,18 +637,18 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ARM":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Light Cover Switch Open Ensure Its Closed
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_Cover_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_Cover_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 13, 1);
 
                                 // From OFF (0) code 12 is sent once, and from ON (20) code 13 is
                                 // sent once, each with parameter 1. Any other reading, including
                                 // 10, sends nothing.
-                                switch (Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_VAL"))
+                                switch (FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_VAL"))
                                 {
                                     case 0: // Current position is OFF
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 12, 1);
@@ -661,12 +660,12 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Light Cover Switch Open Ensure Its Closed
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Emergency_Light_SW_Cover_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Emergency_Light_SW_Cover_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 13, 1);
 
                                 // ON mirrors OFF: code 12 with parameter 0, sent twice 250 ms
@@ -693,13 +692,13 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Unlike the emergency exit switch, the two presses are skipped
                                 // entirely when the switch already reads 0.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") != 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") != 0)
                                 {
                                     for (int num6 = 0; num6 < 2; ++num6)
                                     {
@@ -712,14 +711,14 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             // The flow branch is reached only when the switch is away from 10, so
                             // AUTO sends nothing for a switch already there.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") != 10)
+                                if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") != 10)
                             {
                                 // A reading of 20 sends code 17 with parameter 1 once, and a
                                 // reading of 0 sends code 16. Any other reading sends nothing.
-                                switch (Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL"))
+                                switch (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL"))
                                 {
                                     case 0: // Current position is OFF
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 16, 1);
@@ -731,9 +730,9 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Fasten_Belts_SW_VAL") != 20)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") != 20)
                             {
                                 // Two sends of code 16 with parameter 0, 250 ms apart, are made
                                 // only when the switch is not already at 20.
@@ -758,40 +757,40 @@ namespace FSFO_V6.Aircraft
                     {
                         case "PARK":
                             // All four checks need both wipers at the exact same position.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_L_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_R_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_R_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_L_SW_VAL", "VC_Anti_Ice_trigger_VAL", 1, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_R_SW_VAL", "VC_Anti_Ice_trigger_VAL", 3, 0);
                             }
                             break;
                         case "INT":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_L_SW_VAL") == 10 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_R_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_L_SW_VAL") == 10 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_R_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_L_SW_VAL", "VC_Anti_Ice_trigger_VAL", 1, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_R_SW_VAL", "VC_Anti_Ice_trigger_VAL", 3, 10);
                             }
                             break;
                         case "LOW":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_L_SW_VAL") == 20 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_R_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_L_SW_VAL") == 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_R_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_L_SW_VAL", "VC_Anti_Ice_trigger_VAL", 1, 20);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_R_SW_VAL", "VC_Anti_Ice_trigger_VAL", 3, 20);
                             }
                             break;
                         case "HIGH":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_L_SW_VAL") == 30 && Classes.FsuipcMgt.ReadLvar("VC_Wiper_R_SW_VAL") == 30)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_L_SW_VAL") == 30 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wiper_R_SW_VAL") == 30)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_L_SW_VAL", "VC_Anti_Ice_trigger_VAL", 1, 30);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wiper_R_SW_VAL", "VC_Anti_Ice_trigger_VAL", 3, 30);
@@ -810,11 +809,11 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "IGN_L":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 0)
                             {
                                 // Two sends of code 1 with parameter 0, 250 ms apart. IGN_R does
                                 // the same with code 2.
@@ -826,27 +825,27 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "BOTH":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 10)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 10)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 10)
                             {
                                 // BOTH is the middle position. From 0, code 2 is sent once; from
                                 // 20, code 1 is sent once, each with parameter 1. The two readings
                                 // are taken one after the other.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 2, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 1, 1);
                             }
                             break;
                         case "IGN_R":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 20)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 20)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
                             {
                                 for (int num9 = 0; num9 < 2; ++num9)
                                 {
@@ -857,18 +856,18 @@ namespace FSFO_V6.Aircraft
                             break;
                         // In checklist mode, SET passes without reading the selector.
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // A random number picks the position the flow sets. A result of 1
                                 // runs the IGN_L steps, 2 the BOTH steps and 3 the IGN_R steps,
                                 // each skipped when the selector is already there. Any other
                                 // result moves nothing.
                                 int num10 = Utility.RandomNbrGenerated(1, 4);
-                                if (num10 == 1 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 0)
+                                if (num10 == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 0)
                                 {
                                     for (int num11 = 0; num11 < 2; ++num11)
                                     {
@@ -876,14 +875,14 @@ namespace FSFO_V6.Aircraft
                                         await Task.Delay(250);
                                     }
                                 }
-                                else if (num10 == 2 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 10)
+                                else if (num10 == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 10)
                                 {
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 2, 1);
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") == 20)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 20)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 1, 1);
                                 }
-                                else if (num10 == 3 && Classes.FsuipcMgt.ReadLvar("VC_Ignition_Select_SW_VAL") != 20)
+                                else if (num10 == 3 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
                                 {
                                     for (int num12 = 0; num12 < 2; ++num12)
                                     {
@@ -907,11 +906,11 @@ namespace FSFO_V6.Aircraft
                     {
                         case "GRD":
                             // Both switches must read the same position for the checklist to pass.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 4, 0);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 6, 0);
@@ -919,11 +918,11 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_SW_VAL") == 10 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_SW_VAL") == 10 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 4, 10);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 6, 10);
@@ -931,11 +930,11 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "CONT":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_SW_VAL") == 20 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_SW_VAL") == 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 4, 20);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 6, 20);
@@ -943,11 +942,11 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "FLT":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_SW_VAL") == 30 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_SW_VAL") == 30)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_SW_VAL") == 30 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_SW_VAL") == 30)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 4, 30);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Start_SW_VAL", "VC_Engine_APU_trigger_VAL", 6, 30);
@@ -985,11 +984,11 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             // OFF needs all four switches at 0. ON needs all four above 0, so a
                             // single switch left out fails the item.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_2_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_3_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_4_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_2_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_3_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_4_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Window_Heat_1_SW_VAL", "VC_Anti_Ice_trigger_VAL", 8, 0);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Window_Heat_2_SW_VAL", "VC_Anti_Ice_trigger_VAL", 10, 0);
@@ -999,11 +998,11 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_1_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_2_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_3_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Window_Heat_4_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_1_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_2_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_3_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Window_Heat_4_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Window_Heat_1_SW_VAL", "VC_Anti_Ice_trigger_VAL", 8, 10);
                                     Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Window_Heat_2_SW_VAL", "VC_Anti_Ice_trigger_VAL", 10, 10);
@@ -1025,20 +1024,20 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Probe_Heat_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Probe_Heat_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Probe_Heat_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Probe_Heat_2_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Probe_Heat_1_SW_VAL", "VC_Anti_Ice_trigger_VAL", 16, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Probe_Heat_2_SW_VAL", "VC_Anti_Ice_trigger_VAL", 18, 0);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Probe_Heat_1_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Probe_Heat_2_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Probe_Heat_1_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Probe_Heat_2_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Probe_Heat_1_SW_VAL", "VC_Anti_Ice_trigger_VAL", 16, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Probe_Heat_2_SW_VAL", "VC_Anti_Ice_trigger_VAL", 18, 10);
@@ -1057,10 +1056,10 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "A_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_2_HYD_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 // ToggleSwitch receives the position Lvar, the wanted value (0 or
                                 // 10), the trigger Lvar, a trigger code and a last argument of 500
@@ -1070,30 +1069,30 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "B_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_1_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_HYD_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_1_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 6, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 3, 1000);
                             }
                             break;
                         case "A_ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_2_HYD_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 1, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 7, 500);
                             }
                             break;
                         case "B_ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_1_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_HYD_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 6, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_2_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 3, 1000);
@@ -1102,13 +1101,13 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             // The checklist needs all four switches at 0. The flow then sends ENG
                             // 1, ELEC 2, ELEC 1 and ENG 2 in that order.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_2_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_1_HYD_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 2, 500);
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 8, 500);
@@ -1120,13 +1119,13 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             // The checklist needs all four switches above 0. The flow uses the
                             // same order as OFF, with target 10.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_2_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_1_HYD_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") > 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 1, 500);
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 7, 500);
@@ -1136,13 +1135,13 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ELEC_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_1_HYD_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_ELEC_2_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_1_HYD_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_ENG_2_HYD_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") > 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
                             else
                             {
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 {
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 1, 500);
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 8, 500);
@@ -1164,30 +1163,30 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Pack_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_2_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 25, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 27, 0);
                             }
                             break;
                         case "AUTO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_1_SW_VAL") == 10 && Classes.FsuipcMgt.ReadLvar("VC_Pack_2_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_1_SW_VAL") == 10 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_2_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 25, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 27, 10);
                             }
                             break;
                         case "HIGH":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_1_SW_VAL") == 20 && Classes.FsuipcMgt.ReadLvar("VC_Pack_2_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_1_SW_VAL") == 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_2_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 25, 20);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 27, 20);
@@ -1196,11 +1195,11 @@ namespace FSFO_V6.Aircraft
                         case "SET":
                             // In checklist mode SET passes at once. In flow mode the departure
                             // pack setting from the flight plan decides.
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // A Perf_DepPacks text that begins with "NO" sets both packs to 0
                                 // (OFF); "ON" or any other text sets them to 10 (AUTO). StartsWith
@@ -1221,27 +1220,27 @@ namespace FSFO_V6.Aircraft
                         // The single-side items act on one pack only. The L_ and R_ ON checks
                         // accept any reading above 0, including HIGH.
                         case "L_ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_1_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_1_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 25, 10);
                             break;
                         case "R_ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_2_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_2_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 27, 10);
                             break;
                         case "L_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_1_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_1_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_1_SW_VAL", "VC_Air_Systems_trigger_VAL", 25, 0);
                             break;
                         case "R_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pack_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pack_2_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Pack_2_SW_VAL", "VC_Air_Systems_trigger_VAL", 27, 0);
                             break;
                     }
@@ -1257,9 +1256,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_RecircFan_L_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_RecircFan_R_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_RecircFan_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_RecircFan_R_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_RecircFan_L_SW_VAL", "VC_Air_Systems_trigger_VAL", 19, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_RecircFan_R_SW_VAL", "VC_Air_Systems_trigger_VAL", 21, 0);
@@ -1267,9 +1266,9 @@ namespace FSFO_V6.Aircraft
                             break;
                         case "AUTO":
                             // AUTO passes as soon as both fans read above 0.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_RecircFan_L_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_RecircFan_R_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_RecircFan_L_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_RecircFan_R_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_RecircFan_L_SW_VAL", "VC_Air_Systems_trigger_VAL", 19, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_RecircFan_R_SW_VAL", "VC_Air_Systems_trigger_VAL", 21, 10);
@@ -1288,11 +1287,11 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") != 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") != 0)
                             {
                                 // Two sends of code 28 with parameter 0, 250 ms apart, made only
                                 // when the switch is away from 0.
@@ -1304,26 +1303,26 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "AUTO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") == 10)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") != 10)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") != 10)
                             {
                                 // AUTO is the middle position: from 0 code 29 is sent once, and
                                 // from 20 code 28 is sent once, each with parameter 1.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Air_Systems_trigger_VAL", 29, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Air_Systems_trigger_VAL", 28, 1);
                             }
                             break;
                         case "OPEN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") == 20)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Isolation_Valve_SW_VAL") != 20)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") != 20)
                             {
                                 for (int num14 = 0; num14 < 2; ++num14)
                                 {
@@ -1345,18 +1344,18 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Bleed_Air_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Bleed_Air_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Bleed_Air_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Bleed_Air_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 33, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 35, 0);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Bleed_Air_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Bleed_Air_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Bleed_Air_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Bleed_Air_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 33, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 35, 10);
@@ -1374,17 +1373,17 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_APU_Bleed_Air_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_APU_Bleed_Air_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_APU_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 37, 0);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_APU_Bleed_Air_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_APU_Bleed_Air_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_APU_Bleed_Air_SW_VAL", "VC_Air_Systems_trigger_VAL", 37, 10);
                             break;
                     }
@@ -1409,15 +1408,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "AUTO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pressurization_Mode_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pressurization_Mode_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             break;
                         case "ALTN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pressurization_Mode_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pressurization_Mode_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             break;
                         case "MAN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Pressurization_Mode_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Pressurization_Mode_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             break;
                     }
@@ -1433,18 +1432,18 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_AntiIce_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_AntiIce_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_AntiIce_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_AntiIce_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 22, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 24, 0);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_AntiIce_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_AntiIce_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_AntiIce_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_AntiIce_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_1_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 22, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Engine_2_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 24, 10);
@@ -1453,9 +1452,9 @@ namespace FSFO_V6.Aircraft
                         case "SET":
                             // In checklist mode SET passes without reading the switches. In flow
                             // mode the weather decides.
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Anti-ice is turned on when the outside temperature is 10 °C or
                                 // below and precipState is not 2, and turned off otherwise. For
@@ -1484,23 +1483,23 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wing_AntiIce_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wing_AntiIce_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wing_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 20, 0);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wing_AntiIce_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wing_AntiIce_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Wing_AntiIce_SW_VAL", "VC_Anti_Ice_trigger_VAL", 20, 10);
                             break;
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Wing anti-ice follows the same temperature and precipState rule
                                 // as engine anti-ice, applied to the single wing switch with code
@@ -1524,11 +1523,11 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "DIM":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") != 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") != 0)
                             {
                                 // Two sends of code 38 with parameter 0, 250 ms apart, made only
                                 // when the switch is away from 0.
@@ -1540,26 +1539,26 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 10)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") != 10)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") != 10)
                             {
                                 // OFF is the middle position: from 20 code 38 is sent once, and
                                 // from 0 code 39 is sent once, each with parameter 1.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 38, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 39, 1);
                             }
                             break;
                         case "BRIGHT":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 20)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") != 20)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") != 20)
                             {
                                 for (int num16 = 0; num16 < 2; ++num16)
                                 {
@@ -1578,13 +1577,13 @@ namespace FSFO_V6.Aircraft
                             // BRIGHT. For example, timeOfDay 0 with the light at 0 sends two 39
                             // codes, while timeOfDay 1 with the light at 0 sends one 39 code with
                             // parameter 1.
-                            if (MainWindow.timeOfDay.Value == 1 || Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 20)
+                            if (MainWindow.timeOfDay.Value == 1 || FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 20)
                             {
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") != 10)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") != 10)
                                 {
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 20)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 20)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 38, 1);
-                                    if (Classes.FsuipcMgt.ReadLvar("VC_Dome_Light_SW_VAL") == 0)
+                                    if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") == 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 39, 1);
                                 }
                             }
@@ -1611,15 +1610,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Each side is read and driven on its own, so one side already off
                                 // still lets the other side be switched.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") != 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") != 0)
                                 {
                                     for (int num18 = 0; num18 < 2; ++num18)
                                     {
@@ -1627,7 +1626,7 @@ namespace FSFO_V6.Aircraft
                                         await Task.Delay(250);
                                     }
                                 }
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") != 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") != 0)
                                 {
                                     for (int num19 = 0; num19 < 2; ++num19)
                                     {
@@ -1638,34 +1637,34 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "FLASH":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") == 10 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") == 10 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") == 10)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // FLASH makes four independent reads. Each side at 20 gets its
                                 // down code once, each side at 0 gets its up code once, and a side
                                 // already at 10 gets nothing.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 18, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 19, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 20, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 21, 1);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") == 20 && Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") == 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") == 20)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Each side not at 20 gets two sends of its up code, 250 ms apart.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_1_SW_VAL") != 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") != 20)
                                 {
                                     for (int num20 = 0; num20 < 2; ++num20)
                                     {
@@ -1673,7 +1672,7 @@ namespace FSFO_V6.Aircraft
                                         await Task.Delay(250);
                                     }
                                 }
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Landing_Light_2_SW_VAL") != 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") != 20)
                                 {
                                     for (int num21 = 0; num21 < 2; ++num21)
                                     {
@@ -1696,20 +1695,20 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Runway_Turnoff_Light_L_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Runway_Turnoff_Light_R_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Runway_Turnoff_Light_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Runway_Turnoff_Light_R_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Runway_Turnoff_Light_L_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 22, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Runway_Turnoff_Light_R_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 24, 1000);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Runway_Turnoff_Light_L_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_Runway_Turnoff_Light_R_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Runway_Turnoff_Light_L_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Runway_Turnoff_Light_R_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Runway_Turnoff_Light_L_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 23, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Runway_Turnoff_Light_R_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 25, 1000);
@@ -1727,16 +1726,16 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Taxi_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Taxi_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Taxi_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 26, 1000);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Taxi_Light_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Taxi_Light_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Taxi_Light_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 27, 1000);
                             break;
                     }
@@ -1751,17 +1750,17 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wing_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wing_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wing_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 34, 1000);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wing_Light_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wing_Light_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wing_Light_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 35, 1000);
                             break;
                         case "SET":
@@ -1769,7 +1768,7 @@ namespace FSFO_V6.Aircraft
                             // switch. A timeOfDay of 1 selects off (code 34), and any other value
                             // selects on (code 35).
                             CheckListAndFlows._isCheckListItemSet = true;
-                            if (CheckListAndFlows.flowChk == 1)
+                            if (flowChk == 1)
                             {
                                 if (MainWindow.timeOfDay.Value == 1)
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wing_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 34, 1000);
@@ -1789,16 +1788,16 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Logo_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Logo_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Logo_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 28, 1000);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Logo_Light_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Logo_Light_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Logo_Light_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 29, 1000);
                             break;
                         case "SET":
@@ -1806,7 +1805,7 @@ namespace FSFO_V6.Aircraft
                             // and any other value switches on with code 29. The flag is set
                             // whatever the mode.
                             CheckListAndFlows._isCheckListItemSet = true;
-                            if (CheckListAndFlows.flowChk == 1)
+                            if (flowChk == 1)
                             {
                                 if (MainWindow.timeOfDay.Value == 1)
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Logo_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 28, 1000);
@@ -1827,11 +1826,11 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "STROBE":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") == 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") != 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") != 0)
                             {
                                 for (int num22 = 0; num22 < 2; ++num22)
                                 {
@@ -1841,26 +1840,26 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") == 10)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") != 10)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") != 10)
                             {
                                 // OFF is the middle position: from 20 code 30 is sent once, and
                                 // from 0 code 31 is sent once, each with parameter 1.
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") == 20)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") == 20)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 30, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 31, 1);
                             }
                             break;
                         case "STEADY":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") == 20)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Position_Light_SW_VAL") != 20)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") != 20)
                             {
                                 for (int num23 = 0; num23 < 2; ++num23)
                                 {
@@ -1881,16 +1880,16 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Beacon_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Beacon_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Beacon_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 32, 1000);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Beacon_Light_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Beacon_Light_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Beacon_Light_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 33, 1000);
                             break;
                     }
@@ -1905,17 +1904,17 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wheel_Well_Light_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wheel_Well_Light_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wheel_Well_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 36, 1000);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Wheel_Well_Light_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Wheel_Well_Light_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wheel_Well_Light_SW_VAL", 10, "VC_Miscellaneous_trigger_VAL", 37, 1000);
                             break;
                         case "SET":
@@ -1923,7 +1922,7 @@ namespace FSFO_V6.Aircraft
                             // then a flow picks off or on from timeOfDay.
                             CheckListAndFlows._isCheckListItemSet = true;
 
-                            if (CheckListAndFlows.flowChk == 1)
+                            if (flowChk == 1)
                             {
                                 if (MainWindow.timeOfDay.Value == 1)
                                     Classes.Controls_Actions.IFLY.ToggleSwitch("VC_Wheel_Well_Light_SW_VAL", 0, "VC_Miscellaneous_trigger_VAL", 36, 1000);
@@ -1941,7 +1940,7 @@ namespace FSFO_V6.Aircraft
                 case "INSTRUMENT_BRIGHTNESS":
                     // In checklist mode the item passes without reading the knobs. Any flowChk
                     // other than 2, not just 1, goes on to turn them.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2051,24 +2050,24 @@ namespace FSFO_V6.Aircraft
                     {
                         case "OFF":
                             // OFF needs both switches at 0, and ON needs both above 0.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FD_left_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_FD_right_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_left_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_right_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
-                                if (Classes.FsuipcMgt.ReadLvar("VC_FD_left_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_left_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 41, 1);  //     Send Once to Turn OFF
-                                if (Classes.FsuipcMgt.ReadLvar("VC_FD_right_SW_VAL") > 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_right_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 43, 1);
                             }
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FD_left_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_FD_right_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_left_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_right_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
-                                if (Classes.FsuipcMgt.ReadLvar("VC_FD_left_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_left_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 42, 1);
-                                if (Classes.FsuipcMgt.ReadLvar("VC_FD_right_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_FD_right_SW_VAL") == 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 44, 1);
                             }
                             break;
@@ -2085,15 +2084,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_AT_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_AT_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_AT_SW_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_AT_SW_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 2, 1);
                             break;
                         case "ARMED":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_AT_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_AT_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_AT_SW_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_AT_SW_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 1, 1);
                             break;
                     }
@@ -2109,9 +2108,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Sets the MCP heading to the stored departure runway heading,
                                 // parsed to an integer by CheckStringForInt.
@@ -2121,15 +2120,15 @@ namespace FSFO_V6.Aircraft
                         // In a flow, ON and OFF both send code 51 with parameter 1. The HDG SEL
                         // light Lvar, read just before, decides which of the two sends it.
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("switch_3921_73X") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("switch_3921_73X") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_HDG_SEL_SW_LIGHT_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 51, 1);
                             break;
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("switch_3921_73X") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("switch_3921_73X") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_HDG_SEL_SW_LIGHT_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 51, 1);
                             break;
                         case "READBACK":
@@ -2161,21 +2160,21 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             break;
                         case "OFF":
                             // OFF and ON both send code 21, and the VC_IASMACH_SW reading picks
                             // which branch sends it.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IASMACH_SW") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IASMACH_SW") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_IASMACH_SW") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IASMACH_SW") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 21, 1);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_IASMACH_SW") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IASMACH_SW") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_IASMACH_SW") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IASMACH_SW") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 21, 1);
                             break;
                         case "READBACK":
@@ -2191,9 +2190,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // The target starts as the flight-plan cruise altitude. A
                                 // departure initial altitude above 999 replaces it. For example, a
@@ -2211,15 +2210,15 @@ namespace FSFO_V6.Aircraft
                         // OFF and ON both send code 31 with parameter 1, and the VC_ALTIDUTE_SW
                         // reading decides which branch sends it.
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ALTIDUTE_SW") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ALTIDUTE_SW") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_ALTIDUTE_SW") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ALTIDUTE_SW") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 31, 1);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_ALTIDUTE_SW") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ALTIDUTE_SW") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_ALTIDUTE_SW") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ALTIDUTE_SW") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 31, 1);
                             break;
                         case "READBACK":
@@ -2247,15 +2246,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_LNAV_SW_LIGHT_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_LNAV_SW_LIGHT_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_LNAV_SW_LIGHT_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_LNAV_SW_LIGHT_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 5, 1);
                             break;
                         case "ARMED":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_LNAV_SW_LIGHT_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_LNAV_SW_LIGHT_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_LNAV_SW_LIGHT_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_LNAV_SW_LIGHT_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 5, 1);
                             break;
                     }
@@ -2271,15 +2270,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_VNAV_SW_LIGHT_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_VNAV_SW_LIGHT_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_VNAV_SW_LIGHT_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_VNAV_SW_LIGHT_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 3, 1);
                             break;
                         case "ARMED":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_VNAV_SW_LIGHT_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_VNAV_SW_LIGHT_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_VNAV_SW_LIGHT_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_VNAV_SW_LIGHT_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 3, 1);
                             break;
                     }
@@ -2295,20 +2294,20 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "IN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FO_EFIS_BARO_SW_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_CAPT_EFIS_BARO_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FO_EFIS_BARO_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_CAPT_EFIS_BARO_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_FO_EFIS_BARO_SW_VAL", "VC_Instruments_trigger_VAL", 30, 0);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_CAPT_EFIS_BARO_SW_VAL", "VC_Instruments_trigger_VAL", 28, 0);
                             }
                             break;
                         case "HPA":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FO_EFIS_BARO_SW_VAL") > 0 && Classes.FsuipcMgt.ReadLvar("VC_CAPT_EFIS_BARO_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FO_EFIS_BARO_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_CAPT_EFIS_BARO_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else
-                                if (CheckListAndFlows.flowChk == 1)
+                                if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_FO_EFIS_BARO_SW_VAL", "VC_Instruments_trigger_VAL", 30, 10);
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_CAPT_EFIS_BARO_SW_VAL", "VC_Instruments_trigger_VAL", 28, 10);
@@ -2328,7 +2327,7 @@ namespace FSFO_V6.Aircraft
 
                     // In checklist mode the item passes without reading the knob. Any other
                     // flowChk goes on to set the range.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2366,7 +2365,7 @@ namespace FSFO_V6.Aircraft
                     // MAP.
                     int modePosition = 20;
 
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2393,7 +2392,7 @@ namespace FSFO_V6.Aircraft
                 case "EFIS_FILTER":
                     // In checklist mode the item passes at once. Any other flowChk presses the
                     // filter button.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2459,13 +2458,13 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "RESET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Fuel_Flow_SW_VAL", "VC_Engine_APU_trigger_VAL", 26, 0);
                             break;
                         case "RATE":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Fuel_Flow_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_Flow_SW_VAL") > 0)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Fuel_Flow_SW_VAL", "VC_Engine_APU_trigger_VAL", 26, 10);
                             break;
                     }
@@ -2478,7 +2477,7 @@ namespace FSFO_V6.Aircraft
                 case "LOWER_DISPLAY_UNIT":
                     // In checklist mode the item passes without reading anything. Any other
                     // flowChk goes on to change the page.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2519,22 +2518,22 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "RTO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Autobrake_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Autobrake_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Autobrake_SW_VAL", "VC_Gear_trigger_VAL", 10, 0);
                             break;
                         // A flow skips OFF when MainWindow.autoBrakes reads 1.
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Autobrake_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Autobrake_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && MainWindow.autoBrakes.Value != 1)
+                            else if (flowChk == 1 && MainWindow.autoBrakes.Value != 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Autobrake_SW_VAL", "VC_Gear_trigger_VAL", 10, 10);
                             break;
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // For example, Perf_ArvAutoBrakes "2" gives (2 + 1) × 10 = 30, and
                                 // "1" gives 20. A value of 0 gives 10, which is not above 10, so
@@ -2561,15 +2560,15 @@ namespace FSFO_V6.Aircraft
                             // A reading of 0 passes UP, and any reading above 0 passes DOWN. The
                             // flow sends the matching control with parameter 1 without reading the
                             // gear first.
-                            if (CheckListAndFlows.flowChk == 2 && MainWindow.acftLndgGear.Value == 0)
+                            if (flowChk == 2 && MainWindow.acftLndgGear.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 FSUIPC.FSUIPCConnection.SendControlToFS(GearUpControl, 1);
                             break;
                         case "DOWN":
-                            if (CheckListAndFlows.flowChk == 2 && MainWindow.acftLndgGear.Value > 0)
+                            if (flowChk == 2 && MainWindow.acftLndgGear.Value > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 FSUIPC.FSUIPCConnection.SendControlToFS(GearDownControl, 1);
                             break;
                     }
@@ -2592,7 +2591,7 @@ namespace FSFO_V6.Aircraft
                 case "F_M_C":
                     // In checklist mode the item passes without reading the CDU. Any other flowChk
                     // runs the selected program.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -2888,7 +2887,7 @@ namespace FSFO_V6.Aircraft
  */
                 case "F_M_C_PAGE":
                     // In checklist mode the item passes without touching the CDU.
-                    if (CheckListAndFlows.flowChk == 2)
+                    if (flowChk == 2)
                     {
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
@@ -3073,9 +3072,9 @@ namespace FSFO_V6.Aircraft
                     {
                         case "UP":
                             // The flap lever Lvar must read 0 for UP and above 0 for DOWN.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FLAP_Lever_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FLAP_Lever_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // One FlapsUpControl is sent with parameter 0, then a one-second
                                 // pause follows before the method returns.
@@ -3084,18 +3083,18 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "DOWN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FLAP_Lever_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FLAP_Lever_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 FSUIPC.FSUIPCConnection.SendControlToFS(FlapsDownControl, 0);
                                 await Task.Delay(1000);
                             }
                             break;
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2)
+                            if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // The normal flap mapping is used when the outside temperature is
                                 // above 0 °C or the cold-weather option is off. MonitorFlaps takes
@@ -3179,9 +3178,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "DISARM":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FLTCTRL_LIGHT_SPEED_BRAKE_ARMED_LIGHT_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FLTCTRL_LIGHT_SPEED_BRAKE_ARMED_LIGHT_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Disarm sends its control with parameter 0, while arm and off use
                                 // 1. Each send is followed by a one-second pause.
@@ -3190,18 +3189,18 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ARMED":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_FLTCTRL_LIGHT_SPEED_BRAKE_ARMED_LIGHT_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_FLTCTRL_LIGHT_SPEED_BRAKE_ARMED_LIGHT_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 FSUIPC.FSUIPCConnection.SendControlToFS(SpoilersArmControl, 1);
                                 await Task.Delay(1000);
                             }
                             break;
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && MainWindow.acftSpoilerPosn.Value == 0)
+                            if (flowChk == 2 && MainWindow.acftSpoilerPosn.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 FSUIPC.FSUIPCConnection.SendControlToFS(SpoilersOffControl, 1);
                                 await Task.Delay(1000);
@@ -3222,12 +3221,12 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             // OFF needs both levers at exactly 16. Any other pair of readings
                             // leaves the flag unchanged.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") == 16 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") == 16)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") == 16 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") == 16)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                                 break;
                             }
-                            if (CheckListAndFlows.flowChk == 1)
+                            if (flowChk == 1)
                             {
                                 // Both codes are sent without reading the levers, unlike the
                                 // single-engine items below.
@@ -3236,9 +3235,9 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "RUN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") == 0 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 14, 1);
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 12, 1);
@@ -3248,27 +3247,27 @@ namespace FSFO_V6.Aircraft
                             // ENG1_RUN sends 12 only from a reading above 0, and ENG1_OFF sends 11
                             // only from a reading of exactly 0. The ENG2 items follow the same
                             // pattern with 14 and 13.
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 12, 1);
                             break;
                         case "ENG1_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") == 16)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") == 16)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Engine_1_Start_Lever_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_1_Start_Lever_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 11, 1);
                             break;
                         case "ENG2_RUN":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 14, 1);
                             break;
                         case "ENG2_OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") == 16)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") == 16)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Engine_2_Start_Lever_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Engine_2_Start_Lever_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 13, 1);
                             break;
                     }
@@ -3284,15 +3283,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Parking_Brake_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Parking_Brake_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Parking_Brake_SW_VAL") > 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Parking_Brake_SW_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Gear_trigger_VAL", 13, 1);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Parking_Brake_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Parking_Brake_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Parking_Brake_SW_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Parking_Brake_SW_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Gear_trigger_VAL", 13, 1);
                             break;
                     }
@@ -3308,9 +3307,9 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "IDLE":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Throttle_1_V5_SW_VAL") == 2 && Classes.FsuipcMgt.ReadLvar("VC_Throttle_2_V5_SW_VAL") == 2)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Throttle_1_V5_SW_VAL") == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Throttle_2_V5_SW_VAL") == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 // Both throttle triggers are set to the same value, 0 or 100.
                                 // Throttle 1 is written with a last argument of 0 and throttle 2
@@ -3320,9 +3319,9 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "FULL":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Throttle_1_V5_SW_VAL") == 5 && Classes.FsuipcMgt.ReadLvar("VC_Throttle_2_V5_SW_VAL") == 5)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Throttle_1_V5_SW_VAL") == 5 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Throttle_2_V5_SW_VAL") == 5)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Throttle_1_trigger_VAL", 100, 0);
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Throttle_2_trigger_VAL", 100, 1);
@@ -3341,21 +3340,21 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "STBY":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Reply_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Reply_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Reply_SW_VAL", "VC_Navigation_trigger_VAL", 386, 0);
                             break;
                         case "ON":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Reply_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Reply_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Reply_SW_VAL", "VC_Navigation_trigger_VAL", 386, 10);
                             break;
                         case "AUTO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Reply_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Reply_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Reply_SW_VAL", "VC_Navigation_trigger_VAL", 386, 20);
                             break;
                     }
@@ -3371,27 +3370,27 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Mode_SW_VAL", "VC_Navigation_trigger_VAL", 408, 0);
                             break;
                         case "XPNDR":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 10)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 10)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Mode_SW_VAL", "VC_Navigation_trigger_VAL", 408, 10);
                             break;
                         case "TA_ONLY":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 20)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 20)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Mode_SW_VAL", "VC_Navigation_trigger_VAL", 408, 20);
                             break;
                         case "TA_RA":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 30)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 30)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_Mode_SW_VAL", "VC_Navigation_trigger_VAL", 408, 30);
                             break;
                     }
@@ -3407,15 +3406,15 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "ONE":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_ALT_SW") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 0)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_ALT_SW_VAL", "VC_Navigation_trigger_VAL", 382, 0);
                             break;
                         case "TWO":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_ALT_SW") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1 && Classes.FsuipcMgt.ReadLvar("VC_Transponder_Mode_SW_VAL") == 0)
+                            else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 0)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_ALT_SW_VAL", "VC_Navigation_trigger_VAL", 382, 10);
                             break;
                     }
@@ -3446,12 +3445,12 @@ namespace FSFO_V6.Aircraft
                         case "REMOVED":
                             // REMOVED needs all three legs at 0, and SET needs all three above 0.
                             // A single leg that does not match fails the check.
-                            if (CheckListAndFlows.flowChk == 2 && 
-                                Classes.FsuipcMgt.ReadLvar("iFly_L_MLG_Chock_Display_VAL") == 0 && 
-                                Classes.FsuipcMgt.ReadLvar("iFly_NLG_Chock_Display_VAL") == 0 && 
-                                Classes.FsuipcMgt.ReadLvar("iFly_R_MLG_Chock_Display_VAL") == 0)
+                            if (flowChk == 2 && 
+                                FSUIPC.FSUIPCConnection.ReadLVar("iFly_L_MLG_Chock_Display_VAL") == 0 && 
+                                FSUIPC.FSUIPCConnection.ReadLVar("iFly_NLG_Chock_Display_VAL") == 0 && 
+                                FSUIPC.FSUIPCConnection.ReadLVar("iFly_R_MLG_Chock_Display_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.FsuipcMgt.SetLvar("iFly_L_MLG_Chock_Display_VAL", 0, 1);
                                 Classes.FsuipcMgt.SetLvar("iFly_NLG_Chock_Display_VAL", 0, 1);
@@ -3460,11 +3459,11 @@ namespace FSFO_V6.Aircraft
                             break;
 
                         case "SET":
-                            if (CheckListAndFlows.flowChk == 2 && Classes.FsuipcMgt.ReadLvar("iFly_L_MLG_Chock_Display_VAL") > 0 && 
-                                Classes.FsuipcMgt.ReadLvar("iFly_NLG_Chock_Display_VAL") > 0 && 
-                                Classes.FsuipcMgt.ReadLvar("iFly_R_MLG_Chock_Display_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("iFly_L_MLG_Chock_Display_VAL") > 0 && 
+                                FSUIPC.FSUIPCConnection.ReadLVar("iFly_NLG_Chock_Display_VAL") > 0 && 
+                                FSUIPC.FSUIPCConnection.ReadLVar("iFly_R_MLG_Chock_Display_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
-                            else if (CheckListAndFlows.flowChk == 1)
+                            else if (flowChk == 1)
                             {
                                 Classes.FsuipcMgt.SetLvar("iFly_L_MLG_Chock_Display_VAL", 1, 1);
                                 Classes.FsuipcMgt.SetLvar("iFly_NLG_Chock_Display_VAL", 1, 1);

@@ -3,10 +3,12 @@
  * waits and GSX actions while those flows execute. ProfileOptions returns the fixed catalogue of
  * switch names and the values each may take. WriteProfile asks the pilot a series of yes/no
  * questions, then edits one large semicolon-separated profile string: it first rewrites lines,
- * then deletes lines, and returns the result. WaitForAction writes a countdown to the alerts box
- * of the current Page_CheckLstFlows instance and polls simulator LVars or engine N2 once per
+ * then deletes lines, and returns the result. WaitForAction (kept out of the build, as the callers
+ * use the one in IFLY_B737.2.cs) writes a countdown to the alerts box of the current
+ * Page_CheckLstFlows instance and polls simulator LVars or engine N2 once per
  * second until the chosen system reaches its target state, the wait is bypassed, or time runs out.
- * FlowAndChecklistActions triggers timed GSX operations for a named system.
+ * FlowAndChecklistActions hands each item to SendACARSCommand and triggers timed GSX operations
+ * for a named system.
  */
 namespace FSFO_V6.Aircraft
 {
@@ -20,6 +22,7 @@ namespace FSFO_V6.Aircraft
 
     internal partial class IFLY_B737
     {
+#if false // left out of the build: the WaitForAction its callers use is in IFLY_B737.2.cs
         /// <summary>
         /// Blocks the calling thread for up to waitTime seconds while showing a countdown, and ends
         /// early when the polled system reports its target state. The system code chooses the
@@ -132,14 +135,16 @@ namespace FSFO_V6.Aircraft
             // countdown ran out. The message alone does not show which of these happened.
             FSFO_V6.Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + msg + " Completed", Brushes.PaleGreen);
         }
+#endif
 
         /// <summary>
-        /// Dispatches on the system string. Only "ADIRS" does anything: it requests the GSX "UNLOAD
-        /// CARGO" operation and then "PUSHBACK", pausing three seconds after each. Any other system
-        /// string returns at once as a completed task.
+        /// Passes every item to SendACARSCommand, the full handler, then dispatches on the system
+        /// string. "ADIRS" also requests the GSX "UNLOAD CARGO" operation and then "PUSHBACK",
+        /// pausing three seconds after each.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
+            await SendACARSCommand(system, value, flowChk);
             switch (system)
             {
                 case "ADIRS":
@@ -212,7 +217,7 @@ namespace FSFO_V6.Aircraft
                         "Auto_Throttle;Off,Armed;Yes\n" +
                         "Altitude;Set,On,Off,Readback;Yes\n" +
                         "Heading;Set,On,Off,Readback;Yes\n" +
-                        "Airspeed,Set,On,Off;Yes\n" +
+                        "Airspeed;Set,On,Off;Yes\n" +
                         "Lnav;Off,Armed;Yes\n" +
                         "Vnav;Off,Armed;Yes\n" +
                         "Fuel_Flow;Reset,Rate;Yes\n" +

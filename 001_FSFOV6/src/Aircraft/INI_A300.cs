@@ -11,14 +11,13 @@
  * and the checklist flag, which this code sets but never clears.
  */
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.CrewActions;
+using static FSFO_V6.Classes.CrewActions;
 using FSUIPC;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 using static FSFO_V6.Classes.Controls_Actions;
 using static FSFO_V6.Classes.Controls_Actions.IniBuilds;
-using static FSFO_V6.Classes.FlightRelated.DataCalcs;
 using static FSFO_V6.Controls.Page_CheckLstFlows;
 
 namespace FSFO_V6.Aircraft
@@ -29,6 +28,19 @@ namespace FSFO_V6.Aircraft
     /// </summary>
     internal class INI_A300
     {
+        /// <summary>
+        /// The item values the switch labels below match: the value field of a profile line, which
+        /// the checklist runner upper-cases, so each constant holds its own name.
+        /// </summary>
+        private static class Activities
+        {
+            public const string OFF = "OFF", ON = "ON", CHECKED = "CHECKED", START = "START", STOP = "STOP",
+                AUTO = "AUTO", UP = "UP", DOWN = "DOWN", MAX = "MAX", DISCONNECTED = "DISCONNECTED",
+                NAV = "NAV", ATT = "ATT", ARM = "ARM", ARMED = "ARMED", DISARM = "DISARM", LO = "LO",
+                MED = "MED", IDLE = "IDLE", RETRACT = "RETRACT", APPR = "APPR", AP1_ON = "AP1_ON",
+                AP1_OFF = "AP1_OFF", AP2_ON = "AP2_ON", AP2_OFF = "AP2_OFF";
+        }
+
         /// <summary>
         /// Shows a countdown in the alert box and blocks the calling thread for up to waitTime
         /// seconds, one Thread.Sleep(1000) per tick. system picks the condition that ends it early:
@@ -207,7 +219,7 @@ namespace FSFO_V6.Aircraft
         /// than 1 or 2 does nothing and leaves the flag as it was. Some branches set the flag
         /// whatever flowChk or value is, and a few write to the cockpit in both modes.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             switch (system)
             {
@@ -3914,7 +3926,7 @@ user;;;
                 simplified = simplified.Replace("100;1;Seatbelt_Signs;ON", "100;1;Capt_Actions;SEATBELT SIGN");
                 simplified = simplified.Replace("2;1;Beacon_Lights;ON", "2;1;Capt_Actions;BEACON LIGHTS");
                 simplified = simplified.Replace("2;1;Throttles;IDLE", "2;1;Capt_Actions;THROTTLES");
-                simplified = simplified.Replace("2;1;Parking_Brake;ON", "2;1;Capt_Actions;PARKING BRAKE");
+                simplified = simplified.Replace("\n2;1;Parking_Brake;ON", "\n2;1;Capt_Actions;PARKING BRAKE");
                 simplified = simplified.Replace("4;1;Wing_Anti_Ice;SET", "4;1;Capt_Actions;WING ANTI-ICE");
                 simplified = simplified.Replace("4;1;Engine_Anti_Ice;SET", "4;1;Capt_Actions;ENGINE ANTI-ICE");
                 simplified = simplified.Replace("4;1;Nose_Lights;TAXI", "4;1;Capt_Actions;NOSE LIGHT TAXI");

@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using System.Windows.Media;
 using FSFO_V6.Classes;
 using FSFO_V6.Controls;
-using FSFO_V6.UserCntrls;
 using FSUIPC;
 
 namespace FSFO_V6.Aircraft
@@ -187,7 +186,7 @@ namespace FSFO_V6.Aircraft
         /// flag is never lowered here, so the caller must clear it before each check. Unknown
         /// systems or values fall through every switch and change nothing.
         /// </summary>
-        public async static Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public async static Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             // Most blocks share one shape: an inner switch on value, with a flowChk 2 branch that
             // reads L-vars and a flowChk 1 branch that writes them. A few labels, such as

@@ -15,8 +15,8 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.CrewActions;
-using FSFO_V6.Classes.FlightData;
+using static FSFO_V6.Classes.CrewActions;
+using static FSFO_V6.Classes.FlightData;
 using FSFO_V6.Controls;
 using FSUIPC;
 using FsuipcCommands = FSUIPC.FSUIPCConnection;
@@ -177,7 +177,7 @@ namespace FSFO_V6.Aircraft
         /// to true, and no branch ever sets it to false, so a failed check leaves the flag as it
         /// was. Some items set the flag unconditionally and act in every mode.
         /// </summary>
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             // Both system and value are matched by case-sensitive string switches against
             // upper-case labels. A label in any other case falls through every case, and the call

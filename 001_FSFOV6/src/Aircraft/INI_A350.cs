@@ -211,7 +211,7 @@ namespace FSFO_V6.Aircraft
         /// synchronously until its first await that does not complete at once, so branches that
         /// only call WaitForAction keep the caller blocked for the whole wait.
         /// </summary>
-        public async static Task FlowAndChecklistActions(String system, String value, int flowChk)
+        public async static Task FlowAndChecklistActions(String system, String value, int flowChk = 1)
         {
 
             // An unmatched system name falls out of the switch without writing anything or

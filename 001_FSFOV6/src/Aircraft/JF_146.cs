@@ -815,7 +815,7 @@ namespace FSFO_V6.Aircraft
 
                                 FsuipcMgt.SetLvar("OVHD_ENG_StartMode", 0);
                                 Ground_Actions.CallEngStart("3");
-                                WaitForAction(10, "secs for engines 33 to reach 10% N1", 0);
+                                WaitForAction(10, "secs for engines 3 to reach 10% N1", 0);
                             }
                             else
                             if (FSUIPCConnection.ReadLVar("OVHD_ENG_StartSel") == 4)
@@ -2643,7 +2643,7 @@ namespace FSFO_V6.Aircraft
                         case "MAX":
                             if (flowChk == 2)
                             {
-                                if (MainWindow.Eng1_Throttle.Value > 16000 && MainWindow.Eng2_Throttle.Value > 16000 && MainWindow.Eng2_Throttle.Value > 16000 && MainWindow.Eng3_Throttle.Value > 16000)
+                                if (MainWindow.Eng1_Throttle.Value > 16000 && MainWindow.Eng2_Throttle.Value > 16000 && MainWindow.Eng3_Throttle.Value > 16000 && MainWindow.Eng4_Throttle.Value > 16000)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -4236,7 +4236,7 @@ namespace FSFO_V6.Aircraft
 
                                     "Heading;Set,On,Off,Readback;Yes\n" +
 
-                                    "Airspeed,Set,On,Off,Readback;Yes\n" +
+                                    "Airspeed;Set,On,Off,Readback;Yes\n" +
 
                                     "Flight_Directors;Off,On;Yes\n" +
 

@@ -15,8 +15,7 @@ using FSUIPC;
 using FSFO_V6.Classes;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using FSFO_V6.Classes.CrewActions;
-using FSFO_V6.Classes.RespHandlers;
+using static FSFO_V6.Classes.CrewActions;
 
 namespace FSFO_V6.Aircraft
 {
@@ -123,7 +122,7 @@ namespace FSFO_V6.Aircraft
         /// ever sets that flag to true, never false, so a result read afterwards reflects this call
         /// only if the flag was cleared before it.
         /// </summary>
-        public async static Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public async static Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             #region DECLARATIONS
             // Holds the value read back by the HEADING and ALTITUDE READBACK cases, so it can be

@@ -159,7 +159,7 @@ namespace FSFO_V6.Aircraft
 		/// flag is only ever set to true here and never cleared. When a checked condition fails, or
 		/// a name or value is not handled, the flag keeps whatever value it had before.
 		/// </summary>
-		public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+		public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
 		{
 			// String cases are matched exactly and with case, so "a_p_u" or "Nav_Lights" fall
 			// through every case and nothing happens.
@@ -446,7 +446,7 @@ namespace FSFO_V6.Aircraft
 
 							else if (flowChk == 1)
 							{
-								FsuipcMgt.SetLvar("XMLVAR_EMER_LIGHTS_ARMED", 1, 1);
+								FsuipcMgt.SetLvar("XMLVAR_EMER_LIGHTS_ARMED", 0, 1);
 							}
 							break;
 
@@ -1526,7 +1526,7 @@ namespace FSFO_V6.Aircraft
 							}
 							break;
 						case "ARMED":
-							if (flowChk == 2 && FSUIPCConnection.ReadLVar("AP_LNAV_ARMED") == 0)
+							if (flowChk == 2 && FSUIPCConnection.ReadLVar("AP_LNAV_ARMED") == 1)
 							{
 								CheckListAndFlows._isCheckListItemSet = true;
 							}
@@ -1558,7 +1558,7 @@ namespace FSFO_V6.Aircraft
 							break;
 
 						case "ARMED":
-							if (flowChk == 2 && FSUIPCConnection.ReadLVar("AP_VNAV_ARMED") == 0)
+							if (flowChk == 2 && FSUIPCConnection.ReadLVar("AP_VNAV_ARMED") == 1)
 							{
 								CheckListAndFlows._isCheckListItemSet = true;
 							}
@@ -2993,7 +2993,7 @@ namespace FSFO_V6.Aircraft
 		/// </summary>
 		public static string ProfileOptions()
 		{
-			return "A_P_U;Off,On;Yes\nExternal_Power;Off,On;Yes\nGround_Power_Unit;Off,On;Yes\nEngines;Start,Stop,Off;Yes\nA_P_U_Generator;Off,On;Yes\nEmergency_Exit;Off,Armed,On;Yes\nNav_Selectors;Off,On;Yes\nNav_Lights;Off,On;Yes\nLanding_Lights;Off,On;Yes\nStrobe_Lights;Off,On;Yes\nCockpit_Lights;Off,On,Set;Yes\nTurnoff_Lights;Off,On;Yes\nBeacon_Lights;Off,On;Yes\nTaxi_Lights;Off,On;Yes\nWing_Lights;Off,On,Set;Yes\nLogo_Lights;Off,On,Set;Yes\nInstrument_Lights;Off,On,Set;Yes\nFuel_Pumps;Off,On;Yes\nSeatbelt_Signs;Off,Auto,On;Yes\nBatteries;Off,On;Yes\nBaro_Selector;IN,HPA;Yes\nGenerators;Off,On;Yes\nWing_Anti_Ice;Off,Auto,On,Set;Yes\nEngine_Anti_Ice;Off,Auto,On,Set;Yes\nWindow_Heat;Off,On;Yes\nTransponder;Stby,Xpndr,TA_Only,TA_RA;Yes\nParking_Brake;On,Off;Yes\nFlaps;Up,Down,Set;Yes\nSpeed_Brake;Off,Disarm,Armed;Yes\nThrottles;Idle,Full;Yes\nFlight_Directors;Off,On;Yes\nAuto_Throttle;Off,Armed;Yes\nCargo_Temperature;Low,Med,High,Max;Yes\nCabin_Temperature;Low,Med,High,Max;Yes\nFlight_Deck_Temp;Low,Med,High,Max;Yes\nPressurization_Switch;In,Out;Yes\nTrim_Air;Off,On;Yes\nPacks;Auto,On,Set;Yes\nRecirculation_Fans;Off,On;Yes\nLnav;Off,Armed;Yes\nVnav;Off,Armed;Yes\nAltitude;Set,On,Off,Readback;Yes\nHeading;Set,On,Off,Readback;Yes\nAirspeed,Set,On,Off,Readback;Yes\nHydraulic_Panel,Off,Auto,On;Yes\nAir_Data,Auto,ALTN;Yes\nAutoPilot,On,Off;Yes\nGear;Up,Down;Yes\nAuto_Brakes;RTO,Off,Set;Yes\nWarnings;Clear;Yes\nTOGA;Set;Yes\nFuel_Control_Switches;Off,Run;Yes\nWeather_Radar;On,Off,Set;No\nEngine_1_Starter;Off,Start;Yes\nEngine_2_Starter;Off,Start;Yes\nEngine_1_Fuel_Control;Closed,Opened;Yes\nEngine_2_Fuel_Control;Closed,Opened;Yes\nEquipment_Cooling;Off,On;Yes\nI_F_E;Off,On;Yes\nCabin_Utility;Off,On;Yes\nCockpit_Door;Off,On;Yes\nPri_Flight_Computers;Off,On;Yes\nVertical_Speed_Mode,On,Off;Yes";
+			return "A_P_U;Off,On;Yes\nExternal_Power;Off,On;Yes\nGround_Power_Unit;Off,On;Yes\nEngines;Start,Stop,Off;Yes\nA_P_U_Generator;Off,On;Yes\nEmergency_Exit;Off,Armed,On;Yes\nNav_Selectors;Off,On;Yes\nNav_Lights;Off,On;Yes\nLanding_Lights;Off,On;Yes\nStrobe_Lights;Off,On;Yes\nCockpit_Lights;Off,On,Set;Yes\nTurnoff_Lights;Off,On;Yes\nBeacon_Lights;Off,On;Yes\nTaxi_Lights;Off,On;Yes\nWing_Lights;Off,On,Set;Yes\nLogo_Lights;Off,On,Set;Yes\nInstrument_Lights;Off,On,Set;Yes\nFuel_Pumps;Off,On;Yes\nSeatbelt_Signs;Off,Auto,On;Yes\nBatteries;Off,On;Yes\nBaro_Selector;IN,HPA;Yes\nGenerators;Off,On;Yes\nWing_Anti_Ice;Off,Auto,On,Set;Yes\nEngine_Anti_Ice;Off,Auto,On,Set;Yes\nWindow_Heat;Off,On;Yes\nTransponder;Stby,Xpndr,TA_Only,TA_RA;Yes\nParking_Brake;On,Off;Yes\nFlaps;Up,Down,Set;Yes\nSpeed_Brake;Off,Disarm,Armed;Yes\nThrottles;Idle,Full;Yes\nFlight_Directors;Off,On;Yes\nAuto_Throttle;Off,Armed;Yes\nCargo_Temperature;Low,Med,High,Max;Yes\nCabin_Temperature;Low,Med,High,Max;Yes\nFlight_Deck_Temp;Low,Med,High,Max;Yes\nPressurization_Switch;In,Out;Yes\nTrim_Air;Off,On;Yes\nPacks;Auto,On,Set;Yes\nRecirculation_Fans;Off,On;Yes\nLnav;Off,Armed;Yes\nVnav;Off,Armed;Yes\nAltitude;Set,On,Off,Readback;Yes\nHeading;Set,On,Off,Readback;Yes\nAirspeed;Set,On,Off,Readback;Yes\nHydraulic_Panel;Off,Auto,On;Yes\nAir_Data;Auto,ALTN;Yes\nAutoPilot;On,Off;Yes\nGear;Up,Down;Yes\nAuto_Brakes;RTO,Off,Set;Yes\nWarnings;Clear;Yes\nTOGA;Set;Yes\nFuel_Control_Switches;Off,Run;Yes\nWeather_Radar;On,Off,Set;No\nEngine_1_Starter;Off,Start;Yes\nEngine_2_Starter;Off,Start;Yes\nEngine_1_Fuel_Control;Closed,Opened;Yes\nEngine_2_Fuel_Control;Closed,Opened;Yes\nEquipment_Cooling;Off,On;Yes\nI_F_E;Off,On;Yes\nCabin_Utility;Off,On;Yes\nCockpit_Door;Off,On;Yes\nPri_Flight_Computers;Off,On;Yes\nVertical_Speed_Mode;On,Off;Yes";
 		}
 
 		public static string WriteProfile()

@@ -1,6 +1,6 @@
 /*
  * Drives one checklist or flow item at a time against the simulator through FSUIPC.
- * CheckListAction picks the cockpit item by name, then the wanted position by value, and the
+ * FlowAndChecklistActions picks the cockpit item by name, then the wanted position by value, and the
  * flowChk number decides between verifying and acting. In mode 2 it reads live state, from
  * MainWindow reading fields or from LVars through FSUIPCConnection.ReadLVar, and raises the shared
  * CheckListAndFlows._isCheckListItemSet flag when the state matches. In mode 1 it sends FsControl
@@ -30,7 +30,7 @@ namespace FSFO_V6.Aircraft
         /// the branches that set it unconditionally. The returned Task completes only after every
         /// awaited pause and callout in the chosen branch.
         /// </summary>
-        public async Task CheckListAction(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             // The outer switch selects the item and each inner switch on value selects the wanted
             // state. Every section ends in break, so no item ever runs into the next, and stacked
@@ -184,7 +184,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1)
                             {
-                                FsuipcMgt.SetLvar("XMLVAR_EMER_LIGHTS_ARMED",1,0);
+                                FsuipcMgt.SetLvar("XMLVAR_EMER_LIGHTS_ARMED",0,0);
                             }
                             break;
                         case "ARMED":
@@ -820,7 +820,9 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
                                 FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_CUT, 0);
-                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_CUT, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE2_CUT, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE3_CUT, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE4_CUT, 0);
                                 await Task.Delay(2000);
                             }
                             break;

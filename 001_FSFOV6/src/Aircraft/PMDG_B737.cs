@@ -1,14 +1,13 @@
 /*
  * Drives the co-pilot side of a 737 flow and builds the text profile those flows come from.
  * FlowAndChecklistActions receives one checklist step at a time, identified by its system name,
- * value and its index into the active profile's checklist. It starts each spoken co-pilot call on
- * its own thread, and for some steps it then waits on a cockpit condition. WaitForAction is that
- * wait: a one-second polling countdown shown in the alerts box that ends early when a chosen
+ * value and mode, and hands it to PerformCheckListOrFlowActionItem. It starts each spoken co-pilot
+ * call on its own thread, and for some steps it then waits on a cockpit condition. WaitForAction
+ * is that wait: a one-second polling countdown shown in the alerts box that ends early when a chosen
  * simulator variable reaches its target or the pilot bypasses it. ProfileOptions lists every
  * system with its allowed values, and WriteProfile asks the pilot yes/no questions and edits a
  * fixed step list to match the answers.
  */
-using CefSharp.DevTools.CSS;
 using FSFO_V6;
 using FSFO_V6.Classes;
 using FSFO_V6.Controls;
@@ -153,15 +152,26 @@ namespace FSFO_V6.Aircraft
         }
 
         /// <summary>
-        /// Runs the side effect for one profile step. The system string picks the case and value
-        /// carries the step's value. flowChk is the step's index into
-        /// FlightData.ActiveProfile.Checklist and is read inside the call threads, so it must be a
-        /// valid index there. Most cases start FlightData.CoPilotCall on a new thread so speech
-        /// does not hold up the flow. Cases that then await a wait only return once the cockpit
-        /// condition, bypass or timeout has ended it. Any system name with no case does nothing.
+        /// The awaited form the co-pilot steps use: the same wait for up to 60 seconds (the "Wait 60
+        /// sec" of the Standby step), run off the calling thread, then doneMsg in green.
         /// </summary>
-        public async static Task FlowAndChecklistActions(string system, string value, int flowChk)
+        private static Task WaitForAction(string msg, string doneMsg, int system) => Task.Run(() =>
         {
+            WaitForAction(60, msg, system);
+            Page_CheckLstFlows.SetFormattedLineInRichTextBox(Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + doneMsg, Brushes.PaleGreen);
+        });
+
+        /// <summary>
+        /// Runs the side effect for one profile step. Every step first goes to
+        /// PerformCheckListOrFlowActionItem, the full handler, with flowChk as its mode (1 performs,
+        /// 2 checks). The system string then picks a case here and value carries the step's value.
+        /// Most cases start FlightData.CoPilotCall on a new thread so speech does not hold up the
+        /// flow. Cases that then await a wait only return once the cockpit condition, bypass or
+        /// timeout has ended it. Any system name with no case does nothing.
+        /// </summary>
+        public async static Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
+        {
+            await PerformCheckListOrFlowActionItem(system, value, flowChk);
             {
 
                 //Normal Flow Procedures
@@ -169,25 +179,26 @@ namespace FSFO_V6.Aircraft
                     case "Check_Thrust":
                         // The random delay runs before the call, and isInP1Position is cleared
                         // before the co-pilot speaks.
-                        await Task.Delay(FlightData.CoPilotRandomInterval);
+                        await Task.Delay(Utility.RandomNbrGenerated(1, 3) * 1000);
                         FlightData.CurrentInfo.isInP1Position = false;
 
-                        // The spoken text is built from the checklist entry at flowChk: its System
-                        // and Value, followed by FlightData.GetAltDetails().
-                        Thread checkPitotHeat = new Thread(() => FlightData.CoPilotCall(FlightData.ActiveProfile.Checklist[flowChk].System + " " + FlightData.ActiveProfile.Checklist[flowChk].Value + " " + FlightData.GetAltDetails(), true));
+                        // The spoken text is built from the step: its system and value, followed
+                        // by the aircraft altitude in feet.
+                        Thread checkPitotHeat = new Thread(() => FlightData.CoPilotCall(system + " " + value + " " + MainWindow.acftAltitude.Value + " feet", true));
                         checkPitotHeat.Start();
                         break;
 
                     case "Flaps UP":
-                        // Raises a Click on the prepForTakeoff button, so that button's click
-                        // handler runs the work, not this method.
-                        MainWindow.prepForTakeoff.RaiseEvent(new RoutedEventArgs(System.Windows.Controls.Button.ClickEvent));
+                        // Gives the cabin crew the prepare-for-takeoff call, as the taxi-out
+                        // ground actions do, and marks it played.
+                        FlightData.Flags.isPrepareForTakeoffPlayed = true;
+                        await SoundPlayer.PlaySoundHelper(@"FO\Cabin_Crew_Prepare_For_Takeoff.wav", (int)SoundPriority.NoIntercom, "Cabin Crew Prepare for Takeoff");
                         break;
 
                     case "Landing_Lights_ON":
                         // The call is made with false as its second argument, where every other
                         // call in this method passes true.
-                        Thread LandingLights = new Thread(() => FlightData.CoPilotCall(FlightData.ActiveProfile.Checklist[flowChk].System + " " + FlightData.ActiveProfile.Checklist[flowChk].Value, false));
+                        Thread LandingLights = new Thread(() => FlightData.CoPilotCall(system + " " + value, false));
                         LandingLights.Start();
                         break;
                     case "Call for Taxi": // Ready to Taxi
@@ -201,9 +212,10 @@ namespace FSFO_V6.Aircraft
                             Thread taxiReady = new Thread(() => FlightData.CoPilotCall("Departure ready for taxi.", true));
                             taxiReady.Start();
 
-                            // Only asks for digital trim when the active checklist holds a
-                            // Capt_Actions entry whose value is SET TRIM.
-                            if (FlightData.ActiveProfile.Checklist.Where(x => x.DisplayName == "Capt_Actions" && x.Value == "SET TRIM").Any())
+                            // Only asks for digital trim when the loaded phase holds a
+                            // Capt_Actions entry whose value is SET TRIM (the runner keeps its
+                            // lines upper-cased).
+                            if ((CheckListAndFlows.currentFlows + CheckListAndFlows.currentChklist).Contains(";CAPT_ACTIONS;SET TRIM"))
                             {
                                 FlightData.CurrentInfo.isInP1Position = false;
                                 Thread trim = new Thread(() => FlightData.CoPilotCall("Please set the trim digitally.", true));
@@ -217,23 +229,22 @@ namespace FSFO_V6.Aircraft
                             {
                                 if (FlightData.isFSLAircraft)
                                 {
-                                    // The FSL path writes 0 to the A32NX autopilot and autothrust
-                                    // offsets and sets the pilot's flight director flag to false.
-                                    // The queued offset writes only reach the simulator when
-                                    // Process() runs.
-                                    FlightData.sim.Set("A32NX.AUTOPILOT_1_ACTIVE 0", "Bool", false);
-                                    IPC.A32NX.PilotsFlightDirector.FD = false;
-                                    IPC.A32NX.Autopilot.Offset.SetValue(IPC.A32NX.Autopilot.AP1_OFFSET,0);
-                                    IPC.A32NX.Autopilot.Offset.SetValue(IPC.A32NX.Autopilot.AT_OFFSET,0);
-                                    IPC.A32NX.Autopilot.Offset.Process();
+                                    // The FSL path turns the A32NX autopilot, the flight director
+                                    // and the autothrust off, as the crew actions do for the A32NX:
+                                    // AUTOPILOT_OFF while A32NX_AUTOPILOT_1_ACTIVE reads on, the
+                                    // flight director control 66288 while it reads on, then the
+                                    // autothrottle disengage.
+                                    if (FSUIPCConnection.ReadLVar("A32NX_AUTOPILOT_1_ACTIVE") > 0) FSUIPCConnection.SendControlToFS(FsControl.AUTOPILOT_OFF, 0);
+                                    if (MainWindow.flightDirector.Value > 0) FSUIPCConnection.SendControlToFS(66288, 1);
+                                    FSUIPCConnection.AutoThrottleDisengage();
                                 }
                                 else
                                 {
-                                    // The other aircraft are driven through simulator events, and
-                                    // auto-throttle disengage goes through FSUIPC.
-                                    Events.Send("FLIGHT_DIRECTOR_1_ON", 0);
-                                    Events.Send("FLIGHT_DIRECTOR_2_ON", 0);
-                                    Events.Send("AUTOPILOT_ON", 0);
+                                    // The other aircraft are driven through simulator controls:
+                                    // the flight director control 66288 while it reads off, then
+                                    // AUTOPILOT_ON, and auto-throttle disengage goes through FSUIPC.
+                                    if (MainWindow.flightDirector.Value == 0) FSUIPCConnection.SendControlToFS(66288, 1);
+                                    FSUIPCConnection.SendControlToFS(FsControl.AUTOPILOT_ON, 0);
                                     FSUIPCConnection.AutoThrottleDisengage();
                                 }
                             }
@@ -241,13 +252,13 @@ namespace FSFO_V6.Aircraft
                         else
                         {      
                             // This branch waits on the ATC runway assignment and then reads the
-                            // runway name from FlightData.TakeOffRunway in the spoken call.
+                            // departure runway of the flight plan in the spoken call.
                             await WaitForAction("Waiting for ATC to Assign Runway", "ATC ASSIGNED_RUNWAY_FROM", 10);
                             FlightData.CurrentInfo.isInP1Position = false;
-                            Thread taxiReady = new Thread(() => FlightData.CoPilotCall("Runway " + FlightData.TakeOffRunway.Name + ", ready for taxi.", true));
+                            Thread taxiReady = new Thread(() => FlightData.CoPilotCall("Runway " + FlightPlan.Data.FltPln_DepRwy + ", ready for taxi.", true));
                             taxiReady.Start();
 
-                            await Task.Delay(FlightData.CoPilotRandomInterval); //waiting for the co-pilot call above to be completed.
+                            await Task.Delay(Utility.RandomNbrGenerated(1, 3) * 1000); //waiting for the co-pilot call above to be completed.
                         }
                         break;
                     case "Cabin_Crew":  // Cabin Notified
@@ -263,10 +274,10 @@ namespace FSFO_V6.Aircraft
                     case "Set_Alternate":  // Setting Alternate
                         // Takes the right-side LSK4 text from the FSLabs MCDU into the Alternate
                         // field. The 100 ms pause comes before that same text is passed to
-                        // SetTransponderTo.
+                        // the transponder setter, CrewActions.Radios.SetSquawk.
                         MainWindow.aircraftHelp.Frequencies.Alternate.Text = FSLabsManager.GetMCDU_LSKRightText("LSK4R»");
                         Thread.Sleep(100);
-                        MainWindow.aircraftHelpMethods.SetTransponderTo(MainWindow.aircraftHelp.Frequencies.Alternate.Text);
+                        CrewActions.Radios.SetSquawk(MainWindow.aircraftHelp.Frequencies.Alternate.Text);
                         break;
 
                     case "Torch":
@@ -291,7 +302,7 @@ namespace FSFO_V6.Aircraft
                     case "Set_Transponder":
                         // Uses the squawk already held in the aircraft help frequencies. Nothing
                         // is read from the simulator here.
-                        MainWindow.aircraftHelpMethods.SetTransponderTo(MainWindow.aircraftHelp.Frequencies.Squawk);
+                        CrewActions.Radios.SetSquawk(MainWindow.aircraftHelp.Frequencies.Squawk);
                         break;
 
                     case "Set_Trim_Flaps":
@@ -480,7 +491,7 @@ namespace FSFO_V6.Aircraft
             "Auto_Throttle;Off,Armed;Yes\n" + 
             "Altitude;Set,On,Off,Readback;Yes\n" +
             "Heading;Set,On,Off,Readback;Yes\n" + 
-            "Airspeed,Set,On,Off,Readback;Yes\n" +
+            "Airspeed;Set,On,Off,Readback;Yes\n" +
             "Lnav;Off,Armed;Yes\n" +
             "Vnav;Off,Armed;Yes\n" + 
             "Clock;Start_Capt,Stop_Capt,Start_FO,Stop_FO;Yes\n" +

@@ -106,7 +106,7 @@ namespace FSFO_V6.Aircraft
         }
 
         //FUNCTION THAT CONTAINS ALL ACFT ACTIONS
-        public static async Task FlowAndChecklistActions(string system, string value, int flowChk)
+        public static async Task FlowAndChecklistActions(string system, string value, int flowChk = 1)
         {
             //SET MSFS SYSTEMS USING PATTERN MATCHING
 
@@ -2933,7 +2933,7 @@ namespace FSFO_V6.Aircraft
                 "Fuel_Pumps;Off,On;Yes\n" +
                 "Equipment_Cooling;Off,On;Yes\n" +
                 "Gasper;Off,On;Yes\n" +
-                "Auto_Start_Switch,Off,On;Yes\n" +
+                "Auto_Start_Switch;Off,On;Yes\n" +
                 "Emergency_Exit;Off,Arm,On;Yes\n" +
                 "Seatbelt_Signs;Off,Auto,On;Yes\n" +
                 "Smoking_Signs;Off,Auto,On;Yes\n" +
@@ -2969,7 +2969,7 @@ namespace FSFO_V6.Aircraft
                 "Auto_Throttle;Off,Armed;Yes\n" +
                 "Altitude;Set,Push,Readback;Yes\n" +
                 "Heading;Set,Push,Readback;Yes\n" +
-                "Airspeed,Set,Readback;Yes\n" +
+                "Airspeed;Set,Readback;Yes\n" +
                 "Lnav;Off,Armed;Yes\n" +
                 "Vnav;Off,Armed;Yes\n" +
                 "Baro_Selector;IN,HPA;Yes\n" +

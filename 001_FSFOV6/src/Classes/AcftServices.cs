@@ -627,7 +627,7 @@ namespace FSFO_V6.Classes
                 // Reads the add-on's cargo percentage; a value of 100 or more sets cargo state 2.
                 if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") < 100)
                 {
-                    FlightData.CurrentInfo.payloadUnLoaded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT");
+                    FlightData.CurrentInfo.payloadLoaded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT");
                 }
                 else if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") > 99)
                 {
@@ -651,9 +651,9 @@ namespace FSFO_V6.Classes
 
             public static void CargoUnloadingStatus()
             {
-                // Copies the add-on's cargo percentage into payloadUnLoaded whenever it is above
-                // 0.
-                if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") > 0)
+                // Copies the add-on's cargo percentage into payloadUnLoaded while it is below
+                // 100; at 100 the cargo state returns to idle 0.
+                if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") < 100)
                 {
                     FlightData.CurrentInfo.payloadUnLoaded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT");
                 }

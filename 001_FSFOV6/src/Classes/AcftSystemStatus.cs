@@ -11,7 +11,7 @@
 using System;
 using System.Threading.Tasks;
 using FSUIPC;
-using static FSFO_V6.SoundPlayer;
+using static FSFO_V6.Classes.SoundPlayer;
 
 namespace FSFO_V6.Classes
 {
@@ -814,7 +814,7 @@ namespace FSFO_V6.Classes
                         {
                             // The handle index as a percentage of the total positions must reach
                             // 70; an index equal to the total gives 100 and passes.
-                            if ((MainWindow.acftFlapHandleIndex.Value / MainWindow.acftTotalFlapPosn.Value) * 100 >= 70)
+                            if ((MainWindow.acftFlapHandleIndex.Value / (double)MainWindow.acftTotalFlapPosn.Value) * 100 >= 70)
                             {
                                 retValue = true;
                             }
@@ -1866,8 +1866,8 @@ namespace FSFO_V6.Classes
         {
             /// <summary>
             /// Returns the takeoff flap choices. DEFAULT builds the list from
-            /// FlightData.DefaultAcft.flaps1 to flaps4, skipping nulls; the other profiles get a
-            /// fixed list. Example: flaps1 "1", flaps2 "5", flaps3 null, flaps4 "15" builds
+            /// FlightData.DefaultAcft.flaps1 to flaps4, skipping empties; the other profiles get a
+            /// fixed list. Example: flaps1 "1", flaps2 "5", flaps3 "", flaps4 "15" builds
             /// "1;5;15;", which the trim turns into "1;5;15".
             /// </summary>
             public static string TakeoffFlaps()
@@ -1878,21 +1878,21 @@ namespace FSFO_V6.Classes
                 switch (FlightData.CurrentInfo.acftProfileLoaded)
                 {
                     case "DEFAULT":
-                        // Each present setting is appended with its own separator, so a null entry
+                        // Each present setting is appended with its own separator, so an empty entry
                         // leaves no empty slot between its neighbours.
-                        if (FlightData.DefaultAcft.flaps1 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.flaps1))
                         {
                             retString += FlightData.DefaultAcft.flaps1 + ";";
                         }
-                        if (FlightData.DefaultAcft.flaps2 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.flaps2))
                         {
                             retString += FlightData.DefaultAcft.flaps2 + ";";
                         }
-                        if (FlightData.DefaultAcft.flaps3 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.flaps3))
                         {
                             retString += FlightData.DefaultAcft.flaps3 + ";";
                         }
-                        if (FlightData.DefaultAcft.flaps4 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.flaps4))
                         {
                             retString += FlightData.DefaultAcft.flaps4 + ";";
                         }
@@ -1936,7 +1936,7 @@ namespace FSFO_V6.Classes
                         break;
                 }
 
-                // Catches DEFAULT with all four settings null and any profile not listed; both end
+                // Catches DEFAULT with all four settings empty and any profile not listed; both end
                 // with the five-entry fallback.
                 if (string.IsNullOrEmpty(retString))
                 {
@@ -2016,7 +2016,7 @@ namespace FSFO_V6.Classes
 
             /// <summary>
             /// Returns the landing flap choices with the same fallback and trim as TakeoffFlaps.
-            /// DEFAULT draws on landingFlaps1 to landingFlaps3, skipping nulls: "25", null, "30"
+            /// DEFAULT draws on landingFlaps1 to landingFlaps3, skipping empties: "25", "", "30"
             /// builds "25;30;" and returns "25;30".
             /// </summary>
             public static string LandingFlaps()
@@ -2043,15 +2043,15 @@ namespace FSFO_V6.Classes
                         break;
                     case "DEFAULT":
                         // Only three landing settings are read, against four for takeoff.
-                        if (FlightData.DefaultAcft.landingFlaps1 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.landingFlaps1))
                         {
                             retString += FlightData.DefaultAcft.landingFlaps1 + ";";
                         }
-                        if (FlightData.DefaultAcft.landingFlaps2 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.landingFlaps2))
                         {
                             retString += FlightData.DefaultAcft.landingFlaps2 + ";";
                         }
-                        if (FlightData.DefaultAcft.landingFlaps3 != null)
+                        if (!string.IsNullOrEmpty(FlightData.DefaultAcft.landingFlaps3))
                         {
                             retString += FlightData.DefaultAcft.landingFlaps3 + ";";
                         }
@@ -2076,7 +2076,7 @@ namespace FSFO_V6.Classes
                         break;
                 }
 
-                // Empty only for DEFAULT with all three settings null or for an unlisted profile.
+                // Empty only for DEFAULT with all three settings empty or for an unlisted profile.
                 if (string.IsNullOrEmpty(retString))
                 {
                     retString = "1;2;3;4;5;";
@@ -3152,7 +3152,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("switch_3931_73X") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("switch_3931_73X");
-                                if (FSUIPCConnection.ReadLVar("switch_3931_73X ") > 0)
+                                if (FSUIPCConnection.ReadLVar("switch_3931_73X") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3205,7 +3205,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("switch_2281_a") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("switch_2281_a");
-                                if (FSUIPCConnection.ReadLVar("switch_2281_a ") > 0)
+                                if (FSUIPCConnection.ReadLVar("switch_2281_a") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3273,7 +3273,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("VC_APP_SW_LIGHT_VAL") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("VC_APP_SW_LIGHT_VAL");
-                                if (FSUIPCConnection.ReadLVar("VC_APP_SW_LIGHT_VAL ") > 0)
+                                if (FSUIPCConnection.ReadLVar("VC_APP_SW_LIGHT_VAL") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3316,7 +3316,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("I_FCU_APPR") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("I_FCU_APPR");
-                                if (FSUIPCConnection.ReadLVar("I_FCU_APPR ") > 0)
+                                if (FSUIPCConnection.ReadLVar("I_FCU_APPR") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3477,7 +3477,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("A310_MCU_LAND_LIGHT") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("A310_MCU_LAND_LIGHT");
-                                if (FSUIPCConnection.ReadLVar("A310_MCU_LAND_LIGHT ") > 0)
+                                if (FSUIPCConnection.ReadLVar("A310_MCU_LAND_LIGHT") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3553,7 +3553,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("INI_MCU_LAND_LIGHT") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("INI_MCU_LAND_LIGHT");
-                                if (FSUIPCConnection.ReadLVar("INI_MCU_LAND_LIGHT ") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_MCU_LAND_LIGHT") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3600,7 +3600,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_MODE_ACTIVE") != Systems.appr && FlightData.CurrentInfo.acftProfileLoaded == "FBWA380")
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_MODE_ACTIVE");
-                                if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_MODE_ACTIVE ") > 0)
+                                if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_MODE_ACTIVE") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3608,7 +3608,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_LIGHT_ON") != Systems.appr && FlightData.CurrentInfo.acftProfileLoaded != "FBWA380")
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_LIGHT_ON");
-                                if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_LIGHT_ON ") > 0)
+                                if (FSUIPCConnection.ReadLVar("A32NX_FCU_APPR_LIGHT_ON") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3708,7 +3708,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("FSS_EXX_EVT_AP_APR_HOLD_ON") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("FSS_EXX_EVT_AP_APR_HOLD_ON");
-                                if (FSUIPCConnection.ReadLVar("FSS_EXX_EVT_AP_APR_HOLD_ON ") > 0)
+                                if (FSUIPCConnection.ReadLVar("FSS_EXX_EVT_AP_APR_HOLD_ON") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3741,7 +3741,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("MSATR_FGCP_APP") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("MSATR_FGCP_APP");
-                                if (FSUIPCConnection.ReadLVar("MSATR_FGCP_APP ") > 0)
+                                if (FSUIPCConnection.ReadLVar("MSATR_FGCP_APP") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }
@@ -3801,7 +3801,7 @@ namespace FSFO_V6.Classes
                             if (FSUIPCConnection.ReadLVar("MCP_Mode_GSL_il") != Systems.appr)
                             {
                                 Systems.appr = FSUIPCConnection.ReadLVar("MCP_Mode_GSL_il");
-                                if (FSUIPCConnection.ReadLVar("MCP_Mode_GSL_il ") > 0)
+                                if (FSUIPCConnection.ReadLVar("MCP_Mode_GSL_il") > 0)
                                 {
                                     Systems.apprHoldOn = true;
                                 }

@@ -10,8 +10,8 @@
  */
 using FSFO_V6.Controls;
 using FSFO_V6.Helpers;
-using FSFO_V6.Helpers.AutoFlows;
-using FSFO_V6.Vatsim;
+using static FSFO_V6.Helpers.AutoFlows;
+using static FSFO_V6.Classes.Vatsim;
 using FSUIPC;
 using System;
 using System.Threading;
@@ -621,7 +621,7 @@ namespace FSFO_V6.Classes
                      "GROUND ALT....." + FsuipcMgt.CalculatedData.grndAltitude.ToString("F0") + Environment.NewLine +
                      "RADAR ALT......" + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + Environment.NewLine +
                      "GROUND SPEED..." + FsuipcMgt.CalculatedData.acftGrndSpd.ToString("F0") + Environment.NewLine +
-                     "ICE PCT........" + MainWindow.structuralIcePct.Value.ToString("F0") + "%" + Environment.NewLine +
+                     "ICE PCT........" + FsuipcMgt.CalculatedData.icePct.ToString("F0") + "%" + Environment.NewLine +
                      Environment.NewLine +
                      "CURRENT FUEL..." + acftFuel.ToString() + Environment.NewLine +
                      "FLOW..........." + MainWindow.EngFuelFlow.Value.ToString("F0") + Environment.NewLine +
@@ -636,7 +636,7 @@ namespace FSFO_V6.Classes
                      Environment.NewLine +
                      "AIRCRAFT ALT..." + MainWindow.acftAltitude.Value.ToString("F0") + Environment.NewLine +
                      "RADAR ALT......" + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + Environment.NewLine +
-                     "ICE PCT........" + MainWindow.structuralIcePct.Value.ToString("F0") + "%" + Environment.NewLine + Environment.NewLine +
+                     "ICE PCT........" + FsuipcMgt.CalculatedData.icePct.ToString("F0") + "%" + Environment.NewLine + Environment.NewLine +
                      "[PERF]" + Environment.NewLine +
                      "RUNWAY........." + FlightPlan.Data.FltPln_ArvRwy + Environment.NewLine +
                      "LENGTH........." + FlightPlan.StoredRunwayData.ArvRwyLength + Environment.NewLine +

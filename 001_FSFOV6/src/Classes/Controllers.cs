@@ -22,7 +22,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using FSFO_V6.Classes.CheckListAndFlows;
+using static FSFO_V6.Classes.CheckListAndFlows;
 using SharpDX.DirectInput;
 using Key = SharpDX.DirectInput.Key;
 using Keyboard = SharpDX.DirectInput.Keyboard;
@@ -381,6 +381,35 @@ namespace FSFO_V6.Classes
             }
         }
 
+
+        /// <summary>
+        /// Fills the combo box with the game controller names, for callers that run on a worker
+        /// thread and wait for the result; see GetControllerNames.
+        /// </summary>
+        public static void PopulateComboControllerNames(ComboBox cb)
+        {
+            GetControllerNames(cb, CancellationToken.None).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Puts the instance GUID of the game controller named controllerName into the text box,
+        /// or clears it when no controller has that name. The scan matches GetControllerNames, so
+        /// every name offered in the combo box can be found here.
+        /// </summary>
+        public static void GetDeviceGuid(string controllerName, TextBox txtControllerGuid)
+        {
+            try
+            {
+                using var directInput = new DirectInput();
+                var device = directInput.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AllDevices)
+                                        .FirstOrDefault(d => d.InstanceName == controllerName);
+                txtControllerGuid.Text = device != null ? device.InstanceGuid.ToString() : string.Empty;
+            }
+            catch (Exception ex)
+            {
+                Logs.CurrentFsfoLog.CONTROLLERS += $"GETDEVICEGUID - Error: {ex.Message}" + Environment.NewLine;
+            }
+        }
 
         /// <summary>
         /// Verify if the controller name is present in the connected devices.

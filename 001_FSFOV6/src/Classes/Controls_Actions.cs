@@ -8,7 +8,6 @@
  * one button press, and every call blocks its thread for the whole run, from under a second to
  * several minutes.
  */
-using FSFO_V6.ControlPanel;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
@@ -722,7 +721,7 @@ namespace FSFO_V6.Classes
             /// Sends one ROTOR_BRAKE control carrying offset as its parameter, then blocks for
             /// pause milliseconds. Every keypad routine in this class goes through it.
             /// </summary>
-            public static void SinglePushSwitch(int offset, int pause)
+            public static void SinglePushSwitch(int offset, int pause = 0)
             {
                 FSUIPC.FSUIPCConnection.SendControlToFS(FSUIPC.FsControl.ROTOR_BRAKE, offset);
                 Thread.Sleep(pause);
@@ -732,7 +731,7 @@ namespace FSFO_V6.Classes
             /// Sends the control once, only when the L-var differs from value. It does not check
             /// the result, so a switch with more than two positions may need repeated calls.
             /// </summary>
-            public static void ToggleSwitch(string lvar, double value, int ctrl, int pause)
+            public static void ToggleSwitch(string lvar, double value, int ctrl, int pause = 0)
             {
                 if (FSUIPC.FSUIPCConnection.ReadLVar(lvar) != value)
                 {
@@ -943,7 +942,7 @@ namespace FSFO_V6.Classes
             /// digit appended, re-reading the L-var every 250 ms. It sends at most six times, then
             /// waits pause, but only when a move was needed.
             /// </summary>
-            public static void MoveUpDownSwitch(string lvar, int desiredValue, int ctrl, int pause)
+            public static void MoveUpDownSwitch(string lvar, int desiredValue, int ctrl, int pause = 0)
             {
                 int currentValue = (int)FSUIPC.FSUIPCConnection.ReadLVar(lvar);
                 int attempts = 0;
@@ -989,7 +988,7 @@ namespace FSFO_V6.Classes
             /// Same as MoveUpDownSwitch with the direction digits swapped (2 to increase, 1 to
             /// decrease) and 500 ms between sends, at most six sends.
             /// </summary>
-            public static void RotateLeftRightSwitch(string lvar, int desiredValue, int ctrl, int pause)
+            public static void RotateLeftRightSwitch(string lvar, int desiredValue, int ctrl, int pause = 0)
             {
                 int currentValue = (int)FSUIPC.FSUIPCConnection.ReadLVar(lvar);
                 int attempts = 0;
@@ -1101,7 +1100,7 @@ namespace FSFO_V6.Classes
             /// Writes triggerValue to the trigger L-var once, only when lvar differs from value,
             /// then sleeps p; the result is not read back.
             /// </summary>
-            public static void ToggleSwitch(string lvar, double value, string trigger, double triggerValue, int p)
+            public static void ToggleSwitch(string lvar, double value, string trigger, double triggerValue, int p = 0)
             {
                 if (FSUIPC.FSUIPCConnection.ReadLVar(lvar) != value)
                 {
@@ -1155,7 +1154,7 @@ namespace FSFO_V6.Classes
             /// refreshed MainWindow value) to x rounded to 100 ft. Each trigger is followed by 200
             /// ms, and the call always ends with a p ms sleep.
             /// </summary>
-            public static void SetAltitude(double x, int p)
+            public static void SetAltitude(double x, int p = 0)
             {
                 // 1) Refresh the G_FAST offset group
                 FSUIPC.FSUIPCConnection.Process(new[] { "G_FAST" });
@@ -1261,7 +1260,7 @@ namespace FSFO_V6.Classes
             /// triggerValue + updatedTriggerValue to decrease (for example 100 + 1 = 101). It sends
             /// at most six writes 500 ms apart and always waits 750 ms at the end.
             /// </summary>
-            public static void RotateLeftRightSwitch(string lvar, string trigger, int triggerValue, int desiredValue, int updatedTriggerValue)
+            public static void RotateLeftRightSwitch(string lvar, string trigger, int triggerValue, int desiredValue = 0, int updatedTriggerValue = 1)
             {
                 int attempts = 0;
                 int currentValue = (int)FSUIPC.FSUIPCConnection.ReadLVar(lvar);

@@ -10,7 +10,6 @@
  * Several branches sleep on the calling thread between steps, so a call can block; the FBWA380
  * anti-ice branch alone sleeps 1.5 seconds.
  */
-using FSFO_V6.Model;
 using System;
 using System.Threading;
 using static FSFO_V6.MainWindow;

@@ -17,7 +17,6 @@ using Vosk;
 using System.Speech.Recognition;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
-using static FSFO_V6.Systems.Battery;
 namespace FSFO_V6.Classes
 {
     partial class CrewActions

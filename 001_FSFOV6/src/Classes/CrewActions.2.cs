@@ -20,13 +20,13 @@ namespace FSFO_V6.Classes
     /// Holds crew action groups. Only the nested Climb class appears here, and its static method
     /// keeps all its progress in shared static flags, not in instance fields.
     /// </summary>
-    internal class CrewActions
+    internal partial class CrewActions
     {
         /// <summary>
         /// Groups the climb-phase actions. It has no fields of its own and relies entirely on the
         /// static FlightData, FsuipcMgt, MainWindow, FlightPlan and user-settings data.
         /// </summary>
-        public class Climb
+        public partial class Climb
         {
             /// <summary>
             /// Declared async void, so it hands control back to its caller at the first awaited
@@ -38,10 +38,10 @@ namespace FSFO_V6.Classes
             {
                 // Both options are parsed from the settings strings on every call, so a change to
                 // the user settings takes effect on the next call without a restart.
-                bool isFlapsNeeded = Utility.CheckStringForBool(FSFO_V6.UsersConfigs.CurrentUserSettings.CrewOpts_SetFlaps);
+                bool isFlapsNeeded = Utility.CheckStringForBool(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.CrewOpts_SetFlaps);
                 // This option controls only whether the gear command is sent. The positive-rate
                 // callout plays whatever its value.
-                bool isGearNeeded = Utility.CheckStringForBool(FSFO_V6.UsersConfigs.CurrentUserSettings.CrewOpts_SetLndgGear);
+                bool isGearNeeded = Utility.CheckStringForBool(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.CrewOpts_SetLndgGear);
 
                 //	 positive climb
                 if (!FlightData.Flags.isGearSetClimb)
@@ -67,7 +67,7 @@ namespace FSFO_V6.Classes
 
                 // Gated by its own setting as well as its flag. With the option off the flag stays
                 // unset, and the check simply fails again on each call.
-                if (!FlightData.Flags.is400FeetCalledClimb && FSFO_V6.Utility.CheckStringForBool(FSFO_V6.UsersConfigs.CurrentUserSettings.CrewOpts_Call400Feet))
+                if (!FlightData.Flags.is400FeetCalledClimb && FSFO_V6.Classes.Utility.CheckStringForBool(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.CrewOpts_Call400Feet))
                 {
                     // Compares against 395 rather than 400, so the call comes a few feet early:
                     // 396 ft plays it, 395 ft does not.
@@ -86,7 +86,7 @@ namespace FSFO_V6.Classes
                     // disables the callout because the second condition fails. With 1000
                     // configured, a radar altitude of 1001 triggers it. Since the comparison uses
                     // radar altitude, the setting acts as a height above ground.
-                    if (FsuipcMgt.CalculatedData.radarAltimeter > Utility.CheckStringForInt(FSFO_V6.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) && Utility.CheckStringForInt(FSFO_V6.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) > 0)
+                    if (FsuipcMgt.CalculatedData.radarAltimeter > Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) && Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) > 0)
                     {
                         await SoundPlayer.PlaySoundHelper(@"FO\Acceleration_Altitude.wav", 0, "Acceleration Altitude");
                         FlightData.Flags.isAccelAltCalledClimb = true;
@@ -110,9 +110,9 @@ namespace FSFO_V6.Classes
                 double flapPos = 0;
                 // Heights above ground, in feet, for engaging the autopilot, LNAV and VNAV. Each
                 // stage is skipped entirely when its value is zero or less.
-                int autoPilotAgl = Utility.CheckStringForInt(FSFO_V6.UsersConfigs.CurrentUserSettings.Sops_EngageAutoPilotAgl);
-                int lnav = Utility.CheckStringForInt(FSFO_V6.UsersConfigs.CurrentUserSettings.Sops_EngageLnavAgl);
-                int vnav = Utility.CheckStringForInt(FSFO_V6.UsersConfigs.CurrentUserSettings.Sops_EngageVnavAgl);
+                int autoPilotAgl = Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_EngageAutoPilotAgl);
+                int lnav = Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_EngageLnavAgl);
+                int vnav = Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_EngageVnavAgl);
 
                 // Chosen by the loaded profile name. A name not listed matches no case, so for it
                 // only the callouts and gear handling above run.

@@ -9,15 +9,12 @@
  * minimums. Every member is static, so the loaded profile string and the user settings read at
  * call time decide all behaviour.
  */
-using FSFO_V6.Aircraft.PMDG_B737;
-using FSFO_V6.Aircraft.PMDG_B777;
+using static FSFO_V6.Aircraft.PMDG_B737;
+using static FSFO_V6.Aircraft.PMDG_B777;
 using FSFO_V6.Controls;
-using FSFO_V6.FlightPlan;
-using FSFO_V6.FSUIPC;
+using static FSFO_V6.Classes.FlightPlan;
 using FSFO_V6.Helpers;
-using FSFO_V6.Profiler_Objects;
-using FSFO_V6.SimConnectMgt;
-using FSFO_V6.UsersConfigs;
+using static FSFO_V6.Classes.UsersConfigs;
 using FSUIPC;
 using System;
 using System.Linq;

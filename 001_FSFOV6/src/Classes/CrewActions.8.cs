@@ -14,12 +14,9 @@ using System.Media;
 using System.Windows;
 using System.Windows.Controls;
 using FSUIPC;
-using FSFO_V6.Classes.AcftData;
 using FSFO_V6.Classes;
-using FSFO_V6.MiscWindows;
 using System.Speech.Synthesis;
 using System.Net.Sockets;
-using FSFO_V6.Classes.PmdgData;
 
 namespace FSFO_V6.Classes
 {

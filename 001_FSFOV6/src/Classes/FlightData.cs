@@ -65,6 +65,11 @@ namespace FSFO_V6.Classes
             public static bool isChkLstOnlyRequested { get; set; } = false;
             public static bool isTurbulenceDetected { get; set; } = false;
             public static bool isIceDetected { get; set; } = false;
+            /// <summary>
+            /// Cleared by PMDG_B737's co-pilot steps before the co-pilot speaks; ResetAll leaves it
+            /// as it is.
+            /// </summary>
+            public static bool isInP1Position { get; set; } = false;
 
             /// <summary>
             /// Restores the start values of the profile, segment, phase, checklist strings,
@@ -386,6 +391,36 @@ namespace FSFO_V6.Classes
             }
         }
 
+
+        // =======================================================================
+        // Used by PMDG_B737's co-pilot steps.
+
+        /// <summary>
+        /// Speaks message with the co-pilot's SAPI voice, or the captain's when coPilot is false,
+        /// on the pilot device, as the PLAY_SAPI_COPILOT and PLAY_SAPI_PILOT items do. It returns
+        /// once the message has been spoken, so the callers start it on a thread of its own.
+        /// </summary>
+        public static void CoPilotCall(string message, bool coPilot)
+        {
+            new SoundPlayer().SAPI_PlayPilotsAsync(coPilot ? UsersConfigs.CurrentUserSettings.Output_SapiCoPilots : UsersConfigs.CurrentUserSettings.Output_SapiPilots, message, UsersConfigs.CurrentUserSettings.Output_PilotVolume).Wait();
+        }
+
+        /// <summary>
+        /// True when the loaded aircraft is an FSLabs one, when the user allows the co-pilot's
+        /// hot-key commands, and when the deferred start-up step is to be skipped. Each stays false
+        /// until something sets it.
+        /// </summary>
+        public static bool isFSLAircraft { get; set; } = false;
+        public static bool isHotKeysPriv { get; set; } = false;
+        public static bool isStandBy { get; set; } = false;
+
+        /// <summary>
+        /// The callsign of the last ATSIM TCAS message, empty until something sets it.
+        /// </summary>
+        public class AtsimTCAS_Message
+        {
+            public static string callsign { get; set; } = string.Empty;
+        }
 
         // =======================================================================
 

@@ -24,8 +24,8 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using FSUIPC;
 using Newtonsoft.Json.Linq;
-using static FSFO_V6.Logs;
-using static FSFO_V6.Utility;
+using static FSFO_V6.Classes.Logs;
+using static FSFO_V6.Classes.Utility;
 
 namespace FSFO_V6.Classes
 {
@@ -1621,7 +1621,7 @@ namespace FSFO_V6.Classes
                 Data.FltPln_ArvIcoa = icao2;
                 Data.FltPln_Altitude = plnAlt;
                 Data.FltPln_FixGrndHt = plnGrndAlt;
-                Data.FltPln_ArvGroundAlt = plnGrndAlt;
+                Data.FltPln_ArvGroundAlt = arvGrndAlt;
                 Data.FltPln_FixAlt = fuelAdjWeightAlt;
                 Data.FltPln_LatLon = plnLatLon;
                 Data.FltPln_ArvLat = arvLat;

@@ -11,17 +11,13 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using static FSFO_V6.FlightData;
-using static FSFO_V6.FlightPlan;
+using static FSFO_V6.Classes.FlightData;
+using static FSFO_V6.Classes.FlightPlan;
 
 using static FSFO_V6.MainWindow;
-using static FSFO_V6.Utility;
-using static FSFO_V6.VoiceAttendant.Messages;
+using static FSFO_V6.Classes.Utility;
 using static FSFO_V6.Controls.Page_CheckLstFlows;
-using static FSFO_V6.Controls.Page_CaptainInfo;
 using System.Windows.Media;
-using FSFO_V6.ViewModels;
-using static FSFO_V6.SoundsMgt.SoundFiles;
 using static FSFO_V6.Classes.FsuipcMgt;
 using FSFO_V6.Controls;
 using System.Windows.Media.Animation;
@@ -104,6 +100,7 @@ namespace FSFO_V6.Classes
                 if (String.IsNullOrWhiteSpace(strFlightPlanCruiseAlt))
                 {
                     tocDistance = double.NaN;
+                    return;
                 }
 
                 // 2) Attempt to parse:
@@ -111,6 +108,7 @@ namespace FSFO_V6.Classes
                 if (!Utility.TryParseDouble(strFlightPlanCruiseAlt, out flightPlanCruiseAlt))
                 {
                     tocDistance = double.NaN;
+                    return;
                 }
 
                 // If altitude is already at or above planned cruise altitude, distance to TOC is 0.
@@ -129,7 +127,7 @@ namespace FSFO_V6.Classes
                 double gsInNauticalMilesPerMinute = CalculatedData.acftGrndSpd / 60.0;
 
                 // Calculate distance to TOC in nautical miles
-                tocDistance = timeToClimbInMinutes * gsInNauticalMilesPerMinute;
+                if (altitudeDifference > 0) tocDistance = timeToClimbInMinutes * gsInNauticalMilesPerMinute;
 
                 int cruiseAltitude = CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
 

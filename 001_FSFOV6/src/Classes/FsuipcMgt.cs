@@ -13,7 +13,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Windows;
-using static FSFO_V6.Utility;
+using static FSFO_V6.Classes.Utility;
 using static FSFO_V6.Classes.Logs;
 
 namespace FSFO_V6.Classes
@@ -138,7 +138,7 @@ namespace FSFO_V6.Classes
         /// Writes an LVar only when its current value differs from v, so the pause happens only
         /// when something changed; an unknown name or any exception is silently ignored.
         /// </summary>
-        public static void SetLvar(String l, double v, int p)
+        public static void SetLvar(String l, double v, int p = 0)
         {
             try
             {
@@ -172,7 +172,7 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Same as SetLvar, but it writes and pauses even when the value already equals v.
         /// </summary>
-        public static void SetLvarNoValueTest(String l, double v, int p)
+        public static void SetLvarNoValueTest(String l, double v, int p = 0)
         {
             try
             {

@@ -475,7 +475,7 @@ namespace FSFO_V6.Classes
                 }
 
                 // Cockpit Door alert if still opened after engines started
-                if ((engChk && doorChk) && (!isDoorOpenedWarn))
+                if (engChk)
                 {
                     // Reached on the first call where the engines are running with the door open.
                     // The latch is set before the sound is awaited, so calls during playback do
@@ -974,7 +974,7 @@ namespace FSFO_V6.Classes
                         formattedMessage = "[AIRCRAFT]" + Environment.NewLine
                             + "DOORS........." + AcftSystemStatus.Configuration.Doors().ToString().ToUpper() + Environment.NewLine
                             + "FLAPS........." + AcftSystemStatus.Configuration.Flaps().ToString().ToUpper() + Environment.NewLine
-                            + "ICE PCT......." + MainWindow.structuralIcePct.Value.ToString("F0") + "%" + Environment.NewLine
+                            + "ICE PCT......." + FsuipcMgt.CalculatedData.icePct.ToString("F0") + "%" + Environment.NewLine
                             + "XPNDR........." + xpndrTxt_conv + Environment.NewLine
                             + "COMM 1 ......." + radio1.ToString() + "." + radio2.ToString("D3") + Environment.NewLine
                             + "WEIGHT........" + grossTime.ToString() + Environment.NewLine

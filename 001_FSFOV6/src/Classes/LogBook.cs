@@ -4,8 +4,7 @@
  */
 using System;
 using static FSFO_V6.MainWindow;
-using static FSFO_V6.Utility;
-using static FSFO_V6.Controls.Page_CaptainInfo;
+using static FSFO_V6.Classes.Utility;
 using static FSFO_V6.Controls.Page_CheckLstFlows;
 
 namespace FSFO_V6.Classes

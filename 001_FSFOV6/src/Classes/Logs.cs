@@ -10,11 +10,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using static FSFO_V6.Utility;
+using static FSFO_V6.Classes.Utility;
 using static FSFO_V6.MainWindow;
-using static FSFO_V6.FlightData;
-using static FSFO_V6.FlightData.Flags;
-using static FSFO_V6.FlightPlan;
+using static FSFO_V6.Classes.FlightData;
+using static FSFO_V6.Classes.FlightData.Flags;
+using static FSFO_V6.Classes.FlightPlan;
 using static FSFO_V6.Controls.Page_CheckLstFlows;
 
 namespace FSFO_V6.Classes

@@ -8,10 +8,9 @@
  * pushback code read. A bare value command opens a three-second wait held in the static
  * _awaitingParam, _expectedCommand and _paramTimer fields, and the next acted-on phrase closes it.
  */
-using FSFO_V6.Classes.Pushback;
 using FSFO_V6.Controls;
 using FSFO_V6.Helpers;
-using FSFO_V6.Helpers.Pushback;
+using static FSFO_V6.Helpers.Pushback;
 using FSFO_V6.Windows;
 using FSUIPC;
 using NAudio.Wave;
@@ -442,7 +441,7 @@ namespace FSFO_V6.Classes
                 // HandleInline and falls to RecognizeBaseOrAwait, where the full text matches no
                 // case, so no radio is tuned. RecognizeBaseOrAwait is started without await, so
                 // this handler returns while an awaited action inside it may still be running.
-                bool isRadioCmdsDisabled = FSFO_V6.Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
+                bool isRadioCmdsDisabled = FSFO_V6.Classes.Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
                 //Receiving commands from Voice interference...
                 if (text.StartsWith("set heading ")) HandleInline(text, 2, 3);
@@ -1700,7 +1699,7 @@ namespace FSFO_V6.Classes
 
             var soundPlayer = new SoundPlayer();
 
-            if (FSFO_V6.Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.Interface_SapiVoiceTest))
+            if (FSFO_V6.Classes.Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.Interface_SapiVoiceTest))
                 await soundPlayer.SAPI_PlayPilotsAsync(UsersConfigs.CurrentUserSettings.Output_SapiPilots, "VOICE TEST PAST", "1");
             else
                 Utility.InfoMessage("VOICE TEST PASSED", "FSFO Info");

@@ -7,11 +7,8 @@
  * fuel left at the end of the flight. Both ResetAll methods must run before a new flight, or old
  * flags suppress new penalties and old log text carries over.
  */
-using CefSharp.DevTools.Console;
 using FSFO_V6.Classes;
-using FSFO_V6.Messages;
 using FSUIPC;
-using LogBook_N;
 using NAudio.Gui;
 using System;
 using System.Collections.Generic;
@@ -463,9 +460,9 @@ namespace FSFO_V6.Classes
                                 Log.GearUpAglActual = true;
                                 Log.updateLog("GEAR UP: " + FsuipcMgt.CalculatedData.acftIndicatedAirSpd.ToString("F0") + " (IAS) / " + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + " (AGL)", "CLIMB");
                             }
-                            // Records the first moment the Flaps() state reads true during climb,
+                            // Records the first moment the Flaps() state reads false during climb,
                             // with speed and height, as an entry with no score effect.
-                            if (!Log.flapsUpSpdActual && MainWindow.flapsAvailable.Value > 0 && Flaps_Landing)
+                            if (!Log.flapsUpSpdActual && MainWindow.flapsAvailable.Value > 0 && !Flaps_Landing)
                             {
                                 Log.flapsUpSpdActual = true;
                                 Log.updateLog("FLAPS UP: " + FsuipcMgt.CalculatedData.acftIndicatedAirSpd.ToString("F0") + " (IAS) / " + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + " (AGL)", "CLIMB");

@@ -690,7 +690,7 @@ namespace FSFO_V6.Classes
                         case 4: // SOUND BOARD
 
 
-                            if (isCrewPlaying || isCrewPlaying) break;
+                            if (isCrewPlaying || isPilotsPlaying) break;
                             var player4 = new SoundPlayer();
 
                             // Sound-board text is spoken with the cabin crew voice, but on the
@@ -755,7 +755,7 @@ namespace FSFO_V6.Classes
         /// its recorded level, waiting its turn on _systemLock, and completes when playback stops.
         /// A missing file is logged and skipped.
         /// </summary>
-        public static async Task PlaySystemSound(string soundfile, bool cabin)
+        public static async Task PlaySystemSound(string soundfile, bool cabin = false)
         {
             // Acquired before the try, so the finally releases only a lock this call holds; the
             // early return for a missing file still releases it.
@@ -801,7 +801,7 @@ namespace FSFO_V6.Classes
         /// Like PlaySystemSound, but reads from the Ambiance subfolder and scales by the seat's
         /// volume slider (0..1, full volume as fallback).
         /// </summary>
-        public static async Task PlayAmbianceSound(string soundfile, bool cabin)
+        public static async Task PlayAmbianceSound(string soundfile, bool cabin = true)
         {
             await _systemLock.WaitAsync();
             try
@@ -861,7 +861,7 @@ namespace FSFO_V6.Classes
         /// "27L" plays 2.wav, 7.wav, then Left.wav. In SAPI mode, the matching pilot voice speaks
         /// the whole string at once.
         /// </summary>
-        public static async Task PlayBackRwy(string nbrStr, bool coPilot)
+        public static async Task PlayBackRwy(string nbrStr, bool coPilot = false)
         {
             try
             {
@@ -928,7 +928,7 @@ namespace FSFO_V6.Classes
         /// Same as PlayBackRwy without the L, R and C word mapping: every character plays the file
         /// named after it, e.g. "A3" plays A.wav, then 3.wav.
         /// </summary>
-        public static async Task PlayBackChar(string nbrStr, bool coPilot)
+        public static async Task PlayBackChar(string nbrStr, bool coPilot = false)
         {
             try
             {

@@ -10,9 +10,7 @@
  */
 using CefSharp;
 using FSFO_V6.Classes;
-using FSFO_V6.Views;
 using Newtonsoft.Json;
-using org.simbrief.www;
 using System;
 using System.Data.SQLite;
 using System.Data.SqlClient;

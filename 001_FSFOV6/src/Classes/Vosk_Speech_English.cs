@@ -18,11 +18,10 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
-using CefSharp.DevTools.DOM;
 using FSFO_V6.Controls;
-using FSFO_V6.Helpers.Pushback;
+using static FSFO_V6.Helpers.Pushback;
 using FSUIPC;
-using Logs = FSFO_V6.Logs;
+using Logs = FSFO_V6.Classes.Logs;
 using System.Media;
 using FSFO_V6;
 using FSFO_V6.Classes;
@@ -376,9 +375,10 @@ namespace FSFO_V6.Classes
                 if (string.IsNullOrWhiteSpace(text))
                     return;
 
-                // Read once per utterance from the user's settings. Besides gear and flaps, it
-                // also gates the comm and squawk inline commands further down.
+                // Read once per utterance from the user's settings: gear and flaps, and the comm
+                // and squawk inline commands further down.
                 var isGearFlapsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
+                var isRadioCmdsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
 
 
@@ -1120,14 +1120,14 @@ namespace FSFO_V6.Classes
                 {
                     HandleInline(text, 2, 3); return;
                 }
-                if (text.StartsWith("set comm 1 ") && !isGearFlapsDisabled)
+                if (text.StartsWith("set comm 1 ") && !isRadioCmdsDisabled)
                 {
                     // Five words follow "set comm 1"; for example, "set comm 1 one one eight five
-                    // zero" produces "11850". Comm and squawk are skipped while gear/flaps
+                    // zero" produces "11850". Comm and squawk are skipped while radio
                     // commands are disabled.
                     HandleInline(text, 3, 5); return;
                 }
-                if ((text.StartsWith("squawk ") || text.StartsWith("squawk ")) && !isGearFlapsDisabled)
+                if ((text.StartsWith("squawk ") || text.StartsWith("squawk ")) && !isRadioCmdsDisabled)
                 {
                     // Four digits follow one verb word; for example, "squawk seven seven zero
                     // zero" gives "7700".

@@ -22,7 +22,7 @@ using FSFO_V6;
 using FSFO_V6.Controls;
 using FSUIPC;
 using NAudio.Wave;
-using FSFO_V6.Helpers.Pushback;
+using static FSFO_V6.Helpers.Pushback;
 using Vosk;       // Vosk speech-to-text (Francais)
  
 namespace FSFO_V6.Classes
@@ -349,9 +349,10 @@ namespace FSFO_V6.Classes
                     if (string.IsNullOrWhiteSpace(text)) return;
 
                     // The option is read on every result, so a change takes effect on the next
-                    // phrase. When true it blocks the gear phrases, the flaps prefix branch, and
-                    // the COM1 and squawk inline commands.
+                    // phrase. When true the first blocks the gear phrases and the flaps prefix
+                    // branch, the second the COM1 and squawk inline commands.
                     var DisableGearFlaps__ = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
+                    var DisableRadio__ = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
                     // Reset runs before any dispatch, so the recognizer starts the next utterance
                     // fresh even if a handler below throws. From here on, every comparison uses
@@ -842,16 +843,16 @@ namespace FSFO_V6.Classes
                         return;
                     }
                     // ["set comm", "1", "..."] variants
-                    if (text_.StartsWith("set comm 1 ") && !DisableGearFlaps__)
+                    if (text_.StartsWith("set comm 1 ") && !DisableRadio__)
                     {
                         // COM1 skips three tokens ("set", "comm", "1") and reads five, so "un un
-                        // huit zero cinq" gives "11805". It is blocked when the gear/flaps option
-                        // is on.
+                        // huit zero cinq" gives "11805". It is blocked when the radio commands
+                        // option is on.
                         HandleInline(text_, offset: 3, digitCount: 5);
                         return;
                     }
                     // ["squawk", "5" ...] variants
-                    if (text_.StartsWith("squawk ") && !DisableGearFlaps__)
+                    if (text_.StartsWith("squawk ") && !DisableRadio__)
                     {
                         // Canonicalize passes the "squawk " prefix through unchanged. The four
                         // tokens after it form the code, so "deux quatre zero un" gives "2401".

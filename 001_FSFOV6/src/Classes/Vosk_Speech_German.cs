@@ -23,7 +23,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Globalization;
 using FSFO_V6.Controls;
-using FSFO_V6.Helpers.Pushback;
+using static FSFO_V6.Helpers.Pushback;
 
 namespace FSFO_V6.Classes
 {
@@ -203,10 +203,11 @@ namespace FSFO_V6.Classes
                 if (!root.TryGetProperty("text", out var txt)) return;
                 string raw = txt.GetString() ?? string.Empty;
                 if (string.IsNullOrWhiteSpace(raw)) return;
-                // When this user option is on, the flaps fast path and the gear cases do nothing,
-                // and the inline comm 1 and squawk setters are refused. Flaps phrases then fall
-                // through to the switch below.
+                // When this user option is on, the flaps fast path and the gear cases do nothing.
+                // Flaps phrases then fall through to the switch below. The radio option refuses
+                // the inline comm 1 and squawk setters.
                 bool dgfc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
+                bool drc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
                 // normalize German → neutralize raw
                 string norm = Normalize(raw);
@@ -365,7 +366,7 @@ namespace FSFO_V6.Classes
                     case "stop push back":
                         // The stop task is started without awaiting it, so this handler returns at
                         // once.
-                        if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning) { FSFO_V6.Helpers.Pushback.PushBack_Services.StopAndDisconnectAsync(); };
+                        if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning) { FSFO_V6.Helpers.Pushback.PushBack_Services.StopAndDisconnectAsync(System.Threading.CancellationToken.None); };
                         break;
                     case "abort push back":
                         // Cancelling applies only while a pushback is running.
@@ -705,11 +706,11 @@ namespace FSFO_V6.Classes
                 // fall back to inline patterns
                 if (cmd.StartsWith("set heading ")) { HandleInline(cmd, 2, 3); return; }
                 if (cmd.StartsWith("set speed ")) { HandleInline(cmd, 2, 3); return; }
-                // Comm 1 and squawk setters are refused while the gear and flaps option is on.
+                // Comm 1 and squawk setters are refused while the radio commands option is on.
                 // "set comm 1" is three key words followed by up to five digits.
-                if (cmd.StartsWith("set comm 1 ") && !dgfc) { HandleInline(cmd, 3, 5); return; }
+                if (cmd.StartsWith("set comm 1 ") && !drc) { HandleInline(cmd, 3, 5); return; }
                 // Squawk has one key word and up to four digits.
-                if (cmd.StartsWith("squawk ") && !dgfc) { HandleInline(cmd, 1, 4); return; }
+                if (cmd.StartsWith("squawk ") && !drc) { HandleInline(cmd, 1, 4); return; }
                 // Flight level has three key words and up to three digits; HandleInline multiplies
                 // the result by 100.
                 if (cmd.StartsWith("set flight level ")) { HandleInline(cmd, 3, 3); return; }

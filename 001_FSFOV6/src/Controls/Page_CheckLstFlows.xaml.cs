@@ -11,7 +11,7 @@
  */
 using FSFO_V6.Classes;
 using FSFO_V6.Helpers;
-using FSFO_V6.Helpers.Pushback;
+using static FSFO_V6.Helpers.Pushback;
 using FSFO_V6.Windows;
 using FSUIPC;
 using SharpDX;
@@ -29,11 +29,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using static FSFO_V6.Classes.AcftServices;
-using static FSFO_V6.Classes.DocsAndFiles;
 using static FSFO_V6.Classes.FlightData;
 using static FSFO_V6.Classes.Logs;
-using static FSFO_V6.Classes.MSFSVariableServices;
-using static FSFO_V6.Classes.SimConnectMgt;
 using static FSFO_V6.Classes.Utility;
 
 
@@ -344,6 +341,28 @@ namespace FSFO_V6.Controls
                         inline.FontSize = fontSize;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Requests a ground service by name for aircraft flows outside this page: "UNLOAD CARGO"
+        /// starts deboarding and unloading, "PUSHBACK" asks for the push-back. useGsx picks the GSX
+        /// services, otherwise the built-in ones, as the GSX_ and MSFS_ flow items do (the built-in
+        /// push-back is started by the pilot, so it sends nothing). flowChk is the mode of the
+        /// calling item; like those flow items, these requests are made in every mode.
+        /// </summary>
+        public static void GsxOperate(string operation, bool useGsx, int flowChk)
+        {
+            switch (operation)
+            {
+                case "UNLOAD CARGO":
+                    if (useGsx) GSX_Ground_Services.Deboarding();
+                    else MSFS_Ground_Services.Deboarding();
+                    break;
+
+                case "PUSHBACK":
+                    if (useGsx) GSX_Ground_Services.PushBack();
+                    break;
             }
         }
 
@@ -992,7 +1011,7 @@ namespace FSFO_V6.Controls
         /// </summary>
         private void LoadPerformancePanelFromData()
         {
-            FlightPlan.LoadRunways(FlightPlan.Data.Fltpln_DepIcoa, isArrival: false, cbPerfDepRunway);
+            FlightPlan.LoadRunways(FlightPlan.Data.Fltpln_DepIcoa, departure: true, cbPerfDepRunway);
             cbPerfDepRunway.SelectedItem = FindMatch(cbPerfDepRunway, FlightPlan.Data.FltPln_DepRwy);
 
             // Initial altitude choices are the integers 0 to 49000 in steps of 1000. FindMatch
@@ -1020,7 +1039,7 @@ namespace FSFO_V6.Controls
             txtTemp.Text = Safe3(FlightPlan.Data.Perf_DepFlexTemp);
             txtCost.Text = Safe3(FlightPlan.Data.Perf_CostIndex);
 
-            FlightPlan.LoadRunways(FlightPlan.Data.FltPln_ArvIcoa, isArrival: false, cbPerfArvRunway);
+            FlightPlan.LoadRunways(FlightPlan.Data.FltPln_ArvIcoa, departure: false, cbPerfArvRunway);
             cbPerfArvRunway.SelectedItem = FindMatch(cbPerfArvRunway, FlightPlan.Data.FltPln_ArvRwy);
 
             cbApprType.ItemsSource = new[] { "ILS", "RNAV", "VIS" };

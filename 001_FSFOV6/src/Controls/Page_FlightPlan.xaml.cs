@@ -9,7 +9,7 @@
  */
 using FSFO_V6.Aircraft;
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.AcftServices;
+using static FSFO_V6.Classes.AcftServices;
 using static FSFO_V6.Classes.FlightData;
 using static FSFO_V6.Classes.FlightPlan;
 using FSFO_V6.Controls;

@@ -11,7 +11,7 @@
 #pragma warning disable CA1416
 
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.FlightPlan;
+using static FSFO_V6.Classes.FlightPlan;
 using CefSharp;
 using CefSharp.Wpf;
 using FSUIPC;

@@ -207,7 +207,7 @@ namespace FSFO_V6.Controls
                                 txtRunwayWidth.Text = currentRwy.Width ?? "";
                                 txtRunwayLength.Text = currentRwy.Length ?? "";
                                 txtIlsFreq.Text = currentRwy.ILSfreq ?? "";
-                                txtRunwayCondition.Text = FlightPlan.StoredRunwayData.DepRwyCondition ?? "";
+                                txtRunwayCondition.Text = FlightPlan.StoredRunwayData.ArvRwyCondition ?? "";
 
                                 // Each helper call runs after its text is assigned, so it receives
                                 // the new runway value.

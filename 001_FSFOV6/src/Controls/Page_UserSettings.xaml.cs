@@ -670,7 +670,7 @@ namespace FSFO_V6.Controls
                                 // Disabled during the online check so it cannot be started twice;
                                 // nothing happens when the main window is not a MainWindow.
                                 btnChkForUpdate.IsEnabled = false;
-                                await main.CheckForUpdatesAsync(showMessages: true);
+                                await main.CheckForUpdatesAsync(msg: true);
                                 btnChkForUpdate.IsEnabled = true;
                             }
 

@@ -46,6 +46,13 @@ namespace FSFO_V6.Controls
                         MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return;
                 }
+                htmlBrowser.LifeSpanHandler = new BlockPopupsLifeSpanHandler();
+                if (!_eventsWired)
+                {
+                    _eventsWired = true;
+                    htmlBrowser.LoadingStateChanged += OnLoadingStateChanged;
+                    htmlBrowser.LoadError += OnLoadError;
+                }
                 string home = "https://homepage.example/";
                 // The address is set at once only if the browser already exists; otherwise
                 // OnBrowserReadyOnce sets it when IsBrowserInitialized turns true.

@@ -7,7 +7,7 @@
  * the checklist page is not open.
  */
 using FSFO_V6.Classes;
-using FSFO_V6.Classes.FsuipcMgt;
+using static FSFO_V6.Classes.FsuipcMgt;
 using FSUIPC;
 using System;
 using System.Threading;

@@ -15,7 +15,7 @@ using FSFO_V6.Classes;
 using FSFO_V6.Controls;
 using FSFO_V6.Windows;
 using System.Windows.Media;
-using FSFO_V6.Classes.FlightData;
+using static FSFO_V6.Classes.FlightData;
 
 namespace FSFO_V6.Helpers
 {
