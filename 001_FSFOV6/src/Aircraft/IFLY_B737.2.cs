@@ -2141,7 +2141,7 @@ namespace FSFO_V6.Aircraft
 
                             // The heading is spoken with no decimals, so 90.0 is read back as
                             // "90".
-                            await SoundPlayer.PlayBackChar(headingConvert.ToString("F0"));
+                            await SoundPlayer.PlayBackChar(headingConvert.ToString("F0"), true);
 
                             // The same value is stored, converted to an integer, in
                             // CheckListAndFlows.readback1.
@@ -2229,7 +2229,7 @@ namespace FSFO_V6.Aircraft
 
                             // The altitude is spoken with no decimals and, as with the heading,
                             // the same value is stored in readback1.
-                            await Classes.SoundPlayer.PlayBackChar(altitudeConvert.ToString("F0"));
+                            await Classes.SoundPlayer.PlayBackChar(altitudeConvert.ToString("F0"), true);
 
                             CheckListAndFlows.readback1 = Convert.ToInt32(altitudeConvert);
                             break;

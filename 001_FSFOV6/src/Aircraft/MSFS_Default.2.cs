@@ -553,7 +553,7 @@ namespace FSFO_V6.Aircraft
                             // while the F0 format rounds it away from zero, so 90.5 would be
                             // spoken as 91 but stored as 90.
                             var heading = MainWindow.headingValue.Value / 182.04444444444445;
-                            await SoundPlayer.PlayBackChar(heading.ToString("F0"));
+                            await SoundPlayer.PlayBackChar(heading.ToString("F0"), true);
                             CheckListAndFlows.readback1 = Convert.ToInt32(heading);
                             break;
                     }
@@ -603,7 +603,7 @@ namespace FSFO_V6.Aircraft
                             // READBACK speaks the current autopilot speed formatted with F0, so a
                             // fractional speed is rounded in speech, and copies the reading into
                             // readback1; it does this in any mode.
-                            await SoundPlayer.PlayBackChar(MainWindow.airspeedValue.Value.ToString("F0"));
+                            await SoundPlayer.PlayBackChar(MainWindow.airspeedValue.Value.ToString("F0"), true);
                             CheckListAndFlows.readback1 = MainWindow.airspeedValue.Value;
                             break;
                     }
@@ -668,7 +668,7 @@ namespace FSFO_V6.Aircraft
                             // 3.28084 to get feet. A stored 3048 × 65536 = 199753728 reads back as
                             // 10000, which is spoken and kept in readback1.
                             var altitude = MainWindow.altitudeValue.Value * 3.28084 / 65536;
-                            await SoundPlayer.PlayBackChar(altitude.ToString("F0"));
+                            await SoundPlayer.PlayBackChar(altitude.ToString("F0"), true);
                             CheckListAndFlows.readback1 = Convert.ToInt32(altitude);
                             break;
                     }
@@ -714,7 +714,7 @@ namespace FSFO_V6.Aircraft
                             // 3000.
                             if (Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvMissedAlt) > 0)
                             {
-                                await SoundPlayer.PlayBackChar(FlightPlan.Data.Perf_ArvMissedAlt);
+                                await SoundPlayer.PlayBackChar(FlightPlan.Data.Perf_ArvMissedAlt, true);
                                 CheckListAndFlows.readback1 = Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvMissedAlt);
                             }
                             break;
