@@ -77,7 +77,7 @@ namespace Microsoft.FlightSimulator.SimConnect
 
     public class SimConnect : IDisposable
     {
-        public const string DataFileVariable = "SIMCONNECT_FACILITY_FILE";
+        const string DataFileVariable = "SIMCONNECT_FACILITY_FILE";
         const int AirportsPerListPacket = 3;
         /// <summary>Exception codes: the request names a facility the world lacks, or one with a value that
         /// does not fit its struct field.</summary>
@@ -110,7 +110,9 @@ namespace Microsoft.FlightSimulator.SimConnect
         bool _disposed;
 
         public event SimConnectEventHandler<SIMCONNECT_RECV_OPEN> OnRecvOpen;
+#pragma warning disable CS0067 // never raised: nothing here quits
         public event SimConnectEventHandler<SIMCONNECT_RECV_QUIT> OnRecvQuit;
+#pragma warning restore CS0067
         public event SimConnectEventHandler<SIMCONNECT_RECV_EXCEPTION> OnRecvException;
         public event SimConnectEventHandler<SIMCONNECT_RECV_AIRPORT_LIST> OnRecvAirportList;
         public event SimConnectEventHandler<SIMCONNECT_RECV_FACILITY_DATA> OnRecvFacilityData;

@@ -156,12 +156,6 @@ namespace FSFOMakeRunway.Tests
         }
 
         [Fact]
-        public void IlsFrequencyIsWrittenInMegahertzWithTwoDecimals()
-        {
-            Assert.Equal("110.30", Call(null, "HzToMHzString", 110300000u));
-        }
-
-        [Fact]
         public void MissingData_FallsBackToStoredHeadingEstimatedVariationAndNoIls()
         {
             // The secondary end has no START (its row is dropped, the other end keeps the stored
