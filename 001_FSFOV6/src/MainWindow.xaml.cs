@@ -77,6 +77,9 @@ public partial class MainWindow : Window
 			InitializeComponent();
 			UsersConfigs.LoadUserSettings();
 			Utility.SetFsfoEnvironment();
+			Database.CreatePilotsLogDb();
+			Controllers.LoadJoystickMappings();
+			Controllers.InstantiateInputDevices();
 
 			var ShowOnTop = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.Interface_AppOnTop);
 
@@ -780,6 +783,7 @@ public partial class MainWindow : Window
 
 		FsuipcMgt.ConnectionTest();
 		Activation.AircraftTest();
+		RAAS.LoadNavData();
 
 		if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.Interface_ChkForFsuipc))
 			Utility.ChkFsuipcVersion();
@@ -1009,6 +1013,7 @@ public partial class MainWindow : Window
 
 			// UI
 			SetTopRowImages();
+			CrewActions.CheckForSayIntentions();
 			SetBottomTextBoxes();
 
 			// hotkeys

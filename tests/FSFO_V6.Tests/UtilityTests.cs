@@ -1,17 +1,104 @@
 /*
  * Tests of Utility's converters and file helpers as their callers use them.
  */
+using System;
+using System.IO;
 using FSFO_V6.Classes;
 using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class UtilityTests
+    public class UtilityTests : IDisposable
     {
-        [Fact]
-        public void Converters()
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-utility-" + Guid.NewGuid().ToString("N"));
+
+        public UtilityTests()
         {
-            Assert.Equal(270, Utility.CheckStringForInt("270.8"));
+            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void Converters_ReadStoredTextAsNumbers()
+        {
+            Assert.Equal(145, Utility.CheckStringForInt("145"));
+            Assert.Equal(270, Utility.CheckStringForInt("270.8"));     // the fraction is dropped
+            Assert.Equal(0, Utility.CheckStringForInt("FL350"));
+            Assert.Equal(0, Utility.CheckStringForInt(null));
+            Assert.Equal(0.5, Utility.CheckStringForDouble(".5"));     // settings store ".5"
+            Assert.Equal(0.7, Utility.CheckStringForDouble("0,7"));
+            Assert.Equal(150, "150".CheckStringForInt());              // FEN_A320.2's extension form
+            Assert.Equal(2, Utility.ParseMicrophoneIndex("2: USB Microphone"));
+            Assert.Equal(0, Utility.ParseMicrophoneIndex("Default"));
+        }
+
+        [Fact]
+        public void Converters_ReadStoredFlags()
+        {
+            Assert.True(Utility.CheckStringForBool("True"));
+            Assert.True(Utility.CheckStringForBool("true"));           // loading keeps the file's case
+            Assert.True(Utility.CheckStringForBool("1"));
+            Assert.False(Utility.CheckStringForBool("0"));
+            Assert.False(Utility.CheckStringForBool(""));
+        }
+
+        [Fact]
+        public void Conversions_GiveTheUnitsTheCallersUse()
+        {
+            Assert.Equal(914, Utility.FeetToMeters(3000));             // callers scale it by 65536
+            Assert.Equal(1.944, Utility.MetersPerSecondToKnots(1), 3);
+            Assert.InRange(Utility.HaversineDistance(0, 0, 1, 0), 364000, 365500); // 60 NM, in feet
+            Assert.Equal("1.5 KB", Utility.FormatSize(1536));
+            Assert.True(Utility.TryParseCoordinate("-33.9", out double lat));
+            Assert.Equal(-33.9, lat);
+            Assert.False(Utility.TryParseCoordinate("181", out _));
+        }
+
+        [Fact]
+        public void WriteFile_CreatesTheFolderReplacesAndLogsAFailure()
+        {
+            string file = Path.Combine(_dir, "INIA300", "INIA300.dat");
+            Utility.WriteFile(file, "first");
+            Utility.WriteFile(file, "second");
+            Assert.Equal("second", File.ReadAllText(file));
+
+            // A file standing where the folder should be: nothing is written, the log says why.
+            Utility.WriteFile(Path.Combine(file, "x.dat"), "data");
+            Assert.Contains("WriteFile", Logs.CurrentFsfoLog.ENVIRONMENT);
+        }
+
+        [Fact]
+        public void DeleteFilesInDir_DeletesOnlyMatchingFiles()
+        {
+            Directory.CreateDirectory(_dir);
+            foreach (string name in new[] { "a.wav", "b.wav", "keep.txt" })
+                File.WriteAllText(Path.Combine(_dir, name), "x");
+
+            Utility.DeleteFilesInDir(_dir, "*.wav");
+            Utility.DeleteFilesInDir(Path.Combine(_dir, "missing"), "*.wav");
+
+            Assert.Equal(new[] { "keep.txt" }, Array.ConvertAll(Directory.GetFiles(_dir), Path.GetFileName));
+        }
+
+        [Fact]
+        public void SetFsfoEnvironment_CreatesTheUserFolders()
+        {
+            Utility.userBaseDir = _dir;
+            Utility.userDataFolder = Path.Combine(_dir, "UserData");
+            Utility.flowsChkFolder = Path.Combine(_dir, "FlowsChecklists");
+            Utility.navDataFolder = Path.Combine(_dir, "NavData");
+            Utility.soundFolder = Path.Combine(_dir, "Sounds");
+            Utility.companyFolder = Path.Combine(_dir, "Company");
+
+            Utility.SetFsfoEnvironment();
+
+            foreach (string name in new[] { "UserData", "FlowsChecklists", "NavData", "Sounds", "Company", "Music", "Safety" })
+                Assert.True(Directory.Exists(Path.Combine(_dir, name)), name);
+            Assert.Contains(Utility.userDataFolder, Logs.CurrentFsfoLog.ENVIRONMENT);
         }
     }
 }

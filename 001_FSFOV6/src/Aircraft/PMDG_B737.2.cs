@@ -66,7 +66,7 @@ namespace FSFO_V6.Aircraft
                                 // The ON flow also starts by setting switch_02_73X to 100, the
                                 // same first step as in OFF.
                                 PMDG.ToggleSwitch("switch_02_73X", 100, 201, 500); // open guard
-                                PMDG.ToggleSwitch("switch_02_73X", 0, 201, 1000);
+                                PMDG.ToggleSwitch("switch_01_73X", 100, 101, 1000);
                             }
                             return;
                     }

@@ -708,8 +708,9 @@ namespace FSFO_V6.Classes
                         joystick.Poll();
                         var bufferedData = joystick.GetBufferedData();
                         // When no events are buffered, the current state is scanned and the
-                        // lowest-numbered held button wins. That path stores only a number, for
-                        // example 4 for index 3 with adjust 1, rather than an offset name.
+                        // lowest-numbered held button wins. It is named like an event's offset,
+                        // for example Buttons4 for index 3 with adjust 1, the form PollInputs
+                        // compares against.
                         if (bufferedData == null || bufferedData.Count() == 0)
                         {
                             // Fallback to current state to minimize missing events.  
@@ -720,7 +721,7 @@ namespace FSFO_V6.Classes
                                 {
                                     if (state.Buttons[i])
                                     {
-                                        inputValue = (i + adjust).ToString();
+                                        inputValue = "Buttons" + (i + adjust);
                                         buttonPressed = true;
                                         break;
                                     }

@@ -79,7 +79,8 @@ namespace FSFO_V6.Classes
 
         /// <summary>
         /// Creates the per-user folders the program writes to (shipped folders under FsfoBaseDir
-        /// are left alone) and writes the layout to the environment log. Called once at start-up,
+        /// are left alone), seeds them with the defaults a new user lacks, and writes the layout
+        /// to the environment log. Called once at start-up,
         /// after the settings load and before anything saves.
         /// </summary>
         public static void SetFsfoEnvironment()
@@ -99,6 +100,28 @@ namespace FSFO_V6.Classes
                 catch (Exception ex)
                 {
                     Logs.CurrentFsfoLog.ENVIRONMENT += "Could not create " + folder + ": " + ex.Message + Environment.NewLine;
+                }
+            }
+
+            // What a new user starts from, never written over: the DEFAULT aircraft profile where the
+            // Flight Plan page, the checklist runner and the Editor open it, and the shipped
+            // Data\UserData (default.cfg) and Data\NavData files in the user's folders.
+            string defaultProfile = Path.Combine(flowsChkFolder, "DEFAULT", "DEFAULT.dat");
+            if (!File.Exists(defaultProfile)) WriteFile(defaultProfile, Aircraft.MSFS_Default.WriteProfile(true));
+
+            foreach (var (shipped, folder) in new[] { ("UserData", userDataFolder), ("NavData", navDataFolder) })
+            {
+                try
+                {
+                    foreach (string file in Directory.GetFiles(Path.Combine(fsfoDataFolder, shipped)))
+                    {
+                        string target = Path.Combine(folder, Path.GetFileName(file));
+                        if (!File.Exists(target)) File.Copy(file, target);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logs.CurrentFsfoLog.ENVIRONMENT += "Could not copy " + shipped + " defaults: " + ex.Message + Environment.NewLine;
                 }
             }
 

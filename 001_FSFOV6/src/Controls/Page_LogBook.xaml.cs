@@ -45,12 +45,14 @@ namespace FSFO_V6.Controls
                 // the load fails partway, the grid keeps its previous contents.
                 var rows = new System.Collections.Generic.List<LogBookEntry>();
 
+                // Runs before the SELECT so that a new or empty database file returns zero
+                // rows instead of failing with a missing-table error; the table comes from the
+                // one schema Database defines, the one the saves and the details use.
+                Database.CreatePilotsLogDb();
+
                 using (var conn = new System.Data.SQLite.SQLiteConnection(connStr))
                 {
                     conn.Open();
-                    // Runs before the SELECT so that a new or empty database file returns zero
-                    // rows instead of failing with a missing-table error.
-                    EnsureLogbookSchema(conn);
 
                     using (var cmd = new System.Data.SQLite.SQLiteCommand(@"
                 SELECT Date, FlightNumber, FromAirport, ToAirport, BlockTime, TotalScore
@@ -98,28 +100,6 @@ namespace FSFO_V6.Controls
             {
                 Logs.CurrentFsfoLog.DATABASE += ex.ToString() + Environment.NewLine;
                 Utility.WarnMessage("Failed to load logbook entries:\n" + ex.Message, "FSFO Warning");
-            }
-        }
-
-        /// <summary>  
-        /// Creates the LogBook table if it does not exist.
-        /// </summary>
-        private static void EnsureLogbookSchema(SQLiteConnection conn)
-        {
-            using (var cmd = conn.CreateCommand())
-            {
-                // IF NOT EXISTS leaves an existing table and its rows untouched, so this can run
-                // on every load. Every column is TEXT, which is why the reader uses GetString.
-                cmd.CommandText = @"
-            CREATE TABLE IF NOT EXISTS LogBook(
-                Date TEXT,
-                FlightNumber TEXT,
-                FromAirport TEXT,
-                ToAirport TEXT,
-                BlockTime TEXT,
-                TotalScore TEXT
-            );";
-                cmd.ExecuteNonQuery();
             }
         }
 

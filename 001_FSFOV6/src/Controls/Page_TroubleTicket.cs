@@ -108,6 +108,23 @@ namespace FSFO_V6.Controls
             FSFO_V6.Classes.Utility.InfoMessage($"Copied ID {id} to clipboard.", "FSFO Info");
         }
 
+        // Copies the ticket as the page shows it (the log excepted) to the clipboard.
+        private void btnCopySummary_Click(object sender, RoutedEventArgs e)
+        {
+            var summary = new StringBuilder()
+                .AppendLine("Ticket ID: " + txtId.Text)
+                .AppendLine("Submitted (UTC): " + txtSubmittedUtc.Text)
+                .AppendLine("Title: " + txtTitle.Text)
+                .AppendLine("Email: " + txtEmail.Text)
+                .AppendLine("Module: " + cboModule.Text)
+                .AppendLine("Status: " + cboStatus.Text)
+                .AppendLine("Description: " + txtDescription.Text)
+                .AppendLine("Response: " + txtResponse.Text);
+
+            Clipboard.SetText(summary.ToString());
+            FSFO_V6.Classes.Utility.InfoMessage("Copied the ticket summary to clipboard.", "FSFO Info");
+        }
+
         private void btnClearLog_Click(object sender, RoutedEventArgs e)
         {
             txtLog.Clear();

@@ -1036,6 +1036,8 @@ namespace FSFO_V6.Controls
                     {
                         cbMicInput.IsEnabled = true;  
                         GetMicInputs();
+                        // The rebuilt list shows the stored mic again (the box is bound to Input_Mic).
+                        SelectComboItemByContains(cbMicInput, Classes.UsersConfigs.CurrentUserSettings.Input_Mic);
                     }
 
                     if (lblMicInput != null)

@@ -1,0 +1,61 @@
+/*
+ * Tests of CrewActions.CheckForSayIntentions, which MainWindow's tick runs before its status row reads
+ * FlightData.CurrentInfo.isSayIntentionActive. The voice ATC add-on's L:vars are written to the FSUIPC
+ * stand-in's simulator.
+ */
+using FSFO_V6.Classes;
+using FSUIPC;
+using Xunit;
+
+namespace FSFO_V6.Tests
+{
+    public class CrewActionsTests
+    {
+        public CrewActionsTests()
+        {
+            if (!FSUIPCConnection.IsOpen) FSUIPCConnection.Open();
+            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+            UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings { GenOpts_SayIntentions = "True" };
+            FSUIPCConnection.WriteLVar("SIAI_RADIO_PTT", 0);
+            FSUIPCConnection.WriteLVar("SIAI_COM1_RECEIVING", 0);
+        }
+
+        [Fact]
+        public void CheckForSayIntentions_FollowsTheAddOnsRadio()
+        {
+            FSUIPCConnection.WriteLVar("SIAI_COM1_RECEIVING", 1);
+            CrewActions.CheckForSayIntentions();
+            Assert.True(FlightData.CurrentInfo.isSayIntentionActive);
+
+            FSUIPCConnection.WriteLVar("SIAI_COM1_RECEIVING", 0);
+            CrewActions.CheckForSayIntentions();
+            Assert.False(FlightData.CurrentInfo.isSayIntentionActive);
+
+            // Option off: the add-on is not watched.
+            FSUIPCConnection.WriteLVar("SIAI_RADIO_PTT", 1);
+            UsersConfigs.CurrentUserSettings.GenOpts_SayIntentions = "False";
+            CrewActions.CheckForSayIntentions();
+            Assert.False(FlightData.CurrentInfo.isSayIntentionActive);
+        }
+
+        // A failed read (here, the connection gone) turns the option off so the tick stops retrying.
+        [Fact]
+        public void CheckForSayIntentions_ReadFailureTurnsTheOptionOff()
+        {
+            FSUIPCConnection.WriteLVar("SIAI_RADIO_PTT", 1);
+            FSUIPCConnection.Close();
+            try
+            {
+                CrewActions.CheckForSayIntentions();
+            }
+            finally
+            {
+                FSUIPCConnection.Open();
+            }
+
+            Assert.False(FlightData.CurrentInfo.isSayIntentionActive);
+            Assert.Equal("False", UsersConfigs.CurrentUserSettings.GenOpts_SayIntentions);
+            Assert.Contains("SayIntentions check failed", Logs.CurrentFsfoLog.ENVIRONMENT);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+/*
+ * Tests of the settings file: the start-up load and the save on close (UsersConfigs), in a
+ * temporary user data folder.
+ */
+using System;
+using System.IO;
+using FSFO_V6.Classes;
+using Xunit;
+
+namespace FSFO_V6.Tests
+{
+    public class UsersConfigsTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-settings-" + Guid.NewGuid().ToString("N"));
+
+        public UsersConfigsTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Utility.userDataFolder = _dir;
+            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+            UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings();
+        }
+
+        public void Dispose()
+        {
+            UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings();
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void SaveThenLoad_RestoresTheSettings()
+        {
+            // First start: no file, the defaults stay.
+            UsersConfigs.LoadUserSettings();
+            Assert.Equal("0;0", UsersConfigs.CurrentUserSettings.Interface_LastLocString);
+            Assert.Contains("No settings file found", Logs.CurrentFsfoLog.SETTINGS);
+
+            UsersConfigs.CurrentUserSettings.Interface_LastLocString = "120;340";
+            UsersConfigs.CurrentUserSettings.GenOpts_Kilograms = "True";
+            UsersConfigs.SaveUserSettings();
+
+            UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings();
+            UsersConfigs.LoadUserSettings();
+
+            Assert.Equal("120;340", UsersConfigs.CurrentUserSettings.Interface_LastLocString);
+            Assert.Equal("True", UsersConfigs.CurrentUserSettings.GenOpts_Kilograms);
+            Assert.Equal(typeof(UsersConfigs).Assembly.GetName().Version.ToString(), UsersConfigs.CurrentUserSettings.FsfoVerion);
+        }
+
+        [Fact]
+        public void Load_AppliesKnownKeysOnly_AndKeepsDefaultsForTheRest()
+        {
+            File.WriteAllLines(Path.Combine(_dir, "userSettings.cfg"), new[]
+            {
+                "written by hand",
+                " Flows_PreFltStart = 15 ",
+                "NoSuchSetting=1",
+                "Interface_BackGround=a=b"
+            });
+
+            UsersConfigs.LoadUserSettings();
+
+            var s = UsersConfigs.CurrentUserSettings;
+            Assert.Equal("15", s.Flows_PreFltStart);
+            Assert.Equal("a=b", s.Interface_BackGround);   // split at the first '=' only
+            Assert.Equal("True", s.Input_OpenMic);         // not in the file: default kept
+            Assert.Contains("Unknown setting 'NoSuchSetting'", Logs.CurrentFsfoLog.SETTINGS);
+        }
+    }
+}
