@@ -1,7 +1,7 @@
 /*
  * Stand-in for the CefSharp embedded browser (CefSharp.Wpf). No browser engine is here: the control is
  * a plain WPF control that keeps what the program gives it, so the pages that host it load and run.
- * It counts as initialised once it is loaded while Cef is initialised. LoadHtml keeps the page and its
+ * It counts as initialised once it is loaded while Cef is initialised. LoadHtml keeps the page's
  * address, and the load ends at the next turn of the dispatcher (FrameLoadEnd for the main frame);
  * StopLoad before then ends it with an Aborted load error, as a stopped navigation does.
  */
@@ -37,9 +37,6 @@ namespace CefSharp.Wpf
         /// <summary>The address of the page shown, or set to be shown.</summary>
         public string Address { get; set; }
 
-        /// <summary>The HTML of the last page loaded through LoadHtml.</summary>
-        internal string Html { get; private set; }
-
         /// <summary>Handler asked about popups and the browser's life; pages here open no popups.</summary>
         public ILifeSpanHandler LifeSpanHandler { get; set; }
 
@@ -51,9 +48,8 @@ namespace CefSharp.Wpf
         /// <summary>The browser behind the control, or null before it is initialised.</summary>
         public IBrowser GetBrowser() => IsBrowserInitialized ? browser : null;
 
-        internal void LoadPage(string html, string url)
+        internal void LoadPage(string url)
         {
-            Html = html;
             Address = url;
             int number = ++loadNumber;
             SetLoading(true);

@@ -10,8 +10,8 @@
  * a value raises OnValuesChanged.
  * ExecuteCalculatorCode runs a small part of the simulator's reverse-Polish calculator code: numbers,
  * "(L:NAME)" reads and "(>L:NAME)" writes of the L:var table (a ", unit" after the name is ignored);
- * "(>K:...)" key events and "(>H:...)" H:var events take their arguments off the stack and do nothing,
- * as the stand-in simulator has no systems for them; any other token is reported as a log entry.
+ * "(>K:...)" key events take their arguments off the stack and do nothing, as the stand-in simulator
+ * has no systems for them; any other token is reported as a log entry.
  */
 using System;
 using System.Collections.Generic;
@@ -42,11 +42,11 @@ namespace FSUIPC
         public void SetValue(double value) => MSFSVariableServices.SetLVar(_name, value);
     }
 
+    /// <summary>An H:var; the stand-in aircraft defines none, so HVars never hands one out.</summary>
     public class FsHVar
     {
-        private readonly string _name;
-        internal FsHVar(string name) { _name = name; }
-        public void Set() => MSFSVariableServices.ExecuteCalculatorCode("(>H:" + _name + ")");
+        private FsHVar() { }
+        public void Set() { }
     }
 
     public class FsLVarList
@@ -120,7 +120,7 @@ namespace FSUIPC
                     int args = parts.Length > 1 && int.TryParse(parts[0], out var n) ? n : 1;
                     for (int i = 0; i < args; i++) Pop();
                 }
-                else if (!t.StartsWith("(>H:"))
+                else
                     Log("Calculator code not understood by the stand-in: " + t);
             }
         }

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace LiveCharts.Wpf
 {
-    public enum LegendLocation { None, Top, Bottom, Left, Right }
+    public enum LegendLocation { Bottom }
 
     public class CartesianChart : UserControl
     {

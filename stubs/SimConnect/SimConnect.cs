@@ -68,11 +68,6 @@ namespace Microsoft.FlightSimulator.SimConnect
         public uint RequestId;
     }
 
-    public class SimConnectException : Exception
-    {
-        public SimConnectException(string message) : base(message) { }
-    }
-
     public delegate void SimConnectEventHandler<T>(SimConnect sender, T data);
 
     public class SimConnect : IDisposable
@@ -103,7 +98,6 @@ namespace Microsoft.FlightSimulator.SimConnect
         readonly MethodInfo _monoPostMessage;
         readonly List<Record> _facilities = new List<Record>();
         readonly Dictionary<int, List<Block>> _definitions = new Dictionary<int, List<Block>>();
-        readonly Dictionary<int, Stack<Block>> _openBlocks = new Dictionary<int, Stack<Block>>();
         readonly Dictionary<SIMCONNECT_FACILITY_DATA_TYPE, Type> _structs = new Dictionary<SIMCONNECT_FACILITY_DATA_TYPE, Type>();
         readonly Queue<Action> _messages = new Queue<Action>();
         uint _sendId;
@@ -123,7 +117,7 @@ namespace Microsoft.FlightSimulator.SimConnect
             string path = Environment.GetEnvironmentVariable(DataFileVariable);
             if (string.IsNullOrWhiteSpace(path) || !File.Exists(path))
             {
-                throw new SimConnectException("No simulator is running (" + DataFileVariable + " names no facility data file).");
+                throw new InvalidOperationException("No simulator is running (" + DataFileVariable + " names no facility data file).");
             }
 
             foreach (string raw in File.ReadAllLines(path))
@@ -152,20 +146,11 @@ namespace Microsoft.FlightSimulator.SimConnect
         public void AddToFacilityDefinition(Enum DefineID, string FieldName)
         {
             int id = Convert.ToInt32(DefineID);
-            if (!_definitions.ContainsKey(id))
-            {
-                _definitions[id] = new List<Block>();
-                _openBlocks[id] = new Stack<Block>();
-            }
+            if (!_definitions.TryGetValue(id, out List<Block> blocks)) _definitions[id] = blocks = new List<Block>();
+            // Blocks are not nested: a field belongs to the block opened last.
             string[] words = FieldName.Split(' ');
-            if (words[0] == "OPEN")
-            {
-                var block = new Block { Type = words[1] };
-                _definitions[id].Add(block);
-                _openBlocks[id].Push(block);
-            }
-            else if (words[0] == "CLOSE") _openBlocks[id].Pop();
-            else _openBlocks[id].Peek().Fields.Add(FieldName);
+            if (words[0] == "OPEN") blocks.Add(new Block { Type = words[1] });
+            else if (words[0] != "CLOSE") blocks[blocks.Count - 1].Fields.Add(FieldName);
         }
 
         public void RegisterFacilityDataDefineStruct<T>(SIMCONNECT_FACILITY_DATA_TYPE dwType)
@@ -187,9 +172,6 @@ namespace Microsoft.FlightSimulator.SimConnect
                 Post(() => OnRecvAirportList?.Invoke(this, packet));
             }
         }
-
-        public void RequestFacilityData(Enum DefineID, Enum RequestID, string ICAO)
-            => RequestFacilityData(DefineID, RequestID, ICAO, "");
 
         /// <summary>
         /// Answers with the facility's record for the definition's first block, then its members for

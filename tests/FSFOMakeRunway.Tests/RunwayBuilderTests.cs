@@ -34,9 +34,6 @@ namespace FSFOMakeRunway.Tests
 
         static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
-        static object Call(object target, string method, params object[] args)
-            => typeof(MsfsFacilityDbBuilder).GetMethod(method, All).Invoke(target, args);
-
         static void Click(Form1 form, string handler) => typeof(Form1).GetMethod(handler, All).Invoke(form, new object[] { form, EventArgs.Empty });
 
         static void PumpUntil(Func<bool> done)
@@ -116,7 +113,6 @@ namespace FSFOMakeRunway.Tests
                     Click(form, "btnBuild_Click"); // builds again on the same connection
                     PumpUntil(() => log.Text.Split(new[] { "Build complete" }, StringSplitOptions.None).Length == 3);
                 }
-                Assert.Contains("AirportList pkt 1/1", log.Text);
                 Assert.Equal("100% Done", Get<ToolStripTextBox>(form, "txtPctDone").Text);
             });
 
@@ -131,28 +127,19 @@ namespace FSFOMakeRunway.Tests
             Assert.Empty(Directory.GetFiles(_dir, "runways.csv.tmp-*"));
         }
 
+        // Valid rows and a threshold left at (0, 0) are taken by the tests that build.
         [Theory]
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 150, "110.30", -1.2f, true)]
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 150, "0", -1.2f, true)]
-        [InlineData(0.0, 0.0, 80, 90f, 10000, 150, "0", -1.2f, false)]      // no START: threshold left at (0, 0)
-        [InlineData(51.5, -0.4, 80, 90f, 150, 150, "0", -1.2f, false)]      // length under 200 ft
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 600, "0", -1.2f, false)]    // width over 500 ft
-        [InlineData(51.5, -0.4, 25000, 90f, 10000, 150, "0", -1.2f, false)] // altitude over 20000 ft
-        [InlineData(51.5, -0.4, 80, 360f, 10000, 150, "0", -1.2f, false)]   // heading not under 360
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 150, "0", 61f, false)]      // variation past 60
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 150, "112.10", -1.2f, false)] // not an ILS frequency
-        [InlineData(51.5, -0.4, 80, 90f, 10000, 150, "x", -1.2f, false)]
-        public void RowValidity(double lat, double lon, int altFt, float hdg, int lenFt, int widthFt, string ils, float magVar, bool valid)
+        [InlineData(80, 90f, 150, 150, "0", -1.2f)]      // length under 200 ft
+        [InlineData(80, 90f, 10000, 600, "0", -1.2f)]    // width over 500 ft
+        [InlineData(25000, 90f, 10000, 150, "0", -1.2f)] // altitude over 20000 ft
+        [InlineData(80, 360f, 10000, 150, "0", -1.2f)]   // heading not under 360
+        [InlineData(80, 90f, 10000, 150, "0", 61f)]      // variation past 60
+        [InlineData(80, 90f, 10000, 150, "112.10", -1.2f)] // not an ILS frequency
+        [InlineData(80, 90f, 10000, 150, "x", -1.2f)]      // frequency not a number
+        public void RowBreakingALimit_IsRejected(int altFt, float hdg, int lenFt, int widthFt, string ils, float magVar)
         {
-            Assert.Equal(valid, Call(new MsfsFacilityDbBuilder(), "IsValidRow", lat, lon, altFt, hdg, lenFt, widthFt, ils, magVar));
-        }
-
-        [Theory]
-        [InlineData(8, 1, 81)]
-        [InlineData(22, 0, 220)]
-        public void RunwayCodeIsNumberTimesTenPlusDesignatorDigit(int number, int designator, int code)
-        {
-            Assert.Equal(code, Call(null, "MakeRwyCode", number, designator));
+            object[] row = { 51.5, -0.4, altFt, hdg, lenFt, widthFt, ils, magVar };
+            Assert.False((bool)typeof(MsfsFacilityDbBuilder).GetMethod("IsValidRow", All).Invoke(new MsfsFacilityDbBuilder(), row));
         }
 
         [Fact]

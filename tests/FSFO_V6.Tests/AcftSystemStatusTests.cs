@@ -2,30 +2,26 @@
  * Tests of the flap lists offered for the default aircraft profile (AcftSystemStatus.ConfigOptions),
  * from a default.cfg written by the test and read by FlightData.FetchDefaultData.
  */
-using System;
 using System.IO;
 using FSFO_V6.Classes;
 using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class AcftSystemStatusTests : IDisposable
+    public class AcftSystemStatusTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-defaultcfg-" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
+        public override void Dispose()
         {
             FlightData.DefaultAcft.ResetAll();
-            Directory.Delete(_dir, true);
+            base.Dispose();
         }
 
         // Issue 7: empty flap strings were taken as set, so the fallback list was never offered.
         [Fact]
         public void FlapLists_SkipEmptySettingsAndFallBackWhenNoneAreSet()
         {
-            Directory.CreateDirectory(_dir);
-            Utility.userDataFolder = _dir;
-            File.WriteAllLines(Path.Combine(_dir, "default.cfg"), new[] { "C172;1;10,20,30;", "DR40;1;;30,40" });
+            Directory.CreateDirectory(Utility.userDataFolder);
+            File.WriteAllLines(Path.Combine(Utility.userDataFolder, "default.cfg"), new[] { "C172;1;10,20,30;", "DR40;1;;30,40" });
             FlightData.CurrentInfo.acftProfileLoaded = "DEFAULT";
 
             FlightData.FetchDefaultData("C172");

@@ -8,47 +8,47 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using FSFO_V6.Classes;
 using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class ActivationTests : IDisposable
+    public class ActivationTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-activation-" + Guid.NewGuid().ToString("N"));
         private static string DataBin => (string)typeof(Activation).GetField("DataFilePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
         public ActivationTests()
         {
-            Directory.CreateDirectory(_dir);
-            Utility.userDataFolder = _dir;
+            Directory.CreateDirectory(Utility.userDataFolder);
             Directory.CreateDirectory(Path.GetDirectoryName(DataBin));
             File.Delete(DataBin);
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
             Activation.isFenA320Active = false;
             Activation.isPmdg737Active = false;
             Activation.fenA320Data = string.Empty;
             Activation.pmdg737Data = string.Empty;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             File.Delete(DataBin);
-            Directory.Delete(_dir, true);
-            string folder = Path.GetDirectoryName(DataBin);   // an earlier test's folder, remade above
-            if (Directory.Exists(folder) && Directory.GetFileSystemEntries(folder).Length == 0) Directory.Delete(folder);
+            base.Dispose();
+            // An earlier test's user data folder and the temporary folder above it, remade above.
+            for (string folder = Path.GetDirectoryName(DataBin); folder.Contains("fsfo-tests-") && Directory.Exists(folder)
+                 && Directory.GetFileSystemEntries(folder).Length == 0; folder = Path.GetDirectoryName(folder))
+                Directory.Delete(folder);
         }
 
         [Fact]
-        public void ActivateAsync_RefusesWithoutALicenceServer()
+        public async Task ActivateAsync_RefusesWithoutALicenceServer()
         {
             Activation.acftTable = "FENA320";
-            Assert.False(Activation.ActivateAsync("SHORT", "pilot@example.org").Result);            // serial must be 16 characters
-            Assert.False(Activation.ActivateAsync("ABCD1234EFGH5678", "pilot@example.org").Result); // no server answers
+            Assert.False(await Activation.ActivateAsync("SHORT", "pilot@example.org"));            // serial must be 16 characters
+            Assert.False(await Activation.ActivateAsync("ABCD1234EFGH5678", "pilot@example.org")); // no server answers
             Assert.Contains("Unable to connect", Logs.CurrentFsfoLog.ACTIVATION);
 
             Activation.acftTable = "NOTATABLE";                                                     // never used as a table name
-            Assert.False(Activation.ActivateAsync("ABCD1234EFGH5678", "pilot@example.org").Result);
+            Assert.False(await Activation.ActivateAsync("ABCD1234EFGH5678", "pilot@example.org"));
 
             Assert.False(Activation.isFenA320Active);
             Assert.Equal("DEFAULT", Activation.CurrentActiveAcftProfiles());

@@ -11,28 +11,23 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class ControllersTests : IDisposable
+    public class ControllersTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-controllers-" + Guid.NewGuid().ToString("N"));
         private static readonly Guid Stick = new Guid("6f1d2b61-d5a0-11cf-bfc7-444553540000");
         private static readonly Guid Keys = new Guid("6f1d2b60-d5a0-11cf-bfc7-444553540000");
 
         public ControllersTests()
         {
-            Directory.CreateDirectory(_dir);
-            Utility.userDataFolder = _dir;
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+            Directory.CreateDirectory(Utility.userDataFolder);
             Controllers.joystickMappings = null;
             Controllers.PttBtn = Controllers.MuteBtn = Controllers.BypassBtn = "";
             Controllers.PauseBtn = Controllers.MinBtn = Controllers.ActionBtn = "";
         }
 
-        public void Dispose() => Directory.Delete(_dir, true);
-
         [Fact]
         public void ControllersDat_GivesTheMappingsAndKeysThatArePolled()
         {
-            File.WriteAllLines(Path.Combine(_dir, "controllers.dat"), new[]
+            File.WriteAllLines(Path.Combine(Utility.userDataFolder, "controllers.dat"), new[]
             {
                 Stick + ";Buttons3;Buttons5;;Buttons7;;Buttons9;Joy",
                 Keys + ";F1;M;B;P;;A;Key",

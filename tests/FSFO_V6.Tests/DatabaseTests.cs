@@ -2,7 +2,6 @@
  * Tests of the pilot's log database set-up (Database.CreatePilotsLogDb) run at every start, in a
  * temporary user data folder. Saving a logbook entry after the set-up is tested in its own file.
  */
-using System;
 using System.Data.SQLite;
 using System.IO;
 using FSFO_V6.Classes;
@@ -10,22 +9,18 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class DatabaseTests : IDisposable
+    public class DatabaseTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-db-" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
+        public override void Dispose()
         {
             SQLiteConnection.ClearAllPools();
-            Directory.Delete(_dir, true);
+            base.Dispose();
         }
 
         [Fact]
         public void CreatePilotsLogDb_CreatesOnceAndKeepsTheDataOnLaterStarts()
         {
-            Utility.userDataFolder = _dir;
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
-            string db = Path.Combine(_dir, "PilotsLog.db");
+            string db = Path.Combine(Utility.userDataFolder, "PilotsLog.db");
 
             Database.CreatePilotsLogDb();
             Assert.Contains(db + " CREATED", Logs.CurrentFsfoLog.DATABASE);

@@ -9,17 +9,13 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class FlightPlanTests : IDisposable
+    public class FlightPlanTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-navdata-" + Guid.NewGuid().ToString("N"));
-
         public FlightPlanTests()
         {
-            Directory.CreateDirectory(_dir);
-            Utility.navDataFolder = _dir;
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+            Directory.CreateDirectory(Utility.navDataFolder);
             // Departure at 0N 0E, 320 ft (its first row counts); arrival 10 degrees east, 150 ft.
-            File.WriteAllLines(Path.Combine(_dir, "runways.csv"), new[]
+            File.WriteAllLines(Path.Combine(Utility.navDataFolder, "runways.csv"), new[]
             {
                 "LFXA,090,0.0,0.0,320,90,9000,110.10,150,0,0,0,0",
                 "LFXA,270,0.0,0.02,999,270,9000,0,150,0,0,0,0",
@@ -27,16 +23,11 @@ namespace FSFO_V6.Tests
             });
         }
 
-        public void Dispose()
-        {
-            Directory.Delete(_dir, true);
-        }
-
         [Fact]
         public void CalculateFlightData_FillsThePlanFromTheNavData()
         {
-            File.WriteAllText(Path.Combine(_dir, "transAlt.cfg"), "LFXA=5000" + Environment.NewLine);
-            File.WriteAllText(Path.Combine(_dir, "gates.csv"), "LFXB,x,G12,a,b,c,d" + Environment.NewLine + "LFXA,x,A1,a,b,c,d");
+            File.WriteAllText(Path.Combine(Utility.navDataFolder, "transAlt.cfg"), "LFXA=5000" + Environment.NewLine);
+            File.WriteAllText(Path.Combine(Utility.navDataFolder, "gates.csv"), "LFXB,x,G12,a,b,c,d" + Environment.NewLine + "LFXA,x,A1,a,b,c,d");
 
             FlightPlan.FlightDataCalculator.CalculateFlightData("LFXA", "LFXB", "35000", "150");
 
@@ -59,7 +50,7 @@ namespace FSFO_V6.Tests
             Assert.Equal("PREV", FlightPlan.Data.Fltpln_DepIcoa);
             Assert.Contains("not found in runways.csv", Logs.CurrentFsfoLog.FLIGHTPLAN);
 
-            File.Delete(Path.Combine(_dir, "runways.csv"));
+            File.Delete(Path.Combine(Utility.navDataFolder, "runways.csv"));
             Assert.Throws<FileNotFoundException>(() => FlightPlan.FlightDataCalculator.CalculateFlightData("LFXA", "LFXB", "35000", "150"));
             Assert.Equal("PREV", FlightPlan.Data.Fltpln_DepIcoa);
         }

@@ -15,19 +15,10 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class LogbookTests : IDisposable
+    public class LogbookTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-logbook-" + Guid.NewGuid().ToString("N"));
-
         public LogbookTests()
         {
-            Utility.userBaseDir = _dir;
-            Utility.userDataFolder = Path.Combine(_dir, "UserData");
-            Utility.flowsChkFolder = Path.Combine(_dir, "FlowsChecklists");
-            Utility.navDataFolder = Path.Combine(_dir, "NavData");
-            Utility.soundFolder = Path.Combine(_dir, "Sounds");
-            Utility.companyFolder = Path.Combine(_dir, "Company");
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
             FlightPlan.Data.ResetAll();
             LogBook.Data.ResetAll();
             PilotScore.Criteria.ResetAll();
@@ -37,10 +28,10 @@ namespace FSFO_V6.Tests
             Database.CreatePilotsLogDb();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             SQLiteConnection.ClearAllPools();
-            Directory.Delete(_dir, true);
+            base.Dispose();
         }
 
         private static async Task SaveAsPostFlightDoes()

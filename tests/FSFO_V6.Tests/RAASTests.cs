@@ -5,27 +5,17 @@
  * which Mono cannot load, so the ticks themselves cannot run here. What they rest on is tested: the
  * airports and runway pairs loaded, and the airport choice (SetActiveAirportIcao) they gate on.
  */
-using System;
 using System.IO;
 using FSFO_V6.Classes;
 using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class RAASTests : IDisposable
+    public class RAASTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-raas-" + Guid.NewGuid().ToString("N"));
+        public RAASTests() => Directory.CreateDirectory(Utility.navDataFolder);
 
-        public RAASTests()
-        {
-            Directory.CreateDirectory(_dir);
-            Utility.navDataFolder = _dir;
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
-        }
-
-        public void Dispose() => Directory.Delete(_dir, true);
-
-        private void WriteRunways(params string[] rows) => File.WriteAllLines(Path.Combine(_dir, "runways.csv"), rows);
+        private void WriteRunways(params string[] rows) => File.WriteAllLines(Path.Combine(Utility.navDataFolder, "runways.csv"), rows);
 
         [Fact]
         public void LoadNavData_PairsTheEndsOfEachRunwayAndSkipsUnusableRows()
@@ -53,7 +43,7 @@ namespace FSFO_V6.Tests
             RAAS.LoadNavData();
             Assert.True(RAAS.SetActiveAirportIcao("KTST"));
 
-            File.Delete(Path.Combine(_dir, "runways.csv"));
+            File.Delete(Path.Combine(Utility.navDataFolder, "runways.csv"));
             RAAS.LoadNavData();
 
             Assert.Contains("ERROR: runways.csv not found", Logs.CurrentFsfoLog.RAAS);

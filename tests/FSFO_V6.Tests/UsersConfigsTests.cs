@@ -2,29 +2,24 @@
  * Tests of the settings file: the start-up load and the save on close (UsersConfigs), in a
  * temporary user data folder.
  */
-using System;
 using System.IO;
 using FSFO_V6.Classes;
 using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class UsersConfigsTests : IDisposable
+    public class UsersConfigsTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-settings-" + Guid.NewGuid().ToString("N"));
-
         public UsersConfigsTests()
         {
-            Directory.CreateDirectory(_dir);
-            Utility.userDataFolder = _dir;
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
+            Directory.CreateDirectory(Utility.userDataFolder);
             UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             UsersConfigs.CurrentUserSettings = new UsersConfigs.UserSettings();
-            Directory.Delete(_dir, true);
+            base.Dispose();
         }
 
         [Fact]
@@ -50,7 +45,7 @@ namespace FSFO_V6.Tests
         [Fact]
         public void Load_AppliesKnownKeysOnly_AndKeepsDefaultsForTheRest()
         {
-            File.WriteAllLines(Path.Combine(_dir, "userSettings.cfg"), new[]
+            File.WriteAllLines(Path.Combine(Utility.userDataFolder, "userSettings.cfg"), new[]
             {
                 "written by hand",
                 " Flows_PreFltStart = 15 ",

@@ -1,5 +1,6 @@
 /*
- * Tests of Utility's converters and file helpers as their callers use them.
+ * Tests of Utility's converters and file helpers as their callers use them, and of its set-up step
+ * (SetFsfoEnvironment) in a temporary user folder.
  */
 using System;
 using System.IO;
@@ -8,22 +9,10 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class UtilityTests : IDisposable
+    public class UtilityTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-utility-" + Guid.NewGuid().ToString("N"));
-
-        public UtilityTests()
-        {
-            Logs.CurrentFsfoLog = new Logs.FSFO_Log();
-        }
-
-        public void Dispose()
-        {
-            if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
-        }
-
         [Fact]
-        public void Converters_ReadStoredTextAsNumbers()
+        public void Converters_ReadStoredTextAsNumbersAndFlags()
         {
             Assert.Equal(145, Utility.CheckStringForInt("145"));
             Assert.Equal(270, Utility.CheckStringForInt("270.8"));     // the fraction is dropped
@@ -34,11 +23,6 @@ namespace FSFO_V6.Tests
             Assert.Equal(150, "150".CheckStringForInt());              // FEN_A320.2's extension form
             Assert.Equal(2, Utility.ParseMicrophoneIndex("2: USB Microphone"));
             Assert.Equal(0, Utility.ParseMicrophoneIndex("Default"));
-        }
-
-        [Fact]
-        public void Converters_ReadStoredFlags()
-        {
             Assert.True(Utility.CheckStringForBool("True"));
             Assert.True(Utility.CheckStringForBool("true"));           // loading keeps the file's case
             Assert.True(Utility.CheckStringForBool("1"));
@@ -59,9 +43,9 @@ namespace FSFO_V6.Tests
         }
 
         [Fact]
-        public void WriteFile_CreatesTheFolderReplacesAndLogsAFailure()
+        public void FileHelpers_WriteReplaceAndDeleteAsTheirCallersExpect()
         {
-            string file = Path.Combine(_dir, "INIA300", "INIA300.dat");
+            string file = Path.Combine(Root, "INIA300", "INIA300.dat");
             Utility.WriteFile(file, "first");
             Utility.WriteFile(file, "second");
             Assert.Equal("second", File.ReadAllText(file));
@@ -69,36 +53,29 @@ namespace FSFO_V6.Tests
             // A file standing where the folder should be: nothing is written, the log says why.
             Utility.WriteFile(Path.Combine(file, "x.dat"), "data");
             Assert.Contains("WriteFile", Logs.CurrentFsfoLog.ENVIRONMENT);
-        }
 
-        [Fact]
-        public void DeleteFilesInDir_DeletesOnlyMatchingFiles()
-        {
-            Directory.CreateDirectory(_dir);
+            // The recorder clears a voice's phrases; a voice with no folder yet is no error.
             foreach (string name in new[] { "a.wav", "b.wav", "keep.txt" })
-                File.WriteAllText(Path.Combine(_dir, name), "x");
-
-            Utility.DeleteFilesInDir(_dir, "*.wav");
-            Utility.DeleteFilesInDir(Path.Combine(_dir, "missing"), "*.wav");
-
-            Assert.Equal(new[] { "keep.txt" }, Array.ConvertAll(Directory.GetFiles(_dir), Path.GetFileName));
+                File.WriteAllText(Path.Combine(Root, name), "x");
+            Utility.DeleteFilesInDir(Root, "*.wav");
+            Utility.DeleteFilesInDir(Path.Combine(Root, "missing"), "*.wav");
+            Assert.Equal(new[] { "keep.txt" }, Array.ConvertAll(Directory.GetFiles(Root), Path.GetFileName));
         }
 
+        // The set-up step on a new machine, then at a later start over what the user has changed.
         [Fact]
-        public void SetFsfoEnvironment_CreatesTheUserFolders()
+        public void SetFsfoEnvironment_CreatesTheUserFoldersAndKeepsWhatTheUserHas()
         {
-            Utility.userBaseDir = _dir;
-            Utility.userDataFolder = Path.Combine(_dir, "UserData");
-            Utility.flowsChkFolder = Path.Combine(_dir, "FlowsChecklists");
-            Utility.navDataFolder = Path.Combine(_dir, "NavData");
-            Utility.soundFolder = Path.Combine(_dir, "Sounds");
-            Utility.companyFolder = Path.Combine(_dir, "Company");
-
             Utility.SetFsfoEnvironment();
 
             foreach (string name in new[] { "UserData", "FlowsChecklists", "NavData", "Sounds", "Company", "Music", "Safety" })
-                Assert.True(Directory.Exists(Path.Combine(_dir, name)), name);
+                Assert.True(Directory.Exists(Path.Combine(Root, name)), name);
             Assert.Contains(Utility.userDataFolder, Logs.CurrentFsfoLog.ENVIRONMENT);
+
+            string cfg = Path.Combine(Utility.userDataFolder, "default.cfg");
+            File.WriteAllText(cfg, "MINE;2;1;30");
+            Utility.SetFsfoEnvironment();
+            Assert.Equal("MINE;2;1;30", File.ReadAllText(cfg));
         }
     }
 }

@@ -16,46 +16,40 @@ using Xunit;
 
 namespace FSFO_V6.Tests
 {
-    public class VatsimTests : IDisposable
+    public class VatsimTests : TempUserFolders
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fsfo-vatsim-" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            Directory.Delete(_dir, true);
-        }
-
         [Fact]
         public void StaticNotifier_ReadsTheSectorTableAndMultiPolygonOutlines()
         {
-            Directory.CreateDirectory(_dir);
-            File.WriteAllLines(Path.Combine(_dir, "VATSIM.dat"), new[]
+            string dir = Directory.CreateDirectory(Utility.navDataFolder).FullName;
+            File.WriteAllLines(Path.Combine(dir, "VATSIM.dat"), new[]
             {
                 "EDGG|Langen Radar|Germany",
                 "EDGG|Duplicate|Ignored",
                 "EDWW|Bremen",               // fewer than three fields: skipped
                 "no separator"
             });
-            Assert.Equal("FileNotFoundException", LoadInFreshDomain()["error"]);   // no outlines file
+            Assert.Equal("FileNotFoundException", LoadInFreshDomain(dir)["error"]);   // no outlines file
 
-            File.WriteAllText(Path.Combine(_dir, "Boundaries.geojson"), @"{ ""type"": ""FeatureCollection"", ""features"": [
+            File.WriteAllText(Path.Combine(dir, "Boundaries.geojson"), @"{ ""type"": ""FeatureCollection"", ""features"": [
                 { ""type"": ""Feature"", ""properties"": { ""id"": ""EDGG"" }, ""geometry"": { ""type"": ""MultiPolygon"",
                   ""coordinates"": [ [ [ [5,49],[10,49],[10,51],[5,51],[5,49] ], [ [6,50],[7,50],[7,50.5] ] ], [ [ [11,49],[12,49],[12,50] ] ] ] } },
                 { ""type"": ""Feature"", ""properties"": { ""id"": ""LFFF"" }, ""geometry"": { ""type"": ""Polygon"",
                   ""coordinates"": [ [ [0,45],[5,45],[5,50],[0,45] ] ] } } ] }");
-            var loaded = LoadInFreshDomain();
+            var loaded = LoadInFreshDomain(dir);
 
             Assert.Null(loaded["error"]);
             Assert.Equal(new[] { "EDGG=(LANGEN RADAR, GERMANY)" }, loaded["sectors"]);   // first row wins
             Assert.Equal(new[] { "EDGG:5,3,3" }, loaded["outlines"]);   // every ring; the Polygon feature is no sector
         }
 
-        private Hashtable LoadInFreshDomain()
+        // Also used by DataFilesTests for the files the set-up step puts in the nav data folder.
+        internal static Hashtable LoadInFreshDomain(string dir)
         {
             var domain = AppDomain.CreateDomain("vatsim", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             try
             {
-                domain.SetData("dir", _dir);
+                domain.SetData("dir", dir);
                 domain.DoCallBack(Load);
                 return new Hashtable { ["error"] = domain.GetData("error"), ["sectors"] = domain.GetData("sectors"), ["outlines"] = domain.GetData("outlines") };
             }

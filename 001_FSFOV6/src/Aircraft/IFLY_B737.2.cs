@@ -1,10 +1,10 @@
 /*
  * Turns a cockpit system name and a wanted position into FSUIPC reads and writes of the add-on's
- * local variables (Lvars) and simulator controls. SendACARSCommand, which FlowAndChecklistActions
- * calls for every item, is the single entry point, and its flowChk argument picks its mode. With 2
- * it only reads a control and sets CheckListAndFlows._isCheckListItemSet when the control already
- * matches. With 1 it sends trigger codes to move the control, usually after reading the position Lvar so that nothing is
- * sent for a control already in place. Longer jobs, such as power-up, APU start and FMC
+ * local variables (Lvars) and simulator controls. SendACARSCommand is the single entry point, and
+ * its flowChk argument (passed on by FlowAndChecklistActions) picks its mode. With 2 it only reads
+ * a control and sets CheckListAndFlows._isCheckListItemSet when the control already matches. With
+ * 1 it sends trigger codes to move the control, usually after reading the position Lvar so that
+ * nothing is sent for a control already in place. Longer jobs, such as power-up, APU start and FMC
  * programming, chain spoken requests, delays and WaitForAction prompts, and use flight-plan data,
  * user settings and MainWindow state values. Because the method awaits its own delays and sounds,
  * a caller that awaits it gets control back only when the whole sequence has run.
@@ -2850,9 +2850,7 @@ namespace FSFO_V6.Aircraft
                                 break;
                             case "POS_INIT":        // Loads Perf Init and requests Gate Position
                                 // The 600-count prompt with action 7 appears only when neither IRS
-                                // reads 20 (NAV). These reads go straight to
-                                // FSUIPCConnection.ReadLVar rather than through
-                                // FsuipcMgt.ReadLvar.
+                                // reads 20 (NAV).
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") != 20 && FSUIPC.FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") != 20)
                                     WaitForAction(600, "SET IRS TO NAV", 7);
 

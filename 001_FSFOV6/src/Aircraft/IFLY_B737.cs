@@ -3,8 +3,8 @@
  * waits and GSX actions while those flows execute. ProfileOptions returns the fixed catalogue of
  * switch names and the values each may take. WriteProfile asks the pilot a series of yes/no
  * questions, then edits one large semicolon-separated profile string: it first rewrites lines,
- * then deletes lines, and returns the result. WaitForAction (kept out of the build, as the callers
- * use the one in IFLY_B737.2.cs) writes a countdown to the alerts box of the current
+ * then deletes lines, and returns the result. DroFunc_v2 (the countdown that the WaitForAction in
+ * IFLY_B737.2.cs runs through Utility.DroFunc_v2) writes a countdown to the alerts box of the current
  * Page_CheckLstFlows instance and polls simulator LVars or engine N2 once per
  * second until the chosen system reaches its target state, the wait is bypassed, or time runs out.
  * FlowAndChecklistActions hands each item to SendACARSCommand and triggers timed GSX operations
@@ -22,7 +22,6 @@ namespace FSFO_V6.Aircraft
 
     internal partial class IFLY_B737
     {
-#if false // left out of the build: the WaitForAction its callers use is in IFLY_B737.2.cs
         /// <summary>
         /// Blocks the calling thread for up to waitTime seconds while showing a countdown, and ends
         /// early when the polled system reports its target state. The system code chooses the
@@ -32,7 +31,7 @@ namespace FSFO_V6.Aircraft
         /// alerts box is reached through Page_CheckLstFlows.CurrentInstance, so that page instance
         /// must exist before this is called.
         /// </summary>
-        private static void WaitForAction(int waitTime, string msg, int system)
+        internal static void DroFunc_v2(int waitTime, string msg, int system)
         {
             // Printed once before the loop. If waitTime is zero or negative, the loop never runs
             // and only this line and the "Completed" line appear.
@@ -135,7 +134,6 @@ namespace FSFO_V6.Aircraft
             // countdown ran out. The message alone does not show which of these happened.
             FSFO_V6.Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + msg + " Completed", Brushes.PaleGreen);
         }
-#endif
 
         /// <summary>
         /// Passes every item to SendACARSCommand, the full handler, then dispatches on the system

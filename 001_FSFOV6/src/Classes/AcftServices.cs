@@ -838,9 +838,9 @@ namespace FSFO_V6.Classes
             /// </summary>
             public static void Deboarding()
             {
-                // Runs only when the deboarding state LVar is 1; after choice 0, it sets state 3
-                // just as the internal Deboarding does, with the same payload-above-100 condition
-                // for cargo.
+                // Runs only when the deboarding state LVar is 1; after choice 0, it sets the GSX
+                // unloading state 5 that DeBoardingStatus tracks, with the same payload-above-100
+                // condition for cargo as the internal Deboarding.
                 if (FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_STATE") == 1)
                 {
                     FsuipcMgt.SetLvar("FSDT_GSX_MENU_OPEN", 1, 2); // Opens GSX Menu
@@ -850,7 +850,7 @@ namespace FSFO_V6.Classes
                     if (FlightPlan.Data.FltPln_Cargo.StartsWith("N", StringComparison.OrdinalIgnoreCase))
                     {
                         FlightData.CurrentInfo.paxDeBoarded = 0;
-                        FlightData.CurrentInfo.fsfoBoardingState = 3;
+                        FlightData.CurrentInfo.fsfoBoardingState = 5;
                     }
                     else
                     {
@@ -858,7 +858,7 @@ namespace FSFO_V6.Classes
                         if (pc > 100)
                         {
                             FlightData.CurrentInfo.payloadUnLoaded = 0;
-                            FlightData.CurrentInfo.fsfoCargoState = 3;
+                            FlightData.CurrentInfo.fsfoCargoState = 5;
                         }
                     }
                 }

@@ -16,18 +16,16 @@ namespace FSFO_V6.Classes
         {
             /// <summary>
             /// Shows message in the alerts box in color, or in orange-red for an error and pale
-            /// green otherwise when color is null. Completes at once when the checklist page has not
-            /// been opened.
+            /// green otherwise when color is null; SetFormattedLineInRichTextBox moves to the UI
+            /// thread itself. Does nothing when the checklist page has not been opened.
             /// </summary>
             public Task ECHO(string message, SolidColorBrush color, bool isError)
             {
                 var page = Page_CheckLstFlows.CurrentInstance;
-                if (page == null)
-                    return Task.CompletedTask;
-
-                var brush = color ?? (isError ? Brushes.OrangeRed : Brushes.PaleGreen);
-                return page.Dispatcher.InvokeAsync(() =>
-                    Page_CheckLstFlows.SetFormattedLineInRichTextBox(page.rtbAlerts, "\n" + message, brush)).Task;
+                if (page != null)
+                    Page_CheckLstFlows.SetFormattedLineInRichTextBox(page.rtbAlerts, "\n" + message,
+                        color ?? (isError ? Brushes.OrangeRed : Brushes.PaleGreen));
+                return Task.CompletedTask;
             }
         }
     }

@@ -232,19 +232,14 @@ namespace FSFO_V6.Classes
         }
 
         /// <summary>
-        /// A byte count as text in B, KB, MB or GB (1024 steps), e.g. 1536 gives "1.5 KB".
+        /// A byte count as text in B, KB or MB, as the trouble ticket window (Windows/TroubleTicket)
+        /// shows it, so both ticket views agree: 1536 gives "1.5 KB", 1000000 "976.6 KB".
         /// </summary>
         public static string FormatSize(long bytes)
         {
-            string[] units = { "B", "KB", "MB", "GB", "TB" };
-            double size = bytes;
-            int unit = 0;
-            while (Math.Abs(size) >= 1024 && unit < units.Length - 1)
-            {
-                size /= 1024;
-                unit++;
-            }
-            return size.ToString(unit == 0 ? "0" : "0.#", CultureInfo.InvariantCulture) + " " + units[unit];
+            if (bytes >= 1_048_576d) return (bytes / 1_048_576d).ToString("0.00") + " MB";
+            if (bytes >= 1024d) return (bytes / 1024d).ToString("0.0") + " KB";
+            return bytes.ToString() + " B";
         }
 
         #endregion CONVERTERS
@@ -392,25 +387,20 @@ namespace FSFO_V6.Classes
 
         /// <summary>
         /// MySQL connection string for licence activation and trouble tickets. Server, port,
-        /// database, user and password come from the appSettings keys FsfoDbServer, FsfoDbPort,
-        /// FsfoDbName, FsfoDbUser and FsfoDbPassword; missing keys fall back to a local server.
+        /// database, user and password come only from the appSettings keys FsfoDbServer,
+        /// FsfoDbPort, FsfoDbName, FsfoDbUser and FsfoDbPassword (App.config); a missing key is
+        /// left out, so no server is named here.
         /// </summary>
         public static string GetConnectionString()
         {
             var settings = ConfigurationManager.AppSettings;
-            string Setting(string key, string fallback)
-            {
-                string value = settings[key];
-                return string.IsNullOrWhiteSpace(value) ? fallback : value.Trim();
-            }
-
             var builder = new DbConnectionStringBuilder
             {
-                ["Server"] = Setting("FsfoDbServer", "localhost"),
-                ["Port"] = Setting("FsfoDbPort", "3306"),
-                ["Database"] = Setting("FsfoDbName", "fsfo"),
-                ["User Id"] = Setting("FsfoDbUser", "fsfo"),
-                ["Password"] = settings["FsfoDbPassword"] ?? string.Empty
+                ["Server"] = settings["FsfoDbServer"],
+                ["Port"] = settings["FsfoDbPort"],
+                ["Database"] = settings["FsfoDbName"],
+                ["User Id"] = settings["FsfoDbUser"],
+                ["Password"] = settings["FsfoDbPassword"]
             };
             return builder.ConnectionString;
         }
@@ -483,8 +473,7 @@ namespace FSFO_V6.Classes
         #region SCREEN
 
         /// <summary>
-        /// Number box whose text did not parse: the text stays as typed (and is not stored) and the
-        /// box turns orange.
+        /// Number box whose text did not parse: the text stays as typed and the box turns orange.
         /// </summary>
         public static void ResetTextBoxNumbers(TextBox textBox)
         {
@@ -682,63 +671,10 @@ namespace FSFO_V6.Classes
         }
 
         /// <summary>
-        /// Counts down waitTime seconds in the alerts box, one line per second, and ends early on
-        /// the bypass key, the kill flag, or when the condition chosen by system is met: 1 ground
-        /// power available, 2 APU running, 3 ground power removed, 4 APU generator on the bus,
-        /// 5 and 6 engine 1 and 2 N2 above 18, 7 both IRS in NAV. Any other system is a plain
-        /// countdown. Blocks the calling thread.
+        /// The iFly 737's countdown that waits for a system to reach its target state
+        /// (IFLY_B737.DroFunc_v2). Blocks the calling thread.
         /// </summary>
-        public static void DroFunc_v2(string msg, int waitTime, int system)
-        {
-            var alerts = Page_CheckLstFlows.CurrentInstance?.rtbAlerts;
-            if (alerts != null)
-                Page_CheckLstFlows.SetFormattedLineInRichTextBox(alerts, "\n" + msg, Brushes.Orange);
-
-            for (int i = 0; i < waitTime; i++)
-            {
-                if (alerts != null)
-                    Page_CheckLstFlows.SetFormattedLineInRichTextBox(alerts, "\n" + (waitTime - i) + " " + msg + "; hold ctrl+alt or press the bybass key", Brushes.Orange);
-
-                if (FlightData.Flags.isByPassBtnPressed || FlightData.CurrentInfo.isWaitTimeKilled)
-                {
-                    waitTime = 0;
-                    FlightData.Flags.isByPassBtnPressed = false;
-                }
-
-                bool done = false;
-                switch (system)
-                {
-                    case 1: // Ground power available
-                        done = FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") > 0;
-                        break;
-                    case 2: // APU started
-                        done = FSUIPCConnection.ReadLVar("iFly737MAX_Sound_ACPower_VAL") > 0
-                            || FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") > 94;
-                        break;
-                    case 3: // Ground power removed
-                        done = FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_GRD_POWER_AVAILAB_LIGHT_VAL") == 0;
-                        break;
-                    case 4: // APU generator
-                        done = FSUIPCConnection.ReadLVar("VC_ELECTRICAL_LIGHT_APU_GEN_OFF_BUS_LIGHT_VAL") > 2.240;
-                        break;
-                    case 5: // Engine 1 start
-                        done = MainWindow.eng1N2.Value > 18;
-                        break;
-                    case 6: // Engine 2 start
-                        done = MainWindow.eng2N2.Value > 18;
-                        break;
-                    case 7: // Both IRS in NAV
-                        done = FSUIPCConnection.ReadLVar("VC_IRS_1_SW_VAL") == 20 && FSUIPCConnection.ReadLVar("VC_IRS_2_SW_VAL") == 20;
-                        break;
-                }
-                if (done) waitTime = 0;
-
-                Thread.Sleep(1000);
-            }
-
-            if (alerts != null)
-                Page_CheckLstFlows.SetFormattedLineInRichTextBox(alerts, "\n" + msg + " Completed", Brushes.PaleGreen);
-        }
+        public static void DroFunc_v2(string msg, int waitTime, int system) => Aircraft.IFLY_B737.DroFunc_v2(waitTime, msg, system);
 
         #endregion SIMULATOR
     }

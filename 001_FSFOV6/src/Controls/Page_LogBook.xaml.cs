@@ -1,7 +1,8 @@
 /*
  * Lists the logbook rows from PilotsLog.db in the user data folder and lets the pilot open or
- * delete the selected one. LoadDataGrid opens the database and creates the LogBook table if it is
- * missing. It then reads every row into LogBookEntry objects and binds them to the grid. The view
+ * delete the selected one. LoadDataGrid opens the database, whose LogBook table the program's
+ * set-up step makes through Database.CreatePilotsLogDb. It then reads every row into LogBookEntry
+ * objects and binds them to the grid. The view
  * and delete handlers both take the Date of the selected entry as their only key. After a delete,
  * the grid is rebuilt by calling LoadDataGrid again. Errors are shown as warnings rather than
  * thrown, and only the general catches append the full exception to Logs.CurrentFsfoLog.DATABASE.
@@ -45,15 +46,9 @@ namespace FSFO_V6.Controls
                 // the load fails partway, the grid keeps its previous contents.
                 var rows = new System.Collections.Generic.List<LogBookEntry>();
 
-                // Runs before the SELECT so that a new or empty database file returns zero
-                // rows instead of failing with a missing-table error; the table comes from the
-                // one schema Database defines, the one the saves and the details use.
-                Database.CreatePilotsLogDb();
-
                 using (var conn = new System.Data.SQLite.SQLiteConnection(connStr))
                 {
                     conn.Open();
-
                     using (var cmd = new System.Data.SQLite.SQLiteCommand(@"
                 SELECT Date, FlightNumber, FromAirport, ToAirport, BlockTime, TotalScore
                 FROM LogBook

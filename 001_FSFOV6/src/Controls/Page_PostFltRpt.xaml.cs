@@ -643,7 +643,7 @@ namespace FSFO_V6.Controls
             string cargoUnit = display_USLB ? "lb" : "kg";
 
             // MTOW chosen by user (lb) -> metric tons
-            double mtow_kg = (MainWindow.Weight_MaxGross.Value / 256.0 * 0.45359237);
+            double mtow_kg = (FsuipcMgt.CalculatedData.acftMaxGrossWeight * 0.45359237);
             // Tons here are metric tons: 174,200 lb × 0.45359237 ≈ 79,015.9 kg ≈ 79.0 t.
             double mtow_tons = mtow_kg / 1000.0;
 
