@@ -36,12 +36,12 @@ namespace FSFO_V6.Tests
         [Fact]
         public void CargoUnloadingStatus_CountsUnloadedCargoThenGoesIdleAt100()
         {
-            FlightData.CurrentInfo.fsfoCargoState = 3;
+            FlightData.CurrentInfo.fsfoCargoState = BoardingState.Rollback; // as GSX Deboarding sets it
 
             FSUIPCConnection.WriteLVar(CargoPercent, 60);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
             Assert.Equal(60, FlightData.CurrentInfo.payloadUnLoaded);
-            Assert.Equal(3, FlightData.CurrentInfo.fsfoCargoState);
+            Assert.Equal(BoardingState.Rollback, FlightData.CurrentInfo.fsfoCargoState);
 
             FSUIPCConnection.WriteLVar(CargoPercent, 100);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
