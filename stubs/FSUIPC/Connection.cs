@@ -9,11 +9,10 @@
  * first writes the marked offsets of the groups into the memory, then reads every offset of them back,
  * so each offset is left with the last value written to its address. ValueChanged tells whether
  * the last Process of its group changed the offset's bytes. L:vars written with WriteLVar (or through
- * MSFSVariableServices) read back with ReadLVar; an L:var never written reads 0. Controls sent with
- * SendControlToFS are kept in order in SentControls (the one member the real library does not have, for
- * tests to read), each as its control number and parameter. MoveAircraft sets the position record that
- * GetPositionSnapshot returns and writes latitude and longitude (degrees) at 0x6010/0x6018, where the
- * program reads them. The simulator's clock is this machine's.
+ * MSFSVariableServices) read back with ReadLVar; an L:var never written reads 0. SendControlToFS
+ * needs the link open; the stand-in simulator has no controls to move. MoveAircraft sets the position
+ * record that GetPositionSnapshot returns and writes latitude and longitude (degrees) at 0x6010/0x6018,
+ * where the program reads them. The simulator's clock is this machine's.
  */
 using System;
 using System.Collections.Generic;
@@ -207,9 +206,6 @@ namespace FSUIPC
 
         public static bool IsOpen { get; private set; }
 
-        /// <summary>Stand-in only: every control sent, in order, as (control number, parameter).</summary>
-        public static List<(int Control, int Parameter)> SentControls { get; } = new List<(int Control, int Parameter)>();
-
         public static ConnectionStatistics Statistics { get; } = new ConnectionStatistics();
 
         /// <summary>Version of this client assembly.</summary>
@@ -290,7 +286,6 @@ namespace FSUIPC
             lock (StandInSim.Sync)
             {
                 RequireOpen();
-                SentControls.Add((control, parameter));
             }
         }
 

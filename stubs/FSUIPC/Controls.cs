@@ -1,8 +1,7 @@
 /*
  * Stand-in for the control lists of the FSUIPC client library: the simulator controls (FsControl) and the
  * PMDG 737/777 controls that the program sends with FSUIPCConnection.SendControlToFS. Only the names the
- * program uses are here. The numbers are the stand-in's own, distinct across the three lists, so each
- * control sent is told apart in FSUIPCConnection.SentControls.
+ * program uses are here. The numbers are the stand-in's own.
  */
 namespace FSUIPC
 {

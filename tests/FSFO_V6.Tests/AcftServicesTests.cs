@@ -11,6 +11,7 @@ namespace FSFO_V6.Tests
     public class AcftServicesTests
     {
         private const string CargoPercent = "FSDT_GSX_BOARDING_CARGO_PERCENT";
+        private const string UnloadPercent = "FSDT_GSX_DEBOARDING_CARGO_PERCENT";
 
         public AcftServicesTests()
         {
@@ -32,18 +33,20 @@ namespace FSFO_V6.Tests
             Assert.Equal(2, FlightData.CurrentInfo.fsfoCargoState);
         }
 
-        // Issue 7: the reset at 100 followed a "> 0" test and could never run.
+        // Issue 7: the reset at 100 followed a "> 0" test and could never run. Issue 11: unloading
+        // read the loading figure, which stays at 100 after loading.
         [Fact]
         public void CargoUnloadingStatus_CountsUnloadedCargoThenGoesIdleAt100()
         {
             FlightData.CurrentInfo.fsfoCargoState = BoardingState.Rollback; // as GSX Deboarding sets it
+            FSUIPCConnection.WriteLVar(CargoPercent, 100);
 
-            FSUIPCConnection.WriteLVar(CargoPercent, 60);
+            FSUIPCConnection.WriteLVar(UnloadPercent, 60);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
             Assert.Equal(60, FlightData.CurrentInfo.payloadUnLoaded);
             Assert.Equal(BoardingState.Rollback, FlightData.CurrentInfo.fsfoCargoState);
 
-            FSUIPCConnection.WriteLVar(CargoPercent, 100);
+            FSUIPCConnection.WriteLVar(UnloadPercent, 100);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
             Assert.Equal(0, FlightData.CurrentInfo.fsfoCargoState);
             Assert.Equal(60, FlightData.CurrentInfo.payloadUnLoaded);

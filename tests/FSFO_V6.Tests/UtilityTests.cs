@@ -68,14 +68,30 @@ namespace FSFO_V6.Tests
         {
             Utility.SetFsfoEnvironment();
 
-            foreach (string name in new[] { "UserData", "FlowsChecklists", "NavData", "Sounds", "Company", "Music", "Safety" })
+            foreach (string name in new[] { "UserData", "FlowsChecklists", "NavData", "Sounds", "Company", "Music", "Safety",
+                                            @"Sounds/SAPI", @"Sounds/English1/Capt", @"Sounds/English1/FO", @"Sounds/English1/Crew", @"Sounds/English1/Grnd" })
                 Assert.True(Directory.Exists(Path.Combine(Root, name)), name);
             Assert.Contains(Utility.userDataFolder, Logs.CurrentFsfoLog.ENVIRONMENT);
+            // The runway builder (002) refuses a folder without runways.csv: an empty one is seeded.
+            Assert.Equal("", File.ReadAllText(Path.Combine(Utility.navDataFolder, "runways.csv")));
 
             string cfg = Path.Combine(Utility.userDataFolder, "default.cfg");
             File.WriteAllText(cfg, "MINE;2;1;30");
             Utility.SetFsfoEnvironment();
             Assert.Equal("MINE;2;1;30", File.ReadAllText(cfg));
+        }
+
+        // Issue 11: a second flight in one session jumped from PREFLIGHT to TAXI-OUT on its first tick.
+        [Fact]
+        public void ResetAllFlags_StartsTheNextFlightBeforeEngineStart()
+        {
+            Ground_Actions.isEngStarted = true;
+            Ground_Actions.isInitialEngStartChkDone = true;
+
+            Utility.ResetAllFlags();
+
+            Assert.False(Ground_Actions.isEngStarted);
+            Assert.False(Ground_Actions.isInitialEngStartChkDone);
         }
     }
 }

@@ -1633,6 +1633,7 @@ namespace FSFO_V6.Aircraft
 
                     switch (value)
                     {
+                        case "FP":
                         case "LOAD":
                             if (stations != null && flowChk == 1)
                             {

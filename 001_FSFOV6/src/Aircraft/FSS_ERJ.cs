@@ -4506,7 +4506,7 @@ namespace FSFO_V6.Aircraft
             "1;1;Batteries;OFF\n" +
             "1;1;DC_Bus_Ties;AUTO\n" +
             "1;1;X_Feed;OFF\n" +
-            "1;1;DC_Pumps;AUTO\n" +
+            "1;1;DC_Pump;AUTO\n" +
             "1;1;AC_Pumps;AUTO\n" +
             "1;1;Wipers;OFF\n" +
             "1;1;Hydraulic_Pumps;AUTO\n" +

@@ -4142,7 +4142,7 @@ namespace FSFO_V6.Aircraft
 
                                     "Start_Engine;Start,Run,Motor;Yes\n" +
 
-                                    "Air_Supply_Engine;Off,On;Yes\n" +
+                                    "Air_Supply_Eng;Off,On;Yes\n" +
 
                                     "Air_Supply_APU;Off,On;Yes\n" +
 

@@ -651,13 +651,13 @@ namespace FSFO_V6.Classes
 
             public static void CargoUnloadingStatus()
             {
-                // Copies the add-on's cargo percentage into payloadUnLoaded while it is below
+                // Copies the add-on's unloading percentage into payloadUnLoaded while it is below
                 // 100; at 100 the cargo state returns to idle 0.
-                if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") < 100)
+                if (FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_CARGO_PERCENT") < 100)
                 {
-                    FlightData.CurrentInfo.payloadUnLoaded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT");
+                    FlightData.CurrentInfo.payloadUnLoaded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_CARGO_PERCENT");
                 }
-                else if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") == 100)
+                else if (FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_CARGO_PERCENT") == 100)
                 {
                     FlightData.CurrentInfo.fsfoCargoState = 0;
                 }

@@ -100,14 +100,15 @@ namespace FSFO_V6.Classes
                         await CrewActions.Airborne.Seatbelts();
                         // isPhaseCompleted8 is set elsewhere and decides between this transition
                         // and the climb transition. Example: at 3800 ft with the flag set, the
-                        // segment becomes FINAL. The V-speed sync then runs once, because this
-                        // case is not entered again.
+                        // segment becomes FINAL, runway awareness turns to the arrival airport, and
+                        // the landing-speed sync runs once, because this case is not entered again.
                         if (FsuipcMgt.CalculatedData.radarAltimeter < 4000 && FlightData.Flags.isPhaseCompleted8) // Monitors SOP Transisition to FINAL - +/- 4k AGL
                         {
                             FlightData.CurrentInfo.flightSegment = "FINAL";
+                            RAAS.SetActiveAirportIcao(FlightPlan.Data.FltPln_ArvIcoa);
                             if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.CrewOpts_SyncVSpeeds))
                             {
-                                CrewActions.CDU.SyncVspeeds();
+                                CrewActions.CDU.SyncVrefSpd();
                             }
                             return;
                         }

@@ -30,13 +30,13 @@ namespace FSFO_V6.Classes
         #region Public Static Properties
         /// <summary>
         /// Newline-joined, upper-cased file lines for the current phase whose second field is 1.
-        /// ChkListFlowIntoString rebuilds it at the start of every flow run, and it is empty if the
+        /// ChkListFlowIntoString rebuilds it at the start of every run, and it is empty if the
         /// file is missing or has no such lines.
         /// </summary>
         public static string currentFlows { get; set; } = string.Empty;
         /// <summary>
-        /// Same as currentFlows but for lines whose second field is 2. It is only rebuilt together
-        /// with the flows, so a checklist-only run uses whatever the last build left here.
+        /// Same as currentFlows but for lines whose second field is 2. A checklist-only run rebuilds
+        /// both at its start, so it reads the current phase too.
         /// </summary>
         public static string currentChklist { get; set; } = string.Empty;
         /// <summary>
@@ -278,6 +278,9 @@ namespace FSFO_V6.Classes
                         return;
                     }
                 }
+                else
+                    // A checklist-only run reads the current phase here, as the flow part does.
+                    ChkListFlowIntoString();
 
                 /********************************************
                 * Reset Controls - Start Checklist
@@ -291,8 +294,6 @@ namespace FSFO_V6.Classes
                 if (pageChk != null)
                     SetFormattedLineInRichTextBox(pageChk.rtbAlerts, "\nPERFORMING CHECKLIST", Brushes.SkyBlue);
 
-                // On the checklist-only path nothing reloads this, so it still holds the text
-                // built by the last flow run's ChkListFlowIntoString.
                 currentChklist = currentChklist ?? string.Empty;
                 LoadDataIntoRtb(currentChklist);
 

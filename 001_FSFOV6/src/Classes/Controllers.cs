@@ -383,25 +383,30 @@ namespace FSFO_V6.Classes
 
 
         /// <summary>
-        /// Fills the combo box with the game controller names, for callers that run on a worker
-        /// thread and wait for the result; see GetControllerNames.
+        /// Fills the combo box with the game controller names followed by Keyboard, for callers
+        /// that run on a worker thread and wait for the result; see GetControllerNames. The page
+        /// captures keys rather than buttons for an entry starting with "Key".
         /// </summary>
         public static void PopulateComboControllerNames(ComboBox cb)
         {
             GetControllerNames(cb, CancellationToken.None).GetAwaiter().GetResult();
+            cb.Dispatcher.Invoke(() => cb.ItemsSource = cb.Items.Cast<string>().Append("Keyboard").ToList());
         }
 
         /// <summary>
         /// Puts the instance GUID of the game controller named controllerName into the text box,
         /// or clears it when no controller has that name. The scan matches GetControllerNames, so
-        /// every name offered in the combo box can be found here.
+        /// every name offered in the combo box can be found here. For Keyboard it is the GUID of
+        /// the attached keyboard, the device type InstantiateInputDevices opens as a keyboard.
         /// </summary>
         public static void GetDeviceGuid(string controllerName, TextBox txtControllerGuid)
         {
             try
             {
                 using var directInput = new DirectInput();
-                var device = directInput.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AllDevices)
+                var device = controllerName == "Keyboard"
+                    ? directInput.GetDevices(DeviceClass.All, DeviceEnumerationFlags.AttachedOnly).FirstOrDefault(d => d.Type == DeviceType.Keyboard)
+                    : directInput.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AllDevices)
                                         .FirstOrDefault(d => d.InstanceName == controllerName);
                 txtControllerGuid.Text = device != null ? device.InstanceGuid.ToString() : string.Empty;
             }

@@ -169,7 +169,7 @@ namespace FSFO_V6.Classes
                             case "PMDG777":
                                 await Aircraft.PMDG_B777.FlowAndChecklistActions("TURNOFF_LIGHTS", "OFF");
                                 break;
-                            case "PMDG787":
+                            case "MSFS787":
                                 await Aircraft.MSFS_B787.FlowAndChecklistActions("TURNOFF_LIGHTS", "OFF");
                                 break;
                             case "IFLY737":

@@ -81,7 +81,7 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Makes InitialEngStartCheck do its work on the first call to Actions only.
         /// </summary>
-        private static bool isInitialEngStartChkDone = false;
+        public static bool isInitialEngStartChkDone = false;
 
         /// <summary>
         /// Re-entrancy guard for Actions, switched with Interlocked so that two overlapping calls

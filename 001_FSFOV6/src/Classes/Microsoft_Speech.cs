@@ -657,10 +657,12 @@ namespace FSFO_V6.Classes
                 case "flaps ten": CrewActions.Config.Flaps("flaps ten"); return;
                 case "flaps fifteen": CrewActions.Config.Flaps("flaps fifteen"); return;
                 case "flaps seventeen": CrewActions.Config.Flaps("flaps seventeen"); return;
-                case "flaps eightteen": CrewActions.Config.Flaps("flaps eightteen"); return;
+                case "flaps eighteen": CrewActions.Config.Flaps("flaps eightteen"); return;
                 case "flaps twenty": CrewActions.Config.Flaps("flaps twenty"); return;
+                case "flaps twenty-four": CrewActions.Config.Flaps("flaps twenty-four"); return;
                 case "flaps twenty-five": CrewActions.Config.Flaps("flaps twenty-five"); return;
                 case "flaps thirty": CrewActions.Config.Flaps("flaps thirty"); return;
+                case "flaps thirty-three": CrewActions.Config.Flaps("flaps thirty-three"); return;
                 case "flaps forty": CrewActions.Config.Flaps("flaps forty"); return;
                 case "flaps forty-five": CrewActions.Config.Flaps("flaps forty-five"); return;
 

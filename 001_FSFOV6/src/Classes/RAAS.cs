@@ -830,11 +830,11 @@ namespace FSFO_V6.Classes
             Log("GND: FLAPS NOT DEPLOYED (takeoff configuration)");
         }
 
-        // FSFO: Configuration.Flaps_Takeoff()
+        // FSFO: Configuration.Flaps()
         private static bool FlapsConfiguredForTakeoff()
         {
             // Finds a nested type named Configuration on AcftSystemStatus and a static bool method
-            // Flaps_Takeoff on it by reflection, then calls it with no arguments. Every failure
+            // Flaps on it by reflection, then calls it with no arguments. Every failure
             // path returns true, which suppresses the flaps warning: missing type or method, wrong
             // return type, a thrown exception or a non-bool result.
             try
@@ -845,7 +845,7 @@ namespace FSFO_V6.Classes
                 if (cfgType == null)
                     return true; // graceful degrade
 
-                var m = cfgType.GetMethod("Flaps_Takeoff",
+                var m = cfgType.GetMethod("Flaps",
                     System.Reflection.BindingFlags.Static |
                     System.Reflection.BindingFlags.Public |
                     System.Reflection.BindingFlags.NonPublic);
@@ -1504,13 +1504,13 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Checked below 10 ft AGL within 240 s of the approach call. The aircraft is projected
         /// onto the landing direction, and the remaining fraction (usable - along) / usable, where
-        /// usable is pair length minus the end's offset, is compared with the setting. Length
-        /// 9,000, offset 1,000 and along 6,500 give 1,500 / 8,000 = 18.75%, which warns at a
-        /// setting of 0.25.
+        /// usable is pair length minus the end's offset, is compared with the setting, a whole
+        /// percent. Length 9,000, offset 1,000 and along 6,500 give 1,500 / 8,000 = 18.75%, which
+        /// warns at a setting of 25.
         /// </summary>
         private static async Task LongLanding_AirAsync(double acLat, double acLon, double aglFt)
         {
-            double pct = Utility.CheckStringForDouble(UsersConfigs.CurrentUserSettings.Raas_LongLandingWarn);
+            double pct = Utility.CheckStringForDouble(UsersConfigs.CurrentUserSettings.Raas_LongLandingWarn) / 100.0;
             if (pct <= 0) return;
 
             if (aglFt > 10.0) return;
@@ -1556,8 +1556,8 @@ namespace FSFO_V6.Classes
             double remaining = usableFt - alongFromThr;
             double remainingPct = remaining / usableFt;
 
-            // The setting is compared as a fraction, because remainingPct is a ratio and not a
-            // percent number.
+            // The setting was turned into a fraction above, because remainingPct is a ratio and
+            // not a percent number.
             if (remainingPct <= pct)
             {
                 _lastLongUtc = DateTime.UtcNow;

@@ -85,10 +85,14 @@ namespace FSFO_V6.Classes
         /// </summary>
         public static void SetFsfoEnvironment()
         {
+            // The sound regions are the folders under Sounds: SAPI, and the default region with the
+            // role folders that SoundPlayer plays from and the recorder records into.
+            string region = Path.Combine(soundFolder, new UsersConfigs.UserSettings().Output_Region);
             string[] folders =
             {
                 userBaseDir, userDataFolder, flowsChkFolder, navDataFolder, soundFolder, companyFolder,
-                Path.Combine(userBaseDir, "Music"), Path.Combine(userBaseDir, "Safety")
+                Path.Combine(userBaseDir, "Music"), Path.Combine(userBaseDir, "Safety"), Path.Combine(soundFolder, "SAPI"),
+                Path.Combine(region, "Capt"), Path.Combine(region, "FO"), Path.Combine(region, "Crew"), Path.Combine(region, "Grnd")
             };
 
             foreach (string folder in folders)
@@ -581,13 +585,15 @@ namespace FSFO_V6.Classes
 
         /// <summary>
         /// Clears the state of the flight that just ended so the next one starts fresh: the flight
-        /// info and flags, the pilot score and its log, and the logbook entry data. The flight plan
-        /// itself is kept, so it can be flown again.
+        /// info and flags, the engine start state, the pilot score and its log, and the logbook
+        /// entry data. The flight plan itself is kept, so it can be flown again.
         /// </summary>
         public static void ResetAllFlags()
         {
             FlightData.CurrentInfo.ResetAll();
             FlightData.Flags.ResetAll();
+            Ground_Actions.isEngStarted = false;
+            Ground_Actions.isInitialEngStartChkDone = false;
             PilotScore.Criteria.ResetAll();
             PilotScore.Log.ResetAll();
             LogBook.Data.ResetAll();

@@ -612,7 +612,7 @@ namespace FSFO_V6.Classes
                     case "flaps ten": CrewActions.Config.Flaps("flaps ten"); break;
                     case "flaps fifteen": CrewActions.Config.Flaps("flaps fifteen"); break;
                     case "flaps seventeen": CrewActions.Config.Flaps("flaps seventeen"); break;
-                    case "flaps eightteen": CrewActions.Config.Flaps("flaps eightteen"); break;
+                    case "flaps eighteen": CrewActions.Config.Flaps("flaps eightteen"); break;
                     case "flaps twenty": CrewActions.Config.Flaps("flaps twenty"); break;
                     case "flaps twenty-five": CrewActions.Config.Flaps("flaps twenty-five"); break;
                     case "flaps thirty": CrewActions.Config.Flaps("flaps thirty"); break;

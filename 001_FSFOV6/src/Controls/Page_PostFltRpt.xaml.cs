@@ -633,8 +633,9 @@ namespace FSFO_V6.Controls
             double payloadKg = isKg ? payloadInput : payloadInput * 0.45359237;
             double payloadUsLb = isKg ? payloadInput * 2.20462262 : payloadInput;
 
-            double fuelKg = isKg ? fuelblockInput : fuelblockInput * 0.45359237;
-            double fuelLb = isKg ? fuelblockInput * 2.20462262 : fuelblockInput;
+            // Block fuel always comes from the fuel weight offset 0x126C, in pounds.
+            double fuelKg = fuelblockInput * 0.45359237;
+            double fuelLb = fuelblockInput;
 
             double displayFuel = display_USLB ? fuelLb : fuelKg;
             string displayUnit = display_USLB ? "lb" : "kg";

@@ -137,8 +137,8 @@ namespace FSFO_V6.Controls
         /// </summary>
         private void LoadComboBoxes()
         {
-            LoadAcftProfiles(cbBaseProfiles);
             cbAcftType.ItemsSource = new[] { "BOEING", "AIRBUS" };
+            LoadAcftProfiles(cbBaseProfiles);
         }
         /// <summary>
         /// Marks double clicks as handled before either grid sees them, so a double click does not
@@ -381,33 +381,33 @@ namespace FSFO_V6.Controls
                         flows += GetPrintedFlowData("3");
                         checklists += System.Environment.NewLine + "ENGINE START CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("3");
-                        flows += System.Environment.NewLine + "\tTAXI FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tAFTER START FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("4");
-                        checklists += System.Environment.NewLine + "TAXI CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "AFTER START CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("4");
-                        flows += System.Environment.NewLine + "\tLINEUP FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tTAXI FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("5");
-                        checklists += System.Environment.NewLine + "LINEUP CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "TAXI CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("5");
-                        flows += System.Environment.NewLine + "\tACCELERATION FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tLINE UP FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("6");
-                        checklists += System.Environment.NewLine + "ACCELERATION CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "LINE UP CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("6");
-                        flows += System.Environment.NewLine + "\tDESCENT FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tAFTER TAKEOFF FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("7");
-                        checklists += System.Environment.NewLine + "DESCENT CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "AFTER TAKEOFF CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("7");
-                        flows += System.Environment.NewLine + "\tAPPROACH FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tDESCENT FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("8");
-                        checklists += System.Environment.NewLine + "APPROACH CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "DESCENT CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("8");
-                        flows += System.Environment.NewLine + "\tLANDING FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tAPPROACH FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("9");
-                        checklists += System.Environment.NewLine + "LANDING CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "APPROACH CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("9");
-                        flows += System.Environment.NewLine + "\tAFTER LANDING FLOW" + Environment.NewLine;
+                        flows += System.Environment.NewLine + "\tLANDING FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("10");
-                        checklists += System.Environment.NewLine + "AFTER LANDING CHECKLIST" + Environment.NewLine;
+                        checklists += System.Environment.NewLine + "LANDING CHECKLIST" + Environment.NewLine;
                         checklists += GetPrintedChkData("10");
                         flows += System.Environment.NewLine + "\tAFTER LANDING FLOW" + Environment.NewLine;
                         flows += GetPrintedFlowData("11");
@@ -698,7 +698,7 @@ namespace FSFO_V6.Controls
         /// Reads the chosen saved file into the phase buffers and the user line, and selects the
         /// aircraft type from its type line. Blank lines, lines whose first field is not type, user
         /// or a number, and numeric lines with fewer than four fields are ignored. The phase grid
-        /// is not refreshed here; it shows the new data once a phase is selected.
+        /// is then reloaded from the new buffers for the selected phase.
         /// </summary>
         private void cbSavedProfiles_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -798,6 +798,8 @@ namespace FSFO_V6.Controls
                 }
                 // silently ignore anything else (comments, unexpected lines, etc.)
             }
+            // Shows the new file's rows for the selected phase.
+            cbPhase_SelectionChanged(null, null);
         }
         /// <summary>
         /// Shows the chosen phase's buffer as rows, then writes the rows straight back, so the

@@ -78,6 +78,7 @@ namespace FSFO_V6.Windows
         // The condition holds if either the connection is closed or the flight has not been
         // started.
         Utility.WarnMessage("Please connect to MSFS and Start your Flight via the Flight Planning Page.", "FSFO Warning");
+        return;
       }
 
       // Only start a new checklist if one isn't already running
