@@ -35,8 +35,7 @@ namespace FSFO_V6.Classes
         /// </summary>
         public static string currentFlows { get; set; } = string.Empty;
         /// <summary>
-        /// Same as currentFlows but for lines whose second field is 2. A checklist-only run rebuilds
-        /// both at its start, so it reads the current phase too.
+        /// Same as currentFlows but for lines whose second field is 2, rebuilt with it.
         /// </summary>
         public static string currentChklist { get; set; } = string.Empty;
         /// <summary>
@@ -154,6 +153,10 @@ namespace FSFO_V6.Classes
                 // lets the first flow line update at once.
                 DateTime nextUiUpdate = DateTime.UtcNow;
 
+                // Rebuilds both currentFlows and currentChklist from the profile file for the
+                // current phase, so the flow and the checklist of this run come from the same read.
+                ChkListFlowIntoString();
+
                 /********************************************
                 * Proceed to Flow First
                 ********************************************/
@@ -164,11 +167,6 @@ namespace FSFO_V6.Classes
                     var pageFlow = CurrentInstance;
                     if (pageFlow != null)
                         SetFormattedLineInRichTextBox(pageFlow.rtbAlerts, "\nPERFORMING FLOW", Brushes.SkyBlue);
-
-                    // Rebuilds both currentFlows and currentChklist from the profile file for the
-                    // current phase, so the checklist run later in this pass comes from the same
-                    // read.
-                    ChkListFlowIntoString();
 
                     currentFlows = currentFlows ?? string.Empty;
                     // Replaces the page's two action boxes synchronously on the UI thread before
@@ -278,9 +276,6 @@ namespace FSFO_V6.Classes
                         return;
                     }
                 }
-                else
-                    // A checklist-only run reads the current phase here, as the flow part does.
-                    ChkListFlowIntoString();
 
                 /********************************************
                 * Reset Controls - Start Checklist
