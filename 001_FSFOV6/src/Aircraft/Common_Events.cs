@@ -439,7 +439,7 @@ namespace FSFO_V6.Aircraft
                     // ABC with 1.0 through FsuipcMgt.SetLvar. A value with no '=' makes the index
                     // 1 access throw IndexOutOfRangeException, and nothing here catches it.
                     string[] varData = value.Split('=');
-                    if (string.Equals(varData[1], "ROTOR_BRAKE", StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(varData[0], "ROTOR_BRAKE", StringComparison.OrdinalIgnoreCase))
                     {
                         Controls_Actions.PMDG.SinglePushSwitch(Utility.CheckStringForInt(varData[1]), 1);
                         await Task.Delay(1000);
@@ -1550,7 +1550,7 @@ namespace FSFO_V6.Aircraft
                     PayloadServices memManager_d = FSUIPCConnection.PayloadServices;
                     memManager_d.RefreshData();
                     bool isKgsOn = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_Kilograms);
-                    double fuelOnBrd = System.Convert.ToDouble(FlightPlan.Data.FltPln_Fuel);
+                    double fuelOnBrd = Utility.CheckStringForDouble(FlightPlan.Data.FltPln_Fuel);
 
                     switch (value)
                     {
