@@ -237,9 +237,9 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1)
                             {
-                                // Power availability is read once here. The pushbutton step below
-                                // branches on this reading, while the APU fallback makes a fresh
-                                // DC bus read.
+                                // Power availability is read here and again after the GPU wait.
+                                // The pushbutton step below branches on this reading, while the
+                                // APU fallback makes a fresh DC bus read.
                                 var extpwr = FSUIPCConnection.ReadLVar("A32NX_EXT_PWR_AVAIL:1");
 
                                 // if there is no power then ask the copilot
@@ -250,12 +250,13 @@ namespace FSFO_V6.Aircraft
                                     // MainWindow.extPwrAvail reads above 0.
                                     await Classes.SoundPlayer.PlaySoundHelper("FO\\Connect_G_P_U.wav", 0, "can you ask the ground crew to connect the G P U");
                                     WaitForAction(300, "PLEASE REQUEST GPU VIA THE EFB > GROUND TAB", 1);
+                                    extpwr = FSUIPCConnection.ReadLVar("A32NX_EXT_PWR_AVAIL:1");
                                 }
 
                                 // power is connected. Switch it on and wait for the self test to complete.
                                 if (extpwr > 0)
                                 {
-                                    // Runs only when the first reading showed power available. The
+                                    // Runs only when the latest reading showed power available. The
                                     // 45 s self-test countdown then runs only while flightSegment
                                     // is exactly PREFLIGHT, so in later segments the button is
                                     // switched on without a pause.
@@ -1428,7 +1429,7 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "LOW":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("S_MIP_AUTOBRAKE_LO") == 1)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("A32NX_AUTOBRAKES_ARMED_MODE_SET") == 1)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -1439,7 +1440,7 @@ namespace FSFO_V6.Aircraft
                             break;
 
                         case "MED":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("S_MIP_AUTOBRAKE_LO") == 2)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("A32NX_AUTOBRAKES_ARMED_MODE_SET") == 2)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -1450,7 +1451,7 @@ namespace FSFO_V6.Aircraft
                             break;
 
                         case "MAX":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("S_MIP_AUTOBRAKE_LO") == 3)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("A32NX_AUTOBRAKES_ARMED_MODE_SET") == 3)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -1687,11 +1688,11 @@ namespace FSFO_V6.Aircraft
                             break;
 
                         case "LANDING_NO_BLUE":
-                            // The landing memo passes with A_FC_SPEEDBRAKE at 0, S_OH_SIGNS above
-                            // 0, S_FC_FLAPS at 2 or more, and a gear value above 1000, the same
-                            // threshold GEAR DOWN checks.
-                            if (FSUIPCConnection.ReadLVar("A_FC_SPEEDBRAKE") == 0 && FSUIPCConnection.ReadLVar("S_OH_SIGNS") > 0 &&
-                                FSUIPCConnection.ReadLVar("S_FC_FLAPS") >= 2 && MainWindow.acftLndgGear.Value > 1000)
+                            // The landing memo passes with A32NX_SPOILERS_ARMED at exactly 1,
+                            // MainWindow.seatBeltSign above 0, the flaps handle index at 2 or more,
+                            // and a gear value above 1000, the same threshold GEAR DOWN checks.
+                            if (FSUIPCConnection.ReadLVar("A32NX_SPOILERS_ARMED") == 1 && MainWindow.seatBeltSign.Value > 0 &&
+                                FSUIPCConnection.ReadLVar("A32NX_FLAPS_HANDLE_INDEX") >= 2 && MainWindow.acftLndgGear.Value > 1000)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -2430,6 +2431,8 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
 
+                        case "NAV":
+                        case "LOGO":
                         case "ON":
                             if (flowChk == 2 && Convert.ToInt32(MainWindow.acftLights.Value[8]) > 0)
                             {
@@ -3108,7 +3111,7 @@ namespace FSFO_V6.Aircraft
         {
             // Every line in this literal ends with Yes as its third field, and there is no
             // trailing newline after the last line.
-            return "A_P_U;Off,On;Yes\nA_P_U_Bleed;Off,On;Yes\nA_P_U_Generator;Off,On;Yes\nADIRS_Selectors;Off,Nav,ATT;Yes\nAir_Temperature;Low,Med,High,Max;Yes\nAnti_Skid;Off,On;Yes\nAuto_Brakes;Low,Med,Max,Set;Yes\nBaro_Selector;IN,HPA;Yes\nBatteries;Off,On;Yes\nBattery_Test;Test,Completed;Yes\nC_V_R_Test;Test,Completed;Yes\nCabin_Pressure_Mode;Auto,Manual;Yes\nCargo_Smoke_Test;Test,Completed;Yes\nChocks;Set,Removed;Yes\nClock;Stop,Run,Reset;Yes\nCockpit_Door;Unlocked,Locked;Yes\nCockpit_Lights;Off,On,Set;Yes\nCrew_Oxygen_Supply;Off,On;Yes\nECAM_Memo;Takeoff_No_Blue,Landing_No_Blue;Yes\nECAM_Page;Eng,Bleed,Press,Elec,Hyd,Fuel,APU,Cond,Door,Wheel,FCTL,STS,Crz;Yes\nECAM_Status;Checked,Press;Yes\nEFIS_Mode;ILS,VOR,NAV,ARC,PLN;Yes\nEFIS_Range;10,20,40,80,160,320;Yes\nEmergency_Exit;Off,Arm,On;Yes\nEngine_Anti_Ice;Off,On,Set;Yes\nEngine_Master_1;Off,On,Start;Yes\nEngine_Master_2;Off,On,Start;Yes\nEngine_Mode;Crank,Norm,Ign,Set;Yes\nFire_Test;Test,Completed;Yes\nFlaps;Up,Down,Set;Yes\nFlight_Directors;Off,On;Yes\nFuel_Pumps;Off,On;Yes\nGear;Up,Down;Yes\nGround_Control;Off,On;Yes\nExternal_Power;Off,On;Yes\nGround_Power_Unit;Off,On;Yes\nHot_Air;Off,On;Yes\nAltitude;Set,Readback;Yes\nHeading;Set,Readback;Yes\nInstrument_Brightness;Low,Med,High,Max;Yes\nLanding_Lights;Retract,Off,On;Yes\nHeading_Knob;Push,Pull;Yes\nLights_Test;Test,Completed;Yes\nM_C_D_U;Init_A,Init_B,APPR;Yes\nM_C_D_U_Page;Legs,Perf,Prog,Fpln;Yes\nAltitude_Knob;Push,Pull;Yes\nNav_Lights;Off,Nav,Logo;Yes\nNose_Lights;Off,Taxi,To;Yes\nP_W_S;Off,On;Yes\nPack_Flow;Low,Norm,Hi;Yes\nPacks;Off,On,Set;Yes\nParking_Brake;On,Off;Yes\nProbe_Heat;Off,On;Yes\nRudder_Trim;Checked,Reset;Yes\nSeatbelt_Signs;Off,On;Yes\nSmoking_Signs;Off,Auto,On;Yes\nSpeed_Brake;Disarm,Armed,Off;Yes\nSpeed_Knob;Pull,Push;Yes\nStrobe_Lights;Off,Auto,On;Yes\nThrottles;Idle,Climb,Flex,Toga;Yes\nTransponder_Mode;Stby,Auto,On;Yes\nTCAS_Traffic;Thtr,All,Above,Below;Yes\nTCAS_Mode;Stby,TA,TA_RA;Yes\nALT_Reporting;Off,On;Yes\nTurnoff_Lights;Off,On;Yes\nWeather_Mode;Wx,Wx+T,Turb,Map;Yes\nWeather_Radar;One,Off,Two;Yes\nWing_Anti_Ice;Off,On,Set;Yes\nWing_Lights;Off,On,Set;Yes\nWipers;Off,Slow,High;Yes\nTakeoff_Config_Test;Test,Completed;Yes\nX_Bleed;Shut,Auto,Open;Yes";
+            return "A_P_U;Off,On;Yes\nA_P_U_Bleed;Off,On;Yes\nA_P_U_Generator;Off,On;Yes\nADIRS_Selectors;Off,Nav,ATT;Yes\nAir_Temperature;Low,Med,High,Max;Yes\nAnti_Skid;Off,On;Yes\nAuto_Brakes;Low,Med,Max,Set;Yes\nBaro_Selector;IN,HPA;Yes\nBatteries;Off,On;Yes\nBattery_Test;Test,Completed;Yes\nC_V_R_Test;Test,Completed;Yes\nCabin_Pressure_Mode;Auto,Manual;Yes\nCargo_Smoke_Test;Test,Completed;Yes\nChocks;Set,Removed;Yes\nClock;Stop,Run,Reset;Yes\nCockpit_Door;Unlocked,Locked;Yes\nCockpit_Lights;Off,On,Set;Yes\nCrew_Oxygen_Supply;Off,On;Yes\nECAM_Memo;Takeoff_No_Blue,Landing_No_Blue;Yes\nECAM_Page;Eng,Bleed,Press,Elec,Hyd,Fuel,APU,Cond,Door,Wheel,FCTL,STS,Crz;Yes\nECAM_Status;Checked,Press;Yes\nEFIS_Mode;ILS,VOR,NAV,ARC,PLN;Yes\nEFIS_Range;10,20,40,80,160,320;Yes\nEmergency_Exit;Off,Arm,On;Yes\nEngine_Anti_Ice;Off,On,Set;Yes\nEngine_Master_1;Off,On,Start;Yes\nEngine_Master_2;Off,On,Start;Yes\nEngine_Mode;Crank,Norm,Ign,Set;Yes\nFire_Test;Test,Completed;Yes\nFlaps;Up,Down,Set;Yes\nFlight_Directors;Off,On;Yes\nFuel_Pumps;Off,On;Yes\nGear;Up,Down;Yes\nGround_Control;Off,On;Yes\nExternal_Power;Off,On;Yes\nGround_Power_Unit;Off,On;Yes\nHot_Air;Off,On;Yes\nAltitude;Set,Readback;Yes\nHeading;Set,Readback;Yes\nInstrument_Brightness;Low,Med,High,Max;Yes\nLanding_Lights;Retract,Off,On;Yes\nHeading_Knob;Push,Pull;Yes\nLights_Test;Test,Completed;Yes\nM_C_D_U;Init_A,Init_B,APPR;Yes\nM_C_D_U_Page;Legs,Perf,Prog,Fpln;Yes\nAltitude_Knob;Push,Pull;Yes\nNav_Lights;Off,Nav,Logo;Yes\nNose_Lights;Off,Taxi,To;Yes\nP_W_S;Off,On;Yes\nPack_Flow;Low,Norm,Hi;Yes\nPacks;Off,On,Set;Yes\nParking_Brake;On,Off;Yes\nProbe_Heat;Off,On;Yes\nRudder_Trim;Checked,Reset;Yes\nSeatbelt_Signs;Off,On;Yes\nSmoking_Signs;Off,Auto,On;Yes\nSpeed_Brake;Disarm,Armed,Off;Yes\nSpeed_Knob;Pull,Push;Yes\nStrobe_Lights;Off,Auto,On;Yes\nThrottles;Idle,Climb,Flex,Toga;Yes\nTransponder_Mode;Stby,Auto,On;Yes\nTCAS_Traffic;Thrt,All,Above,Below;Yes\nTCAS_Mode;Stby,TA,TA_RA;Yes\nALT_Reporting;Off,On;Yes\nTurnoff_Lights;Off,On;Yes\nWeather_Mode;Wx,Wx+T,Turb,Map;Yes\nWeather_Radar;One,Off,Two;Yes\nWing_Anti_Ice;Off,On,Set;Yes\nWing_Lights;Off,On,Set;Yes\nWipers;Off,Slow,High;Yes\nTakeoff_Config_Test;Test,Completed;Yes\nX_Bleed;Shut,Auto,Open;Yes";
         }
 
         /// <summary>
