@@ -179,12 +179,12 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("A32NX_OVHD_ELEC_EXT_PWR_PB_IS_ON") > 0)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("A32NX_OVHD_ELEC_EXT_PWR_1_PB_IS_ON") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                // status is read once at this point. The pushbuttons below are
-                                // pressed only if it was already above 0 at this read.
+                                // status is read at this point and again after the GPU wait. The
+                                // pushbuttons below are pressed only if it is above 0 by then.
                                 var status = FSUIPCConnection.ReadLVar("A32NX_EXT_PWR_AVAIL:1");
                                 if (status == 0)
                                 {
@@ -193,6 +193,7 @@ namespace FSFO_V6.Aircraft
                                     // as the GPU reports available.
                                     await SoundPlayer.PlaySoundHelper("FO\\Connect_G_P_U.wav", 0, "can you ask the ground crew to connect the G P U");
                                     WaitForAction(300, "PLEASE REQUEST GPU VIA THE EFB > GROUND TAB", 1);
+                                    status = FSUIPCConnection.ReadLVar("A32NX_EXT_PWR_AVAIL:1");
                                 }
                                 if (status > 0)
                                 {
@@ -1586,11 +1587,12 @@ namespace FSFO_V6.Aircraft
                                 FsuipcMgt.SetLvar("A32NX_BTN_TOCONFIG", 1, 0);
                                 await Task.Delay(750);
                                 FsuipcMgt.SetLvar("A32NX_BTN_TOCONFIG", 0, 0);
-                                // Landing passes only when A_FC_SPEEDBRAKE is 0, S_OH_SIGNS is
-                                // above 0, S_FC_FLAPS is at least 2 and the gear value is above
-                                // 1000, the same threshold GEAR DOWN uses.
-                                if (FSUIPCConnection.ReadLVar("A_FC_SPEEDBRAKE") == 0 && FSUIPCConnection.ReadLVar("S_OH_SIGNS") > 0
-                                    && FSUIPCConnection.ReadLVar("S_FC_FLAPS") >= 2 && MainWindow.acftLndgGear.Value > 1000)
+                                // Landing passes only when spoilers are armed (exactly 1),
+                                // MainWindow.seatBeltSign is above 0, the flaps handle index is at
+                                // least 2 and the gear value is above 1000, the same threshold
+                                // GEAR DOWN uses.
+                                if (FSUIPCConnection.ReadLVar("A32NX_SPOILERS_ARMED") == 1 && MainWindow.seatBeltSign.Value > 0
+                                    && FSUIPCConnection.ReadLVar("A32NX_FLAPS_HANDLE_INDEX") >= 2 && MainWindow.acftLndgGear.Value > 1000)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1710,7 +1712,7 @@ namespace FSFO_V6.Aircraft
                 #endregion
                 #region NAV_LIGHTS
                 // The nav light L-var is 0 for OFF and 1 for ON, and control 67186 takes the same
-                // 0 or 1. A value with no case here, such as LOGO, does nothing.
+                // 0 or 1. NAV and LOGO are handled as ON.
                 case "NAV_LIGHTS":
                     switch (value)
                     {
@@ -1720,6 +1722,8 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                                 FSUIPCConnection.SendControlToFS((FsControl)67186, 0);
                             break;
+                        case "NAV":
+                        case "LOGO":
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_NAV_0") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
@@ -2624,7 +2628,7 @@ namespace FSFO_V6.Aircraft
             "Engine_Master_3;Off,On,Start;Yes\n" +
             "Engine_Master_4;Off,On,Start;Yes\n" +
             "Transponder_Mode;Stby,Auto,On;Yes\n" +
-            "TCAS_Traffic;Thtr,All,Above,Below;Yes\n" +
+            "TCAS_Traffic;Thrt,All,Above,Below;Yes\n" +
             "TCAS_Mode;Stby,TA,TA_RA;Yes\n" +
             "Alt_Reporting;Off,On;Yes\n" +
             "Weather_Mode;Wx,Wx+T,Turb,Map;Yes\n" +
