@@ -1271,7 +1271,7 @@ namespace FSFO_V6.Aircraft
                     case "AP1_OFF":
                         if (flowChk == 2)
                         {
-                            if (FSUIPCConnection.ReadLVar("S_FCU_AP1") == 0)
+                            if (FSUIPCConnection.ReadLVar("I_FCU_AP1") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                         }
 
@@ -1404,7 +1404,7 @@ namespace FSFO_V6.Aircraft
                             CheckListAndFlows._isCheckListItemSet = true;
                         else if (flowChk == 1 && FSUIPCConnection.ReadLVar("I_FCU_ALTITUDE_MANAGED") == 0)
                         {
-                            var value1 = FSUIPCConnection.ReadLVar("I_FCU_ALTITUDE_MANAGED");
+                            var value1 = FSUIPCConnection.ReadLVar("S_FCU_ALTITUDE");
                             FsuipcMgt.SetLvar("S_FCU_ALTITUDE", value1 + 1, 0);
                             await Task.Delay(50);
                             FsuipcMgt.SetLvar("S_FCU_ALTITUDE", 0, 1);
@@ -1842,10 +1842,10 @@ namespace FSFO_V6.Aircraft
                 CheckListAndFlows._isCheckListItemSet = true;
                 switch (flowChk)
                 {
-                    case 1:
+                    case 2:
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
-                    case 2:
+                    case 1:
                         FsuipcMgt.SetLvar("S_MIP_CHRONO_CAPT", 1);
                         FsuipcMgt.SetLvar("S_MIP_CHRONO_CAPT", 2);
                         break;
@@ -1858,10 +1858,10 @@ namespace FSFO_V6.Aircraft
                 CheckListAndFlows._isCheckListItemSet = true;
                 switch (flowChk)
                 {
-                    case 1:
+                    case 2:
                         CheckListAndFlows._isCheckListItemSet = true;
                         break;
-                    case 2:
+                    case 1:
                         FsuipcMgt.SetLvar("S_MIP_CHRONO_FO", 1);
                         FsuipcMgt.SetLvar("S_MIP_CHRONO_FO", 2);
                         break;
@@ -2017,15 +2017,15 @@ namespace FSFO_V6.Aircraft
                         }
                     case "ARPT":
                         {
-                            var filterBtnArpt2 = FSUIPCConnection.ReadLVar("S_FCU_EFIS2_ARPT ") + 1;
-                            FsuipcMgt.SetLvar("S_FCU_EFIS2_ARPT ", filterBtnArpt2, 0);
+                            var filterBtnArpt2 = FSUIPCConnection.ReadLVar("S_FCU_EFIS2_ARPT") + 1;
+                            FsuipcMgt.SetLvar("S_FCU_EFIS2_ARPT", filterBtnArpt2, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS2_CSTR", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS2_VORD", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS2_WPT", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS2_NDB", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS2_ARPT", 1);
                             await Task.Delay(250);
-                            FsuipcMgt.SetLvar("S_FCU_EFIS2_ARPT ", filterBtnArpt2 + 1, 0);
+                            FsuipcMgt.SetLvar("S_FCU_EFIS2_ARPT", filterBtnArpt2 + 1, 0);
                             break;
                         }
                 }
@@ -2192,15 +2192,15 @@ namespace FSFO_V6.Aircraft
                         }
                     case "ARPT":
                         {
-                            var filterBtnArpt1 = FSUIPCConnection.ReadLVar("S_FCU_EFIS1_ARPT ") + 1;
-                            FsuipcMgt.SetLvar("S_FCU_EFIS1_ARPT ", filterBtnArpt1, 0);
+                            var filterBtnArpt1 = FSUIPCConnection.ReadLVar("S_FCU_EFIS1_ARPT") + 1;
+                            FsuipcMgt.SetLvar("S_FCU_EFIS1_ARPT", filterBtnArpt1, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_CSTR", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_VORD", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_WPT", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_NDB", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_ARPT", 1);
                             await Task.Delay(250);
-                            FsuipcMgt.SetLvar("S_FCU_EFIS1_ARPT ", filterBtnArpt1 + 1, 0);
+                            FsuipcMgt.SetLvar("S_FCU_EFIS1_ARPT", filterBtnArpt1 + 1, 0);
                             break;
                         }
                 }
