@@ -28,7 +28,7 @@ namespace FSFO_V6.Aircraft
         /// Blocks the calling thread for up to waitTime seconds while showing a countdown, then
         /// prints a completion line. The system code picks an early-exit test that runs once a
         /// second: 1 waits for ground power to become available, 2 for APU or AC bus power, 3 for
-        /// ground power to go away, 4 for an APU generator reading of exactly 75, 5 and 6 for
+        /// ground power to go away, 4 for an APU generator reading above 75, 5 and 6 for
         /// engine 1 or engine 2 N2 above 19, and 7 for all three IRS states at 1. Any other code,
         /// such as the 0 most callers pass, runs the full time unless it is bypassed.
         /// </summary>
@@ -93,10 +93,9 @@ namespace FSFO_V6.Aircraft
                         break;
 
                     case 4:
-                        // Unlike code 2, this is an exact match on 75 rather than a lower bound.
-                        // Only a sample that reads precisely 75 ends the wait; any other reading
-                        // lets the countdown run on.
-                        if (FSUIPCConnection.ReadLVar("A310_apu_gen_voltage") == 75)
+                        // Like the APU test in code 2, this is a lower bound on 75: any sample
+                        // above 75 ends the wait, and 75 or less lets the countdown run on.
+                        if (FSUIPCConnection.ReadLVar("A310_apu_gen_voltage") > 75)
                             waitTime = 0;
                         break;
 
@@ -152,9 +151,9 @@ namespace FSFO_V6.Aircraft
                 eng = 1;
             else if (value == "HYD")
                 eng = 2;
-            else if (value == "AC")
+            else if (value == "AC" || value == "EL_AC")
                 eng = 3;
-            else if (value == "DC")
+            else if (value == "DC" || value == "EL_DC")
                 eng = 4;
             else if (value == "BLEED")
                 eng = 5;
@@ -499,8 +498,8 @@ namespace FSFO_V6.Aircraft
                                         // bypassed.
                                         WaitForAction(5, "secs for APU to become available", 0);
                                         FsuipcMgt.SetLvar("A310_APU_START_BUTTON", 1);
-                                        // Code 4 ends this wait only on a generator reading of
-                                        // exactly 75; otherwise it runs the full 120 seconds.
+                                        // Code 4 ends this wait once the generator reads above
+                                        // 75; otherwise it runs the full 120 seconds.
                                         WaitForAction(120, "secs for APU to SPOOL", 4);
 
                                         // After the spool wait, the generator is connected only on
@@ -1908,11 +1907,12 @@ namespace FSFO_V6.Aircraft
                     break;
 
                 case "STORM_LIGHTS":
-                    // The flag is raised before any value is examined, so every call marks the
-                    // item done whatever the switch reads. OFF and ON still write the switch in
-                    // mode 1, and SET writes it in every mode, using the same timeOfDay rule as
-                    // DOME_LIGHTS.
-                    CheckListAndFlows._isCheckListItemSet = true;
+                    // Outside mode 2 the flag is raised before any value is examined; in mode 2
+                    // OFF and ON raise it only when the switch matches. OFF and ON still write
+                    // the switch in mode 1, and SET writes it in every mode, using the same
+                    // timeOfDay rule as DOME_LIGHTS.
+                    if (flowChk != 2)
+                        CheckListAndFlows._isCheckListItemSet = true;
                     switch (value)
                     {
                         case "OFF":
@@ -3207,12 +3207,11 @@ namespace FSFO_V6.Aircraft
                         switch (value)
                         {
                             case "INIT_A":
-                                // The IRS wait runs only when none of the three units reads 1. If
-                                // any single unit already reads 1, the wait is skipped. For
-                                // example, states 1, 0, 0 skip it, while 0, 0, 0 waits up to 240
+                                // The IRS wait runs when any of the three units does not read 1.
+                                // For example, states 1, 0, 0 and 0, 0, 0 both wait up to 240
                                 // seconds with code 7, which needs all three at 1 to end early.
-                                if (FSUIPCConnection.ReadLVar("A310_IRS1_STATE") != 1 &&
-                                    FSUIPCConnection.ReadLVar("A310_IRS2_STATE") != 1 &&
+                                if (FSUIPCConnection.ReadLVar("A310_IRS1_STATE") != 1 ||
+                                    FSUIPCConnection.ReadLVar("A310_IRS2_STATE") != 1 ||
                                     FSUIPCConnection.ReadLVar("A310_IRS3_STATE") != 1)
                                 {
                                     WaitForAction(240, "SET I R U TO NAV", 7);
@@ -3968,7 +3967,7 @@ namespace FSFO_V6.Aircraft
                 // Group 2 steps handed to the captain: beacon, throttles and parking brake.
                 flowConfig = flowConfig.Replace("2;1;Beacon_Lights;ON", "2;1;Capt_Actions;BEACON LIGHTS");
                 flowConfig = flowConfig.Replace("2;1;Throttles;IDLE", "2;1;Capt_Actions;THROTTLES");
-                flowConfig = flowConfig.Replace("2;1;Parking_Brake;ON", "2;1;Capt_Actions;PARKING BRAKE");
+                flowConfig = flowConfig.Replace("\n2;1;Parking_Brake;ON", "\n2;1;Capt_Actions;PARKING BRAKE");
 
                 // Group 4 steps handed over: both anti-ice steps, the taxi nose light, APU
                 // shutdown and APU bleed off.
@@ -3999,11 +3998,13 @@ namespace FSFO_V6.Aircraft
                 flowConfig = flowConfig.Replace("12;1;Seatbelt_Signs;OFF", "12;1;Capt_Actions;SEATBELT SIGN OFF");
             }
 
-            // Declining briefings deletes the group 1 departure and group 8 approach briefing
-            // lines. The patterns include the trailing newline, so no blank line is left.
+            // Declining briefings deletes the group 1 and group 100 departure and group 8
+            // approach briefing lines. The patterns include the trailing newline, so no blank
+            // line is left.
             if (!useBriefings)
             {
                 flowConfig = flowConfig.Replace("1;1;Departure_Briefing;READBACK\n", "");
+                flowConfig = flowConfig.Replace("100;1;Departure_Briefing;READBACK\n", "");
                 flowConfig = flowConfig.Replace("8;1;Approach_Briefing;READBACK\n", "");
             }
 
