@@ -141,7 +141,7 @@ namespace FSFO_V6.Aircraft
 
         /// <summary>
         /// Maps an ECAM page name to the number written into INI_ECAM_ACTIVE_PAGE. Matching is
-        /// exact and case-sensitive, so "Apu" or "ENGINE" match nothing and fall back to the
+        /// exact and case-sensitive, so "Apu" or "Engine" match nothing and fall back to the
         /// default.
         /// </summary>
         private static void SetEcamPage(String value)
@@ -149,7 +149,7 @@ namespace FSFO_V6.Aircraft
             // Any name not listed, including CLR, leaves 0, and that 0 is still written. Callers
             // must pass a listed name when a real page is wanted.
             int ecamNum = 0;
-            if (value == "ENG") { ecamNum = 1; }
+            if (value == "ENG" || value == "ENGINE") { ecamNum = 1; }
             if (value == "HYD") { ecamNum = 2; }
             if (value == "AC") { ecamNum = 3; }
             if (value == "DC") { ecamNum = 4; }
@@ -2136,7 +2136,7 @@ namespace FSFO_V6.Aircraft
                         case "HPA":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("S_FCU_EFIS1_BARO_MODE") > 0 &&
+                                if (FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_1") > 0 &&
                                     FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_2") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
@@ -2181,13 +2181,13 @@ namespace FSFO_V6.Aircraft
                             FsuipcMgt.SetLvar("INI_EFIS_FO_VOR_BUTTON", 1, 1);
                             break;
                         case "WPT":
-                            FsuipcMgt.SetLvar("INI_EFIS_FO_FIXES_BUTTON", 0, 0); ;
+                            FsuipcMgt.SetLvar("INI_EFIS_FO_FIXES_BUTTON", 1, 0); ;
                             break;
                         case "NDB":
-                            FsuipcMgt.SetLvar("INI_EFIS_FO_NDB_BUTTON", 0, 0); ;
+                            FsuipcMgt.SetLvar("INI_EFIS_FO_NDB_BUTTON", 1, 0); ;
                             break;
                         case "ARPT":
-                            FsuipcMgt.SetLvar("INI_EFIS_FO_ARPT_BUTTON", 0, 0);
+                            FsuipcMgt.SetLvar("INI_EFIS_FO_ARPT_BUTTON", 1, 0);
                             break;
                     }
                     break;
@@ -2269,13 +2269,13 @@ namespace FSFO_V6.Aircraft
                             FsuipcMgt.SetLvar("INI_EFIS_CPT_VOR_BUTTON", 1, 1);
                             break;
                         case "WPT":
-                            FsuipcMgt.SetLvar("INI_EFIS_CPT_FIXES_BUTTON", 0, 0);
+                            FsuipcMgt.SetLvar("INI_EFIS_CPT_FIXES_BUTTON", 1, 0);
                             break;
                         case "NDB":
-                            FsuipcMgt.SetLvar("INI_EFIS_CPT_NDB_BUTTON", 0, 0);
+                            FsuipcMgt.SetLvar("INI_EFIS_CPT_NDB_BUTTON", 1, 0);
                             break;
                         case "ARPT":
-                            FsuipcMgt.SetLvar("INI_EFIS_CPT_ARPT_BUTTON", 0, 0);
+                            FsuipcMgt.SetLvar("INI_EFIS_CPT_ARPT_BUTTON", 1, 0);
                             break;
                     }
 
@@ -4337,7 +4337,7 @@ namespace FSFO_V6.Aircraft
                 "Engine_Master_1;Off,On,Start;Yes\n" +
                 "Engine_Master_2;Off,On,Start;Yes\n" +
                 "Transponder_Mode;Stby,Auto,On;Yes\n" +
-                "TCAS_Traffic;Thtr,All,Above,Below;Yes\n" +
+                "TCAS_Traffic;Thrt,All,Above,Below;Yes\n" +
                 "TCAS_Mode;Stby,TA,TA_RA;Yes\n" +
                 "ALT_Reporting;Off,On;Yes\n" +
                 "Weather_Radar;One,Off,Two,On;Yes\n" +
