@@ -1081,7 +1081,7 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "OFF":
-                            if (flowChk == 1) { FSFO_V6.Classes.FsuipcMgt.SetLvar("INI_LIGHTS_LOGO", 1, 1); } else if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("INI_LIGHTS_LOGO") == 1) { FSFO_V6.Classes.CheckListAndFlows._isCheckListItemSet = true; }
+                            if (flowChk == 1) { FSFO_V6.Classes.FsuipcMgt.SetLvar("INI_LIGHTS_LOGO", 2, 1); } else if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("INI_LIGHTS_LOGO") == 2) { FSFO_V6.Classes.CheckListAndFlows._isCheckListItemSet = true; }
                             break;
                         case "AUTO":
                             if (flowChk == 1) { FSFO_V6.Classes.FsuipcMgt.SetLvar("INI_LIGHTS_LOGO", 1, 1); } else if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("INI_LIGHTS_LOGO") == 1) { FSFO_V6.Classes.CheckListAndFlows._isCheckListItemSet = true; }
