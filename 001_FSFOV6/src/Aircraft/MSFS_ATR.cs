@@ -385,9 +385,8 @@ namespace FSFO_V6.Aircraft
                         }
                         break;
                     }
-                // The OFF check reads MSATR_ELEC_DCGEN1 and MSATR_ACWF_GEN2. The ON check and both
-                // flows use the MSATR_ACWF_GEN1 and GEN2 pair that AC_WILD_GENERATORS also uses,
-                // so a flow on either item moves the same two L:vars.
+                // Both checks and both flows use the MSATR_ACWF_GEN1 and GEN2 pair that
+                // AC_WILD_GENERATORS also uses, so a flow on either item moves the same two L:vars.
                 case "DC_GENERATORS":
                     {
                         switch (value)
@@ -395,7 +394,7 @@ namespace FSFO_V6.Aircraft
                             case "OFF":
                                 if (flowChk == 2)
                                 {
-                                    if (FSUIPCConnection.ReadLVar("MSATR_ELEC_DCGEN1") == 0 && FSUIPCConnection.ReadLVar("MSATR_ACWF_GEN2") == 0)
+                                    if (FSUIPCConnection.ReadLVar("MSATR_ACWF_GEN1") == 0 && FSUIPCConnection.ReadLVar("MSATR_ACWF_GEN2") == 0)
                                         CheckListAndFlows._isCheckListItemSet = true;
                                 }
                                 else if (flowChk == 1)
@@ -657,6 +656,7 @@ namespace FSFO_V6.Aircraft
                         break;
                     }
                 case "DEVICE_SIGN":
+                case "DEVICE_SIGNS":
                     {
                         switch (value)
                         {
@@ -1322,7 +1322,7 @@ namespace FSFO_V6.Aircraft
                                     if (FSUIPCConnection.ReadLVar("MSATR_FGCP_STAT_FD1") != 0)
                                         FsuipcMgt.SetLvarNoValueTest("MSATR_FGCP_FD1", 1, 1);
                                     if (FSUIPCConnection.ReadLVar("MSATR_FGCP_STAT_FD2") != 0)
-                                        FsuipcMgt.SetLvarNoValueTest("MSATR_FGCP_FD2", 0, 1);
+                                        FsuipcMgt.SetLvarNoValueTest("MSATR_FGCP_FD2", 1, 1);
                                 }
                                 break;
                             case "ON":
@@ -1520,13 +1520,13 @@ namespace FSFO_V6.Aircraft
                     if (value == "TEST")
                     {
                         // Runs a fixed sequence of about 8 s unless bypassed: pump 1 on, 2 s,
-                        // SATR_FUEL_XFEED to 1, 4 s, SATR_FUEL_XFEED to 0, pump 2 on, 2 s. Both
+                        // MSATR_FUEL_XFEED to 1, 4 s, MSATR_FUEL_XFEED to 0, pump 2 on, 2 s. Both
                         // pumps are left at 1 afterwards.
                         FsuipcMgt.SetLvar("MSATR_FUEL_PUMP1", 1, 1);
                         WaitForAction(2, "CHECK FEED LO PR", 0);
-                        FsuipcMgt.SetLvar("SATR_FUEL_XFEED", 1, 1);
+                        FsuipcMgt.SetLvar("MSATR_FUEL_XFEED", 1, 1);
                         WaitForAction(4, "CHECK FUEL PANEL", 0);
-                        FsuipcMgt.SetLvar("SATR_FUEL_XFEED", 0, 1);
+                        FsuipcMgt.SetLvar("MSATR_FUEL_XFEED", 0, 1);
                         FsuipcMgt.SetLvar("MSATR_FUEL_PUMP2", 1, 1);
                         WaitForAction(2, "CHECK FEED LO PR", 0);
                     }
@@ -1858,7 +1858,8 @@ namespace FSFO_V6.Aircraft
                                 }
                                 break;
                             case "RIGHT_FTR":
-                                CheckListAndFlows._isCheckListItemSet = true;
+                                if (flowChk != 2)
+                                    CheckListAndFlows._isCheckListItemSet = true;
                                 if (flowChk == 2)
                                 {
                                     if (FSUIPCConnection.ReadLVar("MSATR_CONDITION2_POS") == 1)
@@ -1887,7 +1888,8 @@ namespace FSFO_V6.Aircraft
                                 }
                                 break;
                             case "LEFT_FTR":
-                                CheckListAndFlows._isCheckListItemSet = true;
+                                if (flowChk != 2)
+                                    CheckListAndFlows._isCheckListItemSet = true;
                                 if (flowChk == 2)
                                 {
                                     if (FSUIPCConnection.ReadLVar("MSATR_CONDITION1_POS") == 1)
@@ -2522,7 +2524,7 @@ namespace FSFO_V6.Aircraft
                 $"Parking_Brake;On,Off;Yes\n" +
                 $"Gust_Lock;On,Off;Yes\n" +
                 $"Power_Levers;Idle,Max;Yes\n" +
-                $"Condition_Levers;Shutoff,FTR,AUTO,OVHD,Right_FTR,Right_Auto,Left_FTR,Left_Auto;Yes\n" +
+                $"Condition_Levers;Shutoff,FTR,AUTO,OVRD,Right_FTR,Right_Auto,Left_FTR,Left_Auto;Yes\n" +
                 $"Transponder;Off,STBY,Test,On,Alt,Ground;Yes\n" +
                 $"Weather_Radar;Off,STBY,WX,GMAP,Test;Yes\n" +
                 $"Nav_Lights;Off,On;Yes\n" +
