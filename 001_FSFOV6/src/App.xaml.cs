@@ -136,7 +136,7 @@ namespace FSFO_V6
                     BrowserSubprocessPath = subExe,
 
                     // Keep caches under our private folder
-                    CachePath = Path.Combine(ProgramDataroot, "cef_cache"),
+                    CachePath = Path.Combine(ProgramDataroot, "cef_root_cache", "cef_cache"),
                     RootCachePath = Path.Combine(ProgramDataroot, "cef_root_cache"),
                     LogFile = Path.Combine(ProgramDataroot, "cef.log"),
 
