@@ -241,13 +241,13 @@ namespace FSFO_V6.Classes
                                 {
                                     nextUiUpdate = nowUtc.AddMilliseconds(50);
                                     // Posted without awaiting, so the worker moves on while the UI
-                                    // applies it. line is captured per iteration, but LineToUpdate
-                                    // is read when the callback runs on the UI thread, not when it
-                                    // was posted.
+                                    // applies it. line and the row index (the counter value after
+                                    // this line's advance) are both captured when it is posted.
+                                    int rowToUpdate = LineToUpdate + 1;
                                     pageNow.Dispatcher.InvokeAsync(() =>
                                     {
                                         currentStringToUpdate = line;
-                                        pageNow.UpdateChecklistLineAt(LineToUpdate, line);
+                                        pageNow.UpdateChecklistLineAt(rowToUpdate, line);
                                     });
                                 }
                             }
