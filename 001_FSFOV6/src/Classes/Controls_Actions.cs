@@ -101,8 +101,8 @@ namespace FSFO_V6.Classes
                 Thread.Sleep(remainingSec <= SLOW_THRESH ? SETTLE_MS : POLL_MS);
 
                 double now   = ReadCurrent();
-                // The movement is measured against prev, not against the value just before this
-                // nudge; a change is learned only if it exceeds 0.001 and is below half of
+                // The movement is measured against prev, the value just before this nudge; a
+                // change is learned only if it exceeds 0.001 and is below half of
                 // normTarget. Example: learned 100 and moved 200 blend to 0.6×100 + 0.4×200 = 140.
                 double moved = Math.Abs(now - prev);
 
@@ -111,9 +111,8 @@ namespace FSFO_V6.Classes
                 if (moved > TOLERANCE && moved < Math.Abs(normTarget) * 0.5)
                     dialAmount = dialAmount == 0 ? moved : dialAmount * 0.6 + moved * 0.4;
 
-                // prev takes the reading from before this pass while current takes the new one, so
-                // prev trails current by one reading from the second pass onward.
-                prev    = current;
+                // prev and current both take the new reading, so each pass measures one tick.
+                prev    = now;
                 current = now;
             }
 
@@ -490,7 +489,7 @@ namespace FSFO_V6.Classes
 
             /// <summary>
             /// Steps the selected speed toward spdSel with the same loop as SetHeading, including
-            /// the same mod-360 normalization and ±180 folding, sending one control per 350 ms for
+            /// the same mod-360 normalization but no ±180 folding, sending one control per 350 ms for
             /// at most 400 passes.
             /// </summary>
             public static void SetAirSpeed(int spdSel)
@@ -511,11 +510,9 @@ namespace FSFO_V6.Classes
                     Normalize(ref spdAct);
 
                     // Both values pass through the same mod-360 normalization before the
-                    // difference is taken, so the direction follows the folded value rather than
-                    // the raw numeric one.
+                    // difference is taken, and speed does not wrap, so the direction follows the
+                    // plain difference of the normalized values.
                     int diff = spdSel - spdAct;
-                    if (diff > 180) diff -= 360;
-                    else if (diff < -180) diff += 360;
 
                     if (diff == 0) return;
 
