@@ -269,7 +269,7 @@ namespace FSFO_V6.Classes
                         // The FENA320 branch runs only while I_FCU_ALTITUDE_MANAGED reads 0.
                         if (FSUIPCConnection.ReadLVar("I_FCU_ALTITUDE_MANAGED") == 0)
                         {
-                            double i_fcu_altitude = FSUIPCConnection.ReadLVar("I_FCU_ALTITUDE_MANAGED");
+                            double i_fcu_altitude = FSUIPCConnection.ReadLVar("S_FCU_ALTITUDE");
                             FsuipcMgt.SetLvar("S_FCU_ALTITUDE", i_fcu_altitude + 1);
                             System.Threading.Thread.Sleep(50);
                             FsuipcMgt.SetLvar("S_FCU_ALTITUDE", 0, 1);
