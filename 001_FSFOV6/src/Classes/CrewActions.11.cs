@@ -101,8 +101,11 @@ namespace FSFO_V6.Classes
                                 FSUIPC.FSUIPCConnection.SendControlToFS(66488, 0); Thread.Sleep(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 0, 0);
                                 FSUIPC.FSUIPCConnection.SendControlToFS(66489, 0);
-                                FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 0, 0);
-                                FSUIPC.FSUIPCConnection.SendControlToFS(66337, 1);
+                                if (wingAntiIce.Value > 0)
+                                {
+                                    FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 0, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(66337, 1);
+                                }
                                 break;
 
                             case "PMDG737":
@@ -115,9 +118,9 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "PMDG777":
-                                Controls_Actions.PMDG.ToggleSwitch("switch_156_73X", 0, 15601, 500);
-                                Controls_Actions.PMDG.ToggleSwitch("switch_157_73X", 0, 15701, 500);
-                                Controls_Actions.PMDG.ToggleSwitch("switch_158_73X", 0, 15801, 0);
+                                Controls_Actions.PMDG.RotateLeftRightSwitch("switch_111_a", 0, 1110, 500);
+                                Controls_Actions.PMDG.RotateLeftRightSwitch("switch_112_a", 0, 1120, 500);
+                                Controls_Actions.PMDG.RotateLeftRightSwitch("switch_113_a", 0, 1130, 0);
                                 break;
 
                             case "MSFS787":
@@ -237,8 +240,11 @@ namespace FSFO_V6.Classes
                                 FSUIPC.FSUIPCConnection.SendControlToFS(66488, 1); Thread.Sleep(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 1, 0);
                                 FSUIPC.FSUIPCConnection.SendControlToFS(66489, 1);
-                                FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 1, 0);
-                                FSUIPC.FSUIPCConnection.SendControlToFS(66337, 1);
+                                if (wingAntiIce.Value == 0)
+                                {
+                                    FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 1, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(66337, 1);
+                                }
                                 break;
 
                             case "PMDG737":
@@ -371,7 +377,7 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "PMDG777":
-                                Controls_Actions.PMDG.RotateLeftRightSwitch("switch_30_a", 100, 300, 250);
+                                Controls_Actions.PMDG.RotateLeftRightSwitch("switch_30_a", 0, 300, 250);
                                 break;
 
                             case "MSFS787":
@@ -597,6 +603,11 @@ namespace FSFO_V6.Classes
                             case "MSFSATR":
                                 FsuipcMgt.SetLvar("MSATR_ELTS_TAXI_TO", 0, 0);
                                 break;
+
+                            case "JF146":
+                                FsuipcMgt.SetLvar("OVHD_CTR_LWR_L_LdgLts", 1, 0);
+                                FsuipcMgt.SetLvar("OVHD_CTR_LWR_R_LdgLts", 1, 0);
+                                break;
                         }
                         // Awaiting the clip lets the caller continue while it plays; the
                         // announcement follows every profile branch, matched or not.
@@ -681,7 +692,7 @@ namespace FSFO_V6.Classes
 
                             case "JF146":
                                 // Both the left and the right LdgLts variables are written to 2
-                                // for this profile on the on path only.
+                                // (TAXI) here; the off path writes 1 (OFF).
                                 FsuipcMgt.SetLvar("OVHD_CTR_LWR_L_LdgLts", 2, 0);
                                 FsuipcMgt.SetLvar("OVHD_CTR_LWR_R_LdgLts", 2, 0);
                                 break;
