@@ -72,15 +72,15 @@ namespace FSFO_V6.Classes
 
                             // All three writes go out back to back with no pause. The ON branch
                             // writes the opposite value to each of these three L:vars.
-                            case "INI350":
+                            case "INIA350":
                                 FsuipcMgt.SetLvar("INI_LIGHTS_LANDING", 0, 1);
                                 FsuipcMgt.SetLvar("INI_LIGHTS_STROBE", 1,1);
                                 FsuipcMgt.SetLvar("INI_LIGHTS_WING", 0);
                                 break;
 
-                            case "INI310":
+                            case "INIA310":
                                 // Values here are set switch by switch rather than as a uniform 0
-                                // or 1. Compare each line with the INI310 entry on the ON path
+                                // or 1. Compare each line with the INIA310 entry on the ON path
                                 // before changing either.
                                 FsuipcMgt.SetLvar("A310_LANDING_LIGHT_L_SWITCH", 1, 0);
                                 FsuipcMgt.SetLvar("A310_TAXI_LIGHTS_SWITCH", 1, 0);
@@ -89,9 +89,9 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("A310_WING_LIGHT_SWITCH", 0, 0);
                                 break;
 
-                            case "INI300":
-                                // Laid out like INI310, with the INI_ prefix; check each value
-                                // against the matching INI300 line on the ON path.
+                            case "INIA300":
+                                // Laid out like INIA310, with the INI_ prefix; check each value
+                                // against the matching INIA300 line on the ON path.
                                 FsuipcMgt.SetLvar("INI_LANDING_LIGHT_L_SWITCH", 1, 0);
                                 FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 1, 0);
                                 FsuipcMgt.SetLvar("INI_LANDING_LIGHT_R_SWITCH", 1,1);
@@ -99,9 +99,9 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("INI_WING_LIGHT_SWITCH", 0, 0);
                                 break;
 
-                            case "INI330":
+                            case "INIA330":
                                 // Some calls pass a third argument and some do not. Keep each
-                                // line's argument count in step with its INI330 partner on the ON
+                                // line's argument count in step with its INIA330 partner on the ON
                                 // path.
                                 FsuipcMgt.SetLvar("INI_LANDING_LIGHT_SWITCH", 1, 1);
                                 FsuipcMgt.SetLvar("INI_TAXI_LIGHT_SWITCH", 0);
@@ -291,7 +291,7 @@ namespace FSFO_V6.Classes
                                 break;
 
 
-                            case "INI350":
+                            case "INIA350":
                                 // These are the opposite values to the OFF branch for the same
                                 // three L:vars, again with no pauses.
                                 FsuipcMgt.SetLvar("INI_LIGHTS_LANDING", 1, 1);
@@ -299,7 +299,7 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("INI_LIGHTS_WING", 1);
                                 break;
 
-                            case "INI310":
+                            case "INIA310":
                                 // Values here are per switch; POTENTIOMETER_24 gets 1 in this
                                 // branch as well.
                                 FsuipcMgt.SetLvar("A310_LANDING_LIGHT_L_SWITCH", 0, 0);
@@ -309,14 +309,14 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("A310_WING_LIGHT_SWITCH", 1, 0);
                                 break;
 
-                            case "INI300":
-                                // Only LANDING_LIGHT_R is set to 1 in this branch; the other four
+                            case "INIA300":
+                                // Only WING_LIGHT_SWITCH is set to 1 in this branch; the other four
                                 // L:vars get 0.
                                 FsuipcMgt.SetLvar("INI_LANDING_LIGHT_L_SWITCH", 0, 0);
                                 FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 0, 0);
-                                FsuipcMgt.SetLvar("INI_LANDING_LIGHT_R_SWITCH", 1,1);
+                                FsuipcMgt.SetLvar("INI_LANDING_LIGHT_R_SWITCH", 0,1);
                                 FsuipcMgt.SetLvar("INI_POTENTIOMETER_24", 0,1);
-                                FsuipcMgt.SetLvar("INI_WING_LIGHT_SWITCH", 0, 0);
+                                FsuipcMgt.SetLvar("INI_WING_LIGHT_SWITCH", 1, 0);
                                 break;
 
                             case "PMDG737":
@@ -430,7 +430,7 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("OVHD_LTS_WingLts", 1);
                                 break;
 
-                            case "INI330":
+                            case "INIA330":
                                 // LOGO_LIGHT_SWITCH gets 0 in both branches, and TAXI_LIGHT_SWITCH
                                 // gets a second argument here that it lacks in the OFF branch.
                                 FsuipcMgt.SetLvar("INI_LANDING_LIGHT_SWITCH", 0, 1);
