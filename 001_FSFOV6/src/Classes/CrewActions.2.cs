@@ -52,12 +52,12 @@ namespace FSFO_V6.Classes
                     // for a later call.
                     if (FsuipcMgt.CalculatedData.radarAltimeter > 12 && FsuipcMgt.CalculatedData.acftVerticalSpd > 400)
                     {
-                        // The sound is awaited before the flag is set and before the gear command,
-                        // so the callout finishes before the gear moves.
-                        await SoundPlayer.PlaySoundHelper(@"FO\Positive_Rate.wav", 0, "Positive Rate");
+                        // The flag is set before the awaited sound, and the sound is awaited before
+                        // the gear command, so the callout finishes before the gear moves.
                         // Latched whether or not the gear is raised. Turning the gear option off
                         // suppresses only the command; the callout still plays once.
                         FlightData.Flags.isGearSetClimb = true;
+                        await SoundPlayer.PlaySoundHelper(@"FO\Positive_Rate.wav", 0, "Positive Rate");
                         // GEAR_UP is sent once with parameter 0, in the same pass as the callout
                         // and right after it.
                         if (isGearNeeded)
@@ -73,8 +73,8 @@ namespace FSFO_V6.Classes
                     // 396 ft plays it, 395 ft does not.
                     if (FsuipcMgt.CalculatedData.radarAltimeter > 395)
                     {
-                        await SoundPlayer.PlaySoundHelper(@"FO\400_Feet.wav", 0, "400 Feet");
                         FlightData.Flags.is400FeetCalledClimb = true;
+                        await SoundPlayer.PlaySoundHelper(@"FO\400_Feet.wav", 0, "400 Feet");
                     }
                 }
 
@@ -88,8 +88,8 @@ namespace FSFO_V6.Classes
                     // radar altitude, the setting acts as a height above ground.
                     if (FsuipcMgt.CalculatedData.radarAltimeter > Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) && Utility.CheckStringForInt(FSFO_V6.Classes.UsersConfigs.CurrentUserSettings.Sops_AccelerationAlt) > 0)
                     {
-                        await SoundPlayer.PlaySoundHelper(@"FO\Acceleration_Altitude.wav", 0, "Acceleration Altitude");
                         FlightData.Flags.isAccelAltCalledClimb = true;
+                        await SoundPlayer.PlaySoundHelper(@"FO\Acceleration_Altitude.wav", 0, "Acceleration Altitude");
                     }
                 }
 
@@ -1230,6 +1230,8 @@ namespace FSFO_V6.Classes
                             {
                                 if (v2Speed < 100) { v2Speed = 150; }
                                 if (cleanSpd < 100) { cleanSpd = 260; }
+
+                                flapPos = MainWindow.acftFlapHandleIndex.Value;
 
                                 // Value 1 selects the jet schedule and 5 the turboprop schedule.
                                 // Any other engine type falls to the empty default case, so no
