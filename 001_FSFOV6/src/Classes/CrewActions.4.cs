@@ -63,15 +63,10 @@ namespace FSFO_V6.Classes
                             // 5000 gives X = 4500, so the callout comes on the first call with
                             // altitude at or above 4500 ft.
                             double X = Utility.CheckStringForInt(FlightPlan.Data.FltPln_DepTransAlt) - 500; //500 feet before transition altitude
-                            // A threshold under 1000 ft makes the method return; a transition
-                            // altitude of 1400 gives 900, for example. The return leaves the whole
-                            // method, so the arrival check below is also skipped on every call
-                            // while isAltimeterSetToStd stays unset.
-                            if (X < 1000)
-                            {
-                                return;
-                            }
-                            if (CurrentAltitudeFt >= X)
+                            // A threshold under 1000 ft skips the climb callout; a transition
+                            // altitude of 1400 gives 900, for example. The arrival check below
+                            // still runs on every call.
+                            if (X >= 1000 && CurrentAltitudeFt >= X)
                             {
                                 // Latched before any await, so overlapping calls during the
                                 // callout do not repeat it. The flag stays set even when the user
