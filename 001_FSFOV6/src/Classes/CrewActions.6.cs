@@ -592,7 +592,7 @@ namespace FSFO_V6.Classes {
                                 if (IAS < 170 && flapPosn < 5 && FlightData.Flags.isFlapSet5Final == false && arvFlaps >= 5) //Set Flaps 5
                                 {
                                     FlightData.Flags.isFlapSet5Final = true;
-                                    await SoundPlayer.PlaySoundHelper("Capt\\Flaps_45.wav", 1, "Flaps 5");
+                                    await SoundPlayer.PlaySoundHelper("Capt\\Flaps_5.wav", 1, "Flaps 5");
                                     MainWindow.acftFlapHandleIndex.Value = 5;
                                 }
                                 if (IAS < 160 && flapPosn < 6 && FlightData.Flags.isFlapSet6Final == false && arvFlaps == 6) //Set Flaps FULL
