@@ -943,7 +943,7 @@ namespace FSFO_V6.Classes
 
                                 // PMDG777 follows the same guarded pattern with switch_498_a. Here
                                 // value 2 sends 498201 only when the switch reads above 0, and
-                                // value 3 below sends 498101 only when it reads 0.
+                                // value 3 below sends the same 498201 only when it reads 0.
                                 if (FSUIPCConnection.ReadLVar("switch_498_a") > 0)
                                     FSUIPCConnection.SendControlToFS(FsControl.ROTOR_BRAKE, 498201);
                                 break;
@@ -991,7 +991,7 @@ namespace FSFO_V6.Classes
                             case "PMDG777":
 
                                 if (FSUIPCConnection.ReadLVar("switch_498_a") == 0)
-                                    FSUIPCConnection.SendControlToFS(FsControl.ROTOR_BRAKE, 498101);
+                                    FSUIPCConnection.SendControlToFS(FsControl.ROTOR_BRAKE, 498201);
                                 break;
 
                             case "AEROCRJ":
