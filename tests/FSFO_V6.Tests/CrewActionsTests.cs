@@ -1,7 +1,7 @@
 /*
  * Tests of CrewActions.CheckForSayIntentions, which MainWindow's tick runs before its status row reads
- * FlightData.CurrentInfo.isSayIntentionActive. The voice ATC add-on's L:vars are written to the FSUIPC
- * stand-in's simulator.
+ * FlightData.CurrentInfo.isSayIntentionActive, and of the autopilot-off crew action. The add-ons'
+ * L:vars are written to the FSUIPC stand-in's simulator.
  */
 using FSFO_V6.Classes;
 using FSUIPC;
@@ -36,6 +36,33 @@ namespace FSFO_V6.Tests
             UsersConfigs.CurrentUserSettings.GenOpts_SayIntentions = "False";
             CrewActions.CheckForSayIntentions();
             Assert.False(FlightData.CurrentInfo.isSayIntentionActive);
+        }
+
+        // Autopilot off by voice: each profile's own engaged indicator decides which button is pressed.
+        [Fact]
+        public void AutoPilotOff_DisengagesTheEngagedChannel()
+        {
+            try
+            {
+                FlightData.CurrentInfo.acftProfileLoaded = "FENA320";   // AP2 alone engaged
+                FSUIPCConnection.WriteLVar("I_FCU_AP1", 0);
+                FSUIPCConnection.WriteLVar("I_FCU_AP2", 1);
+                FSUIPCConnection.WriteLVar("S_FCU_AP1", 0);
+                FSUIPCConnection.WriteLVar("S_FCU_AP2", 3);
+                CrewActions.AutoPilot.AutoPilotOff();
+                Assert.Equal(0, FSUIPCConnection.ReadLVar("S_FCU_AP1"));
+                Assert.Equal(5, FSUIPCConnection.ReadLVar("S_FCU_AP2"));
+
+                FlightData.CurrentInfo.acftProfileLoaded = "FSSERJ";    // the FGC button holds its state
+                FSUIPCConnection.WriteLVar("FSS_EXX_EVT_AP_ON", 1);
+                FSUIPCConnection.WriteLVar("FSS_EXX_FGC_BTN_AP", 1);
+                CrewActions.AutoPilot.AutoPilotOff();
+                Assert.Equal(0, FSUIPCConnection.ReadLVar("FSS_EXX_FGC_BTN_AP"));
+            }
+            finally
+            {
+                FlightData.CurrentInfo.acftProfileLoaded = "DEFAULT";
+            }
         }
 
         // A failed read (here, the connection gone) turns the option off so the tick stops retrying.

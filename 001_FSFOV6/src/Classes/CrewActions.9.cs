@@ -266,10 +266,10 @@ namespace FSFO_V6.Classes
                         FSUIPCConnection.SendControlToFS(FsControl.AUTOPILOT_OFF, 1);
                         break;
                    
-                    // The outer test means AP2 is handled only while AP1 reads engaged. With AP1
-                    // off, AP2 is left as it is.
+                    // The outer test passes when either AP1 or AP2 reads engaged; each channel is
+                    // then handled on its own indicator.
                     case "FENA320":
-                        if (FSUIPCConnection.ReadLVar("I_FCU_AP1") > 0)
+                        if (FSUIPCConnection.ReadLVar("I_FCU_AP1") > 0 || FSUIPCConnection.ReadLVar("I_FCU_AP2") > 0)
                         {
                             double ffap1Scroll = FSUIPCConnection.ReadLVar("S_FCU_AP1");
 
@@ -365,13 +365,12 @@ namespace FSFO_V6.Classes
                         break;
 
                     case "FSSERJ":
-                        if (FSUIPCConnection.ReadLVar("PED_AFT_AP_In_il")>0)
+                        if (FSUIPCConnection.ReadLVar("FSS_EXX_EVT_AP_ON")>0)
                         {
                             
-                            // Pushes the button only while its indicator reads above zero.
-                            // AutoPilotA uses the same button for JF146 when the indicator reads
-                            // zero.
-                            Controls_Actions.PushButton("PED_AFT_AP_In_IsDown");//turn off pedestal aft AP
+                            // Writes 0 to the FGC AP button only while its indicator reads above
+                            // zero; AutoPilotA writes 1 to the same button when it reads zero.
+                            FsuipcMgt.SetLvar("FSS_EXX_FGC_BTN_AP", 0);//turn off FCC
                         }
                         break;
 
