@@ -69,6 +69,8 @@ namespace FSFO_V6.Tests
             {
                 Assert.True(r.Read());
                 date = r.GetString(0);
+                // ISO 8601, so the list's ORDER BY Date sorts by time in any culture.
+                Assert.Matches(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}$", date);
                 Assert.Equal(new[] { "FSF123", "KBOS", "KJFK", "01:12", "87" },
                     new[] { r.GetString(1), r.GetString(2), r.GetString(3), r.GetString(4), r.GetString(5) });
                 Assert.False(r.Read());

@@ -229,21 +229,21 @@ namespace FSFO_V6.Classes
             }
 
             /// <summary>
-            /// Set by GetLogBookData on the calling thread and then read inside the background task
-            /// of SaveCurrentLogBookEntryAsync; it keeps the last entry built until the next save
-            /// replaces it.
+            /// Set by GetLogBookData on the calling thread and copied to a local before the
+            /// background task of SaveCurrentLogBookEntryAsync starts; it keeps the last entry
+            /// built until the next save replaces it.
             /// </summary>
             private static LogBookEntry _currentEntry;
 
             // -- Method to collect log book data from various sources --
             private static void GetLogBookData()
             {
-                // Date uses the current culture's general date and long time pattern. Numeric
+                // Date uses ISO 8601 (yyyy-MM-dd HH:mm:ss) with the invariant culture. Numeric
                 // fields use F1 or F0 with the current culture, so a landing rate of -152.37 is
                 // stored as -152.4 and a score of 86.6 as 87.
                 _currentEntry = new LogBookEntry
                 {
-                    Date = DateTime.Now.ToString("G"),
+                    Date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                     FlightNumber = FlightPlan.Data.Fltpln_FltNumber,
                     Aircraft = FsuipcMgt.acftModel.Value?.ToString(),
                     FromAirport = FlightPlan.Data.Fltpln_DepIcoa,
@@ -274,6 +274,7 @@ namespace FSFO_V6.Classes
                         Utility.WarnMessage("No log book data to save.", "FSFO Warning");
                         return;
                     }
+                    var entry = _currentEntry;
 
                     string dbPath = Path.Combine(Utility.userDataFolder, "PilotsLog.db");
                     // Only the path and version are given; the journal mode comes from the file as
@@ -308,22 +309,22 @@ namespace FSFO_V6.Classes
                                 // Parameters are bound by name, so their order need not follow the
                                 // column list, but each name must match a placeholder in the SQL
                                 // above.
-                                cmd.Parameters.AddWithValue("@Date", _currentEntry.Date);
-                                cmd.Parameters.AddWithValue("@FlightNumber", _currentEntry.FlightNumber);
-                                cmd.Parameters.AddWithValue("@Aircraft", _currentEntry.Aircraft);
-                                cmd.Parameters.AddWithValue("@FromAirport", _currentEntry.FromAirport);
-                                cmd.Parameters.AddWithValue("@ToAirport", _currentEntry.ToAirport);
-                                cmd.Parameters.AddWithValue("@BlockTime", _currentEntry.BlockTime);
-                                cmd.Parameters.AddWithValue("@BlockFuel", _currentEntry.BlockFuel);
-                                cmd.Parameters.AddWithValue("@Pax", _currentEntry.Pax);
-                                cmd.Parameters.AddWithValue("@Payload", _currentEntry.Payload);
-                                cmd.Parameters.AddWithValue("@LandingRate", _currentEntry.LandingRate);
-                                cmd.Parameters.AddWithValue("@LandingG", _currentEntry.LandingG);
-                                cmd.Parameters.AddWithValue("@LandingScore", _currentEntry.LandingScore);
-                                cmd.Parameters.AddWithValue("@TotalScore", _currentEntry.TotalScore);
-                                cmd.Parameters.AddWithValue("@Ratings", _currentEntry.Ratings);
-                                cmd.Parameters.AddWithValue("@Route", _currentEntry.Route);
-                                cmd.Parameters.AddWithValue("@Coords", _currentEntry.Coords);
+                                cmd.Parameters.AddWithValue("@Date", entry.Date);
+                                cmd.Parameters.AddWithValue("@FlightNumber", entry.FlightNumber);
+                                cmd.Parameters.AddWithValue("@Aircraft", entry.Aircraft);
+                                cmd.Parameters.AddWithValue("@FromAirport", entry.FromAirport);
+                                cmd.Parameters.AddWithValue("@ToAirport", entry.ToAirport);
+                                cmd.Parameters.AddWithValue("@BlockTime", entry.BlockTime);
+                                cmd.Parameters.AddWithValue("@BlockFuel", entry.BlockFuel);
+                                cmd.Parameters.AddWithValue("@Pax", entry.Pax);
+                                cmd.Parameters.AddWithValue("@Payload", entry.Payload);
+                                cmd.Parameters.AddWithValue("@LandingRate", entry.LandingRate);
+                                cmd.Parameters.AddWithValue("@LandingG", entry.LandingG);
+                                cmd.Parameters.AddWithValue("@LandingScore", entry.LandingScore);
+                                cmd.Parameters.AddWithValue("@TotalScore", entry.TotalScore);
+                                cmd.Parameters.AddWithValue("@Ratings", entry.Ratings);
+                                cmd.Parameters.AddWithValue("@Route", entry.Route);
+                                cmd.Parameters.AddWithValue("@Coords", entry.Coords);
 
                                 // Returns the number of rows the statement changed, which becomes
                                 // the value of rows after the await.
@@ -352,10 +353,11 @@ namespace FSFO_V6.Classes
                 }
                 catch (Exception ex)
                 {
-                    // Any other failure, such as a missing LogBook table, is logged in full and
-                    // shown as a warning; the method itself never throws.
+                    // Any other failure, such as a missing LogBook table, is logged in full,
+                    // shown as a warning and rethrown, so the caller can tell it from a save.
                     CurrentFsfoLog.DATABASE += Environment.NewLine + ex;
                     Utility.WarnMessage("Log book entry could not be saved.\n\n" + ex.Message, "FSFO Warning");
+                    throw;
                 }
             }
         }
@@ -429,6 +431,7 @@ namespace FSFO_V6.Classes
                         Utility.WarnMessage("No aircraft location data to save.", "FSFO Warning");
                         return;
                     }
+                    var entry = _currentLocEntry;
 
                     // Keep these COMPLETELY out of closures so no 'this' is captured
                     string userDataFolder = Utility.userDataFolder;
@@ -456,14 +459,14 @@ namespace FSFO_V6.Classes
                             VALUES
                                 (@Reg, @Lat, @Lon, @Alt, @Hdg, @Spd, @Pitch, @Bank);", conn);
 
-                        cmd.Parameters.AddWithValue("@Reg", _currentLocEntry.Reg);
-                        cmd.Parameters.AddWithValue("@Lat", _currentLocEntry.Lat);
-                        cmd.Parameters.AddWithValue("@Lon", _currentLocEntry.Lon);
-                        cmd.Parameters.AddWithValue("@Alt", _currentLocEntry.Alt);
-                        cmd.Parameters.AddWithValue("@Hdg", _currentLocEntry.Hdg);
-                        cmd.Parameters.AddWithValue("@Spd", _currentLocEntry.Spd);
-                        cmd.Parameters.AddWithValue("@Pitch", _currentLocEntry.Pitch);
-                        cmd.Parameters.AddWithValue("@Bank", _currentLocEntry.Bank);
+                        cmd.Parameters.AddWithValue("@Reg", entry.Reg);
+                        cmd.Parameters.AddWithValue("@Lat", entry.Lat);
+                        cmd.Parameters.AddWithValue("@Lon", entry.Lon);
+                        cmd.Parameters.AddWithValue("@Alt", entry.Alt);
+                        cmd.Parameters.AddWithValue("@Hdg", entry.Hdg);
+                        cmd.Parameters.AddWithValue("@Spd", entry.Spd);
+                        cmd.Parameters.AddWithValue("@Pitch", entry.Pitch);
+                        cmd.Parameters.AddWithValue("@Bank", entry.Bank);
 
                         return cmd.ExecuteNonQuery(); // rows affected
                     }, ct).ConfigureAwait(true);  // capture UI context after awaiting
@@ -486,10 +489,10 @@ namespace FSFO_V6.Classes
                 }
                 catch (Exception ex)
                 {
-                    // Failures are logged in full and shown to the user; none of them propagate to
-                    // the caller.
+                    // Failures are logged in full, shown to the user and rethrown to the caller.
                     CurrentFsfoLog.DATABASE += Environment.NewLine + ex;
                     Utility.WarnMessage("Aircraft location could not be saved.\n\n" + ex.Message, "FSFO Warning");
+                    throw;
                 }
             }
         }
