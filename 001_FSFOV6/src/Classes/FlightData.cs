@@ -476,8 +476,8 @@ namespace FSFO_V6.Classes
 
         public static void FetchDefaultData(string acft)
         {
-            // The empty catch at the end swallows every exception, so a read error or a null name
-            // ends the load with no log entry about it. If the failure comes after
+            // The catch at the end writes the exception message to the flight log, so a read error
+            // or a null name ends the load with a log entry about it. If the failure comes after
             // DefaultAcft.ResetAll, DefaultAcft is left at its start values.
             try
             {
@@ -532,13 +532,13 @@ namespace FSFO_V6.Classes
                     if (parts[0].StartsWith(acftName, StringComparison.OrdinalIgnoreCase))
                     {
                         // --- LNAV/VNAV ---
+                        // lnavEqpmt is set only when parsing succeeds, so an invalid entry keeps
+                        // the reset value of 1. TryParse accepts surrounding spaces and a sign, so
+                        // " 2 " reads as 2.
                         if(!int.TryParse(parts[1], out int parsedValue))
                             Logs.CurrentFsfoLog.FLIGHTPLAN += Environment.NewLine + "Invalid LNAV/VNAV in cfg: \"" + parts[1] + "\"";
-                        // parsedValue is assigned even when parsing fails, and TryParse leaves it
-                        // at 0 in that case. An invalid entry therefore sets lnavEqpmt to 0 rather
-                        // than keeping the reset value of 1. TryParse accepts surrounding spaces
-                        // and a sign, so " 2 " reads as 2.
-                        DefaultAcft.lnavEqpmt = parsedValue;
+                        else
+                            DefaultAcft.lnavEqpmt = parsedValue;
 
                         // --- FLAPS ---
                         var flapsArr = parts[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -574,7 +574,10 @@ namespace FSFO_V6.Classes
                 // If no match
                 Logs.CurrentFsfoLog.FLIGHTPLAN += "No entry starting with \"" + acftName + "\" FOUND IN default.cfg";
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logs.CurrentFsfoLog.FLIGHTPLAN += Environment.NewLine + "Error reading default.cfg: " + ex.Message + Environment.NewLine;
+            }
         }
 
     }
