@@ -6,6 +6,7 @@
  * airports and runway pairs loaded, and the airport choice (SetActiveAirportIcao) they gate on.
  */
 using System.IO;
+using System.Reflection;
 using FSFO_V6.Classes;
 using Xunit;
 
@@ -34,6 +35,21 @@ namespace FSFO_V6.Tests
             Assert.Contains("Loaded runways.csv: airports=1, pairs=2", Logs.CurrentFsfoLog.RAAS);
             Assert.True(RAAS.SetActiveAirportIcao(" ktst "));
             Assert.False(RAAS.SetActiveAirportIcao("KXYZ"));
+        }
+
+        // With no airport chosen, the ticks adopt the nearest runway within 15 NM. At 60 degrees north
+        // a degree of longitude is 30 NM, so a runway 12 NM west lies two grid cells away.
+        [Fact]
+        public void NearestRunway_IsFoundEastOrWestAtHighLatitude()
+        {
+            WriteRunways("KTST,90,60.000000,-74.700000,100,90.000,2000,0,150,0,60.0,-74.7,0");
+            RAAS.LoadNavData();
+
+            object nearest = typeof(RAAS).GetMethod("FindNearestPair", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { 60.0, -75.10, 15.0 });
+
+            Assert.NotNull(nearest);
+            Assert.Equal("KTST", nearest.GetType().GetField("Icao").GetValue(nearest));
         }
 
         [Fact]

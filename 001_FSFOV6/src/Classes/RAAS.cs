@@ -886,15 +886,17 @@ namespace FSFO_V6.Classes
         {
             if (_grid.Count == 0) return null;
 
-            // 15 NM / 60 / 0.25 = 1 cell, so a 3×3 block of cells around the aircraft is scanned;
-            // the radius is never less than 1 cell.
+            // 15 NM / 60 / 0.25 = 1 cell north-south; east-west the cell count grows with
+            // 1/cos(latitude), capped at half the globe. The radius is never less than 1 cell.
             int rCells = Math.Max(1, (int)Math.Ceiling(radiusNm / 60.0 / CellDeg)); // 60nm/deg
+            double cosLat = Math.Abs(Math.Cos(acLat * Math.PI / 180.0));
+            int rCellsX = Math.Max(rCells, (int)Math.Min(720.0, Math.Ceiling(radiusNm / (60.0 * cosLat) / CellDeg)));
             var center = CellOf(acLat, acLon);
 
             NearestPairResult best = null;
 
             for (int dz = -rCells; dz <= rCells; dz++)
-                for (int dx = -rCells; dx <= rCells; dx++)
+                for (int dx = -rCellsX; dx <= rCellsX; dx++)
                 {
                     var key = (center.cz + dz, center.cx + dx);
                     if (!_grid.TryGetValue(key, out var list)) continue;
