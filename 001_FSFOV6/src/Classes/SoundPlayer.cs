@@ -47,8 +47,7 @@ namespace FSFO_V6.Classes
         public static bool isSystemPlaying { get; set; } = false;
 
         /// <summary>
-        /// True from StartBoardingMusic until StopBoardingMusic runs or the loop task ends;
-        /// LoopStream also reads it to decide whether to rewind.
+        /// True from StartBoardingMusic until StopBoardingMusic runs or the loop task ends.
         /// </summary>
         public static bool isLoopMusicPlaying { get; set; } = false;
 
@@ -125,16 +124,6 @@ namespace FSFO_V6.Classes
                 if (double.TryParse(volume, out double volValue))
                     volPercent = (int)Math.Round(Math.Max(10, Math.Min(100, volValue * 100.0)));
 
-                lock (_synthLock)
-                {
-                    // An empty or blank voice falls back to a fixed installed voice name.
-                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
-                        ? "Microsoft Zira Desktop"
-                        : voice);
-                    _sapiSynth.Rate = rateInt;
-                    _sapiSynth.Volume = volPercent;
-                }
-
                 var selectedDevice = UsersConfigs.CurrentUserSettings.Output_Pilots;
                 // The leading number of the device setting, or -1 (NAudio's default device) when
                 // there is none.
@@ -143,6 +132,13 @@ namespace FSFO_V6.Classes
                 byte[] wavData;
                 lock (_synthLock)
                 {
+                    // An empty or blank voice falls back to a fixed installed voice name.
+                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
+                        ? "Microsoft Zira Desktop"
+                        : voice);
+                    _sapiSynth.Rate = rateInt;
+                    _sapiSynth.Volume = volPercent;
+
                     // Speak blocks until the whole message is rendered into the memory stream as a
                     // complete WAV, so the bytes can be replayed after the lock is released.
                     using (var ms = new MemoryStream())
@@ -200,15 +196,6 @@ namespace FSFO_V6.Classes
                 if (double.TryParse(volume, out double volValue))
                     volPercent = (int)Math.Round(Math.Max(10, Math.Min(100, volValue * 100.0)));
 
-                lock (_synthLock)
-                {
-                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
-                        ? "Microsoft Zira Desktop"
-                        : voice);
-                    _sapiSynth.Rate = rateInt;
-                    _sapiSynth.Volume = volPercent;
-                }
-
                 // The cabin crew device setting picks the output here; the volume argument still
                 // comes from the caller.
                 var selectedDevice = UsersConfigs.CurrentUserSettings.Output_CabinCrew;
@@ -217,6 +204,12 @@ namespace FSFO_V6.Classes
                 byte[] wavData;
                 lock (_synthLock)
                 {
+                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
+                        ? "Microsoft Zira Desktop"
+                        : voice);
+                    _sapiSynth.Rate = rateInt;
+                    _sapiSynth.Volume = volPercent;
+
                     using (var ms = new MemoryStream())
                     {
                         _sapiSynth.SetOutputToWaveStream(ms);
@@ -265,15 +258,6 @@ namespace FSFO_V6.Classes
                 if (double.TryParse(volume, out double volValue))
                     volPercent = (int)Math.Round(Math.Max(10, Math.Min(100, volValue * 100.0)));
 
-                lock (_synthLock)
-                {
-                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
-                        ? "Microsoft Zira Desktop"
-                        : voice);
-                    _sapiSynth.Rate = rateInt;
-                    _sapiSynth.Volume = volPercent;
-                }
-
                 var selectedDevice = UsersConfigs.CurrentUserSettings.Output_Pilots;
                 int deviceNumber = GetOutPutDeviceNumber(selectedDevice);
 
@@ -281,6 +265,12 @@ namespace FSFO_V6.Classes
                 byte[] wavData;
                 lock (_synthLock)
                 {
+                    _sapiSynth.SelectVoice(string.IsNullOrWhiteSpace(voice)
+                        ? "Microsoft Zira Desktop"
+                        : voice);
+                    _sapiSynth.Rate = rateInt;
+                    _sapiSynth.Volume = volPercent;
+
                     using (var ms = new MemoryStream())
                     {
                         _sapiSynth.SetOutputToWaveStream(ms);
@@ -672,7 +662,7 @@ namespace FSFO_V6.Classes
 
                             await player2.SAPI_PlayCabinCrewAsync(
                                 UsersConfigs.CurrentUserSettings.Output_SapiCabinCrew,
-                                message.Replace("_", " "),
+                                overrideMes.Replace("_", " "),
                                 UsersConfigs.CurrentUserSettings.Output_CrewVolume
                             );
 
@@ -697,7 +687,7 @@ namespace FSFO_V6.Classes
                             // pilot device at pilot volume, holding the pilot flag.
                             await player4.SAPI_PlayPilotsAsync(
                                 UsersConfigs.CurrentUserSettings.Output_SapiCabinCrew,
-                                message.Replace("_", " "),
+                                overrideMes.Replace("_", " "),
                                 UsersConfigs.CurrentUserSettings.Output_PilotVolume
                             );
 
@@ -1003,10 +993,9 @@ namespace FSFO_V6.Classes
                     if (bytesRead == 0)
                     {
                         // Stops instead of rewinding when the source yields nothing from position
-                        // 0, which would otherwise spin forever, or when isLoopMusicPlaying is
-                        // false; the read then returns only what it has. Every LoopStream instance
-                        // checks this same boarding-music flag.
-                        if (sourceStream.Position == 0 || !isLoopMusicPlaying)
+                        // 0, which would otherwise spin forever; the read then returns only what
+                        // it has.
+                        if (sourceStream.Position == 0)
                             break;
                         sourceStream.Position = 0;
                     }
@@ -1096,15 +1085,17 @@ namespace FSFO_V6.Classes
 
             // A fresh token source on every start, since a cancelled one cannot be reused.
             _ctsMusic = new CancellationTokenSource();
+            var cts = _ctsMusic;
 
             isLoopMusicPlaying = true;
 
             // PlayWavLoopUntilFlag blocks until cancelled, so it runs on a pool thread; the flag
-            // is cleared again when it returns.
+            // is cleared again when it returns, unless a later start has replaced the token source.
             Task.Run(() =>
             {
-                AudioPlayer.PlayWavLoopUntilFlag(filepath, _ctsMusic.Token);
-                isLoopMusicPlaying = false;
+                AudioPlayer.PlayWavLoopUntilFlag(filepath, cts.Token);
+                if (ReferenceEquals(_ctsMusic, cts))
+                    isLoopMusicPlaying = false;
             });
         }
 
@@ -1139,13 +1130,15 @@ namespace FSFO_V6.Classes
                 return;
 
             _ctsBoarding = new CancellationTokenSource();
+            var cts = _ctsBoarding;
 
             isLoopBoardingPlaying = true;
 
             Task.Run(() =>
             {
-                AudioPlayer.PlayWavLoopUntilFlag(filepath, _ctsBoarding.Token);
-                isLoopBoardingPlaying = false;
+                AudioPlayer.PlayWavLoopUntilFlag(filepath, cts.Token);
+                if (ReferenceEquals(_ctsBoarding, cts))
+                    isLoopBoardingPlaying = false;
             });
         }
 
@@ -1178,13 +1171,15 @@ namespace FSFO_V6.Classes
                 return;
 
             _ctsRampAmbiance = new CancellationTokenSource();
+            var cts = _ctsRampAmbiance;
 
             isLoopRampAmbiancePlaying = true;
 
             Task.Run(() =>
             {
-                AudioPlayer.PlayWavLoopUntilFlag(filepath, _ctsRampAmbiance.Token);
-                isLoopRampAmbiancePlaying = false;
+                AudioPlayer.PlayWavLoopUntilFlag(filepath, cts.Token);
+                if (ReferenceEquals(_ctsRampAmbiance, cts))
+                    isLoopRampAmbiancePlaying = false;
             });
         }
 
@@ -1263,17 +1258,22 @@ namespace FSFO_V6.Classes
                     _volume = parsedVolume;
 
                 isCrewPlaying = true;
-                using (var audioFile = new AudioFileReader(wavFilePath) { Volume = _volume })
-                using (var output = new WaveOutEvent { DeviceNumber = _deviceNumber })
+                try
                 {
-                    var tcs = new TaskCompletionSource<bool>();
-                    output.Init(audioFile);
-                    output.PlaybackStopped += (s, e) => tcs.TrySetResult(true);
-                    output.Play();
-                    await tcs.Task;
+                    using (var audioFile = new AudioFileReader(wavFilePath) { Volume = _volume })
+                    using (var output = new WaveOutEvent { DeviceNumber = _deviceNumber })
+                    {
+                        var tcs = new TaskCompletionSource<bool>();
+                        output.Init(audioFile);
+                        output.PlaybackStopped += (s, e) => tcs.TrySetResult(true);
+                        output.Play();
+                        await tcs.Task;
+                    }
                 }
-
-                isCrewPlaying = false;
+                finally
+                {
+                    isCrewPlaying = false;
+                }
             }
 
             /// <summary>
