@@ -40,7 +40,9 @@ namespace FSFO_V6.Tests
 
             Assert.Null(loaded["error"]);
             Assert.Equal(new[] { "EDGG=(LANGEN RADAR, GERMANY)" }, loaded["sectors"]);   // first row wins
-            Assert.Equal(new[] { "EDGG:5,3,3" }, loaded["outlines"]);   // every ring; the Polygon feature is no sector
+            // One outline per polygon, its rings joined back to the first point (7 + 5, then 3 + 2), so
+            // a hole stays outside; the Polygon feature is no sector.
+            Assert.Equal(new[] { "EDGG:12,5" }, loaded["outlines"]);
         }
 
         // Also used by DataFilesTests for the files the set-up step puts in the nav data folder.

@@ -67,10 +67,9 @@ namespace FSFO_V6.Classes
                 try
                 {
                     var response = await _httpClient.GetAsync(VatsimDataUrl).ConfigureAwait(false);
-                    response.EnsureSuccessStatusCode();
 
                     using (response)
-                    using (var stream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false))
+                    using (var stream = await response.EnsureSuccessStatusCode().Content.ReadAsStreamAsync().ConfigureAwait(false))
                     {
                         var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
                         var vatsimData = await System.Text.Json.JsonSerializer.DeserializeAsync<VatsimData>(stream, options).ConfigureAwait(false);
@@ -213,15 +212,18 @@ namespace FSFO_V6.Classes
                         foreach (var polygon in feature.Geometry.Coordinates)
                         {
                             // The coordinates list is deserialized without a fixed type, so each
-                            // element is a JArray: polygon, then ring, then point. Every ring
-                            // becomes its own entry in polygons.
+                            // element is a JArray: polygon, then ring, then point. All rings of a
+                            // polygon form one entry in polygons; after each ring the list returns
+                            // to its first point, so joining edges cancel in the even-odd test and
+                            // holes stay outside.
                             if (polygon is JArray multiPolygon)
                             {
+                                List<Coordinate> coords = new List<Coordinate>();
                                 foreach (JToken ring in multiPolygon)
                                 {
                                     if (ring is JArray coordArray)
                                     {
-                                        List<Coordinate> coords = new List<Coordinate>();
+                                        int ringStart = coords.Count;
                                         foreach (JToken point in coordArray)
                                         {
                                             if (point is JArray pointArray && pointArray.Count >= 2)
@@ -236,10 +238,15 @@ namespace FSFO_V6.Classes
 
                                         // Rings without any valid point are dropped, and a feature
                                         // left with none is not added.
-                                        if (coords.Count > 0)
-                                            polygons.Add(coords);
+                                        if (coords.Count > ringStart)
+                                        {
+                                            coords.Add(coords[ringStart]);
+                                            coords.Add(coords[0]);
+                                        }
                                     }
                                 }
+                                if (coords.Count > 0)
+                                    polygons.Add(coords);
                             }
                         }
 
