@@ -14,16 +14,19 @@ namespace Vosk
     }
 
     /// <summary>A speech model, loaded from its folder.</summary>
-    public class Model
+    public class Model : System.IDisposable
     {
         public Model(string modelPath)
         {
             if (!Directory.Exists(modelPath))
                 throw new IOException("Failed to create a model: " + modelPath);
         }
+
+        /// <summary>Frees the model; the stand-in holds nothing.</summary>
+        public void Dispose() { }
     }
 
-    public class VoskRecognizer
+    public class VoskRecognizer : System.IDisposable
     {
         /// <summary>The grammar (a JSON array of phrases) limits what can be heard; here nothing is.</summary>
         public VoskRecognizer(Model model, float sampleRate, string grammar) { }
@@ -36,5 +39,8 @@ namespace Vosk
 
         /// <summary>Forgets the utterance in progress.</summary>
         public void Reset() { }
+
+        /// <summary>Frees the recogniser; the stand-in holds nothing.</summary>
+        public void Dispose() { }
     }
 }

@@ -276,7 +276,7 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Builds the model, recognizer and capture object from scratch on every call. Any failure
         /// stops at that step and is logged and shown, so fields assigned before it keep their new
-        /// values and later ones keep their old ones.
+        /// values and later ones stay null once the earlier objects have been released.
         /// </summary>
         public static void Initialize()
         {
@@ -293,6 +293,19 @@ namespace FSFO_V6.Classes
                     throw new DirectoryNotFoundException("Vosk model not found: " + modelPath);
                 }
 
+
+                // Release the objects from any earlier call before building new ones.
+                if (_waveIn != null)
+                {
+                    _waveIn.DataAvailable -= WaveIn_DataAvailable;
+                    _waveIn.Dispose();
+                    _waveIn = null;
+                }
+                var oldRecognizer = _recognizer;
+                _recognizer = null;
+                oldRecognizer?.Dispose();
+                _model?.Dispose();
+                _model = null;
 
                 //  enable quiet (but still full) Vosk logs
                 Vosk.Vosk.SetLogLevel(0);
@@ -403,12 +416,13 @@ namespace FSFO_V6.Classes
 
 
 
-                if (text.StartsWith("flaps") && !isGearFlapsDisabled)
+                if (text.StartsWith("flaps"))
                 {
                     // When gear/flaps commands are enabled, any utterance beginning with "flaps"
-                    // is passed whole to Config.Flaps and the method returns. The switch's flaps
-                    // cases are therefore reached only when those commands are disabled.
-                    CrewActions.Config.Flaps(text);
+                    // is passed whole to Config.Flaps. Either way the method returns, so the
+                    // switch's flaps cases are not reached.
+                    if (!isGearFlapsDisabled)
+                        CrewActions.Config.Flaps(text);
                     return;
                 }
 
@@ -554,11 +568,11 @@ namespace FSFO_V6.Classes
                         break;
 
                     // -------- SYSTEMS ---------
-                    case "anti-ice on":
+                    case "antiice on":
                         // Systems and signs use 1 for on and 0 for off.
                         CrewActions.Systems.AntiIce(1);
                         break;
-                    case "anti-ice off":
+                    case "antiice off":
                         CrewActions.Systems.AntiIce(0);
                         break;
                     case "wipers on":
@@ -593,16 +607,16 @@ namespace FSFO_V6.Classes
                         break;
                     // FLAPS
                     case "flaps up":
-                        // These two cases bypass CrewActions and send raw FSUIPC control numbers,
-                        // with the given parameter, directly to the simulator.
+                        // The flaps cases are not reached, since the prefix branch above returns
+                        // for every flaps phrase; these two would send raw FSUIPC control numbers.
                         FSUIPCConnection.SendControlToFS((FsControl)65595, 0);
                         break;
                     case "flaps full":
                         FSUIPCConnection.SendControlToFS((FsControl)65603, 1);
                         break;
  
-                    // Each label passes its own phrase on to Config.Flaps, the same string the
-                    // prefix branch above would pass.
+                    // Each label would pass its own phrase on to Config.Flaps, as the prefix
+                    // branch above does.
                     case "flaps one": CrewActions.Config.Flaps("flaps one"); break;
                     case "flaps two": CrewActions.Config.Flaps("flaps two"); break;
                     case "flaps three": CrewActions.Config.Flaps("flaps three"); break;
@@ -1412,8 +1426,13 @@ namespace FSFO_V6.Classes
             }
             catch (InvalidOperationException ex)
             {
-                // Only InvalidOperationException is caught here; other exceptions from
-                // Initialize's callers or StartRecording reach the caller.
+                // InvalidOperationException and NAudio's MmException are caught here; other
+                // exceptions from Initialize's callers or StartRecording reach the caller.
+                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition: " + ex.Message + "\r\n";
+                MessageBox.Show("Error starting recognition: " + ex.Message);
+            }
+            catch (NAudio.MmException ex)
+            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition: " + ex.Message + "\r\n";
                 MessageBox.Show("Error starting recognition: " + ex.Message);
             }
