@@ -174,6 +174,9 @@ namespace FSFO_V6.Classes
     "regle niveau de vol",
     "regle comm 1",
     "squawk",
+    "mille",
+    "neuf",
+    "six",
 
     // Briefing
     "pret pour le briefing",
@@ -259,9 +262,9 @@ namespace FSFO_V6.Classes
         public static void Initialize()
         {
             // Every failure below is caught, logged and shown, including the exception thrown on
-            // purpose for a missing model. If a step fails, the fields after it keep the values
-            // they had before. On a first call those values are null, which is why StartListening
-            // checks _waveIn.
+            // purpose for a missing model. A missing model keeps the previous fields. Otherwise the
+            // previous objects are disposed first, so a failing step leaves the fields it did not
+            // reach null, which is why StartListening checks _waveIn.
             try
             {
                 // Load the French model folder from your resources path
@@ -273,6 +276,19 @@ namespace FSFO_V6.Classes
 
                 // ❶  Turn off the flood in vosk-log-*.txt
                 Vosk.Vosk.SetLogLevel(0);   // 0 = errors only, 1 = warnings, 2 = info (very verbose)
+
+                // Release the objects from any earlier call before building new ones.
+                if (_waveIn != null)
+                {
+                    _waveIn.DataAvailable -= WaveIn_DataAvailable;
+                    _waveIn.Dispose();
+                    _waveIn = null;
+                }
+                var oldRecognizer = _recognizer;
+                _recognizer = null;
+                oldRecognizer?.Dispose();
+                _model?.Dispose();
+                _model = null;
 
                 // The model is loaded from disk on every call, because StartListening calls
                 // Initialize each time voice is switched on. JsonSerializer then turns _commands
@@ -373,13 +389,14 @@ namespace FSFO_V6.Classes
                     }
 
                     // Flaps alternating: catch "flaps ..." unconditionally (needed inside flows)
-                    if (!DisableGearFlaps__ && text_.StartsWith("flaps "))
+                    if (text_.StartsWith("flaps "))
                     {
-                        // Every "flaps ..." phrase is passed whole to CrewActions.Config.Flaps and
-                        // returns before the switch. For example, "volets dix sept" becomes "flaps
-                        // seventeen". As a result, the switch's own flaps cases are reached only
-                        // when DisableGearFlaps__ is true.
-                        CrewActions.Config.Flaps(text_);
+                        // Every "flaps ..." phrase returns before the switch, passed whole to
+                        // CrewActions.Config.Flaps unless DisableGearFlaps__ is true. For example,
+                        // "volets dix sept" becomes "flaps seventeen". As a result, the switch's
+                        // own flaps cases are not reached.
+                        if (!DisableGearFlaps__)
+                            CrewActions.Config.Flaps(text_);
                         return;
                     }
 
@@ -482,7 +499,7 @@ namespace FSFO_V6.Classes
                         case "flaps up": FSUIPCConnection.SendControlToFS((FsControl)65595, 0); return;
                         // This case and "flaps up" just above send FSUIPC controls directly
                         // instead of going through CrewActions.Config.Flaps. Like every flaps case
-                        // in this switch, they run only when the gear/flaps option is on.
+                        // in this switch, they are not reached, since the flaps branch returns.
                         case "flaps full": FSUIPCConnection.SendControlToFS(FsControl.FLAPS_DOWN, 1); return;
                         // Each of these cases passes its own label on. A label must equal the map
                         // value exactly, including "flaps eightteen" and the hyphenated forms, or
@@ -1265,6 +1282,11 @@ namespace FSFO_V6.Classes
                 { "volets quarante cinq",               "flaps forty-five" },
 
                 // Autopilot
+                { "pilote automatique on",              "autopilot on" },
+                { "pilote automatique a",               "autopilot a" },
+                { "pilote automatique deux",            "autopilot two" },
+                { "pilote automatique b",               "autopilot b" },
+                { "pilote automatique off",             "autopilot off" },
                 { "l nav",                              "l-nav" },        // normalized “L-NAV” → “l nav”
                 { "lnav",                               "l-nav" },        // normalized “L-NAV” → “lnav”
                 { "navigation laterale",                "lateral navigation" },
@@ -1418,8 +1440,13 @@ namespace FSFO_V6.Classes
             }
             catch (InvalidOperationException ex)
             {
-                // Only InvalidOperationException is handled here; it is logged and also shown to
-                // the user.
+                // InvalidOperationException and NAudio's MmException are handled here; each is
+                // logged and also shown to the user.
+                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (FR): " + ex.Message + "\r\n";
+                MessageBox.Show("Error starting recognition (FR): " + ex.Message);
+            }
+            catch (NAudio.MmException ex)
+            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (FR): " + ex.Message + "\r\n";
                 MessageBox.Show("Error starting recognition (FR): " + ex.Message);
             }
