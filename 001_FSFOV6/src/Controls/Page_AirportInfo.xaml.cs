@@ -4,7 +4,8 @@
  * order: it checks the code, shows FlightPlan.GetAirportInfo text and scans airports.txt for
  * coordinates. It then loads either a Leaflet map or a message page into webAirport, downloads the
  * VATSIM feed and lists matching controllers. All browser content goes through
- * LoadHtmlIntoBrowser, which waits until the browser is initialised. When the page loads, the code
+ * LoadHtmlIntoBrowser, which waits until the browser is initialised; when the engine is not ready,
+ * the unavailable notice is a message box instead. When the page loads, the code
  * box is pre-filled from the flight plan according to the flight phase.
  */
 using CefSharp;
@@ -229,9 +230,12 @@ namespace FSFO_V6.Controls
 
         private void ShowBrowserUnavailable(string title, string msg)
         {
-            // This still goes through LoadHtmlIntoBrowser, which returns on a null browser and
-            // otherwise waits for initialisation before showing the message.
-            LoadHtmlIntoBrowser(webAirport, BuildMessageHtml(title, msg), baseUrl: "https://airport.local/");
+            // The message goes into the browser only when it is initialised; otherwise it is
+            // shown as a plain-text message box.
+            if (webAirport != null && webAirport.IsBrowserInitialized)
+                LoadHtmlIntoBrowser(webAirport, BuildMessageHtml(title, msg), baseUrl: "https://airport.local/");
+            else
+                MessageBox.Show(msg, title, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
 
         private static string BuildAirportMapHtml(string icao, double lat, double lon)
