@@ -673,10 +673,14 @@ namespace FSFO_V6.Controls
             txtFlightPlnInfo.Clear();
 
             DateTime fltPlanTime;
-            // A conversion failure shows the invalid-timestamp message and returns before the age
-            // check.
+            // A missing, non-positive or unconvertible timestamp shows the invalid-timestamp
+            // message and returns before the age check.
             try
             {
+                if (fltPlanTimestamp <= 0)
+                {
+                    throw new FormatException("Weather timestamp missing or not numeric.");
+                }
                 fltPlanTime = DateTimeOffset.FromUnixTimeSeconds(Convert.ToInt64(fltPlanTimestamp)).UtcDateTime;
             }
             catch
