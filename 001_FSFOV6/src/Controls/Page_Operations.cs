@@ -173,11 +173,11 @@ namespace FSFO_V6.Controls
 
                 if (showTimes)
                 {
-                    // Zulu time is derived from the simulator's local time with ToUniversalTime
-                    // rather than read separately; both print as 24-hour HH:mm after the note
+                    // Zulu time is read from the simulator's UTC clock rather than derived from
+                    // its local time; both print as 24-hour HH:mm after the note
                     // line, for example "Local: 14:05".
                     var localT = FSUIPCConnection.LocalDateTime;
-                    var zuluT = localT.ToUniversalTime();
+                    var zuluT = FSUIPCConnection.UTCDateTime;
                     sb.Append("Local: ").Append(localT.ToString("HH:mm"));
                     sb.Append("\tZulu: ").Append(zuluT.ToString("HH:mm"));
                 }
@@ -351,6 +351,8 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
 
         private void RenderLoadsheetToBrowser()
         {
+            StopMapTimer();
+            _mapLoaded = false;
             // Any exception while reading payload data or building the page is shown as an ERROR
             // page instead of reaching the click handler; the notes line then keeps its previous
             // text.
@@ -486,6 +488,8 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
         // -------------------------
         private void RenderOfpToBrowser()
         {
+            StopMapTimer();
+            _mapLoaded = false;
             string opsHtml = null;
             // The flight plan read sits inside the try so that any failure leaves opsHtml null and
             // falls into the not-available branch below.
@@ -525,7 +529,7 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
         // =============================================================
         private DispatcherTimer _mapTimer;
         /// <summary>
-        /// Set only by the map page's load-end handler and cleared on each new map render and on
+        /// Set only by the map page's load-end handler and cleared on each new page render and on
         /// unload; UpdateMapPosition does nothing while it is false. The timer beside it is created
         /// once and reused.
         /// </summary>
@@ -688,6 +692,8 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
         #region ===== ROUTE MAP START ========
         private void RenderRouteToBrowser()
         {
+            StopMapTimer();
+            _mapLoaded = false;
             if (!IsCefReady || webBrowser == null)
             {
                 ShowBrowserUnavailable("Route Map", "Browser not ready.");
