@@ -240,8 +240,8 @@ namespace FSFO_V6.Controls
                         }
                         else
                         {
-                            System.Windows.MessageBox.Show("Dep ICAO: " + (FlightPlan.Data.Fltpln_DepIcoa ?? "null") + Environment.NewLine +
-                                "Dep Runway: " + (FlightPlan.Data.FltPln_DepRwy ?? "null"));
+                            System.Windows.MessageBox.Show("Arv ICAO: " + (FlightPlan.Data.FltPln_ArvIcoa ?? "null") + Environment.NewLine +
+                                "Arv Runway: " + (FlightPlan.Data.FltPln_ArvRwy ?? "null"));
                         }
                         break;
 
