@@ -375,13 +375,13 @@ namespace FSFO_V6.Controls
             }
             catch
             {
-                // A database failure is silent: the button comes back and the flow continues to
-                // the end-of-flight prompt.
+                // The save has already shown its failure: the button comes back and the
+                // end-of-flight prompt is skipped so the entry can be saved again.
                 btnSave.IsEnabled = true;
-                // swallow DB error
+                return;
             }
 
-            // The prompt is shown whether or not the save succeeded. Only a Yes answer calls
+            // The prompt is shown only after a successful save. Only a Yes answer calls
             // Utility.ResetAllFlags.
             if (Utility.YesorNoMessage("Would you like to end your flight now?", "FSFO Confirm"))
             {
