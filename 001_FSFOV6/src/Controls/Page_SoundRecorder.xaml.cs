@@ -244,6 +244,8 @@ namespace FSFO_V6.Controls
         {
             waveWriter.Dispose();
             waveIn.Dispose();
+            waveWriter = null;
+            waveIn = null;
 
             // Trimming runs only when truncation is on and a file path was recorded and exists on
             // disk.
@@ -330,7 +332,19 @@ namespace FSFO_V6.Controls
             // has somewhere to write.
             InitializeWaveIn();
             waveWriter = new WaveFileWriter(outputPath, waveIn.WaveFormat);
-            waveIn.StartRecording();
+            try
+            {
+                waveIn.StartRecording();
+            }
+            catch
+            {
+                waveWriter.Dispose();
+                waveIn.Dispose();
+                waveWriter = null;
+                waveIn = null;
+                isRecording = false;
+                throw;
+            }
             lastOutputFilePath = outputPath;
             btnStartStopRecording.Content = "Stop Recording";
             btnStartStopRecording.Foreground = Brushes.Orange;
@@ -472,8 +486,9 @@ namespace FSFO_V6.Controls
                     sampleList.AddRange(buffer.Take(samplesRead));
 
                 // An empty file, or a file with no span above the threshold below, returns without
-                // creating or replacing anything.
-                if (sampleList.Count == 0) return;
+                // creating or replacing anything; FinishUntrimmed restores the button and status
+                // first.
+                if (sampleList.Count == 0) { FinishUntrimmed(); return; }
 
                 // Threshold is relative to the loudest sample: a peak of 0.8 with ratio 0.05 gives
                 // 0.04, so samples below 0.04 at either end count as silence.
@@ -488,7 +503,7 @@ namespace FSFO_V6.Controls
                 // Find last non-silent sample
                 while (end > start && Math.Abs(sampleList[end]) < threshold) end--;
 
-                if (start >= end) return;
+                if (start >= end) { FinishUntrimmed(); return; }
 
                 int channels = reader.WaveFormat.Channels;
                 int blockAlign = reader.WaveFormat.BlockAlign;
@@ -561,6 +576,20 @@ namespace FSFO_V6.Controls
         }
 
 
+        /// <summary>
+        /// Button and status reset for a take kept untrimmed, as at the end of
+        /// TrimSilenceFromFile.
+        /// </summary>
+        private void FinishUntrimmed()
+        {
+            btnStartStopRecording.Content = "Start Recording";
+            btnStartStopRecording.Foreground = Brushes.SkyBlue;
+            btnStartStopRecording.IsEnabled = true;
+            lblStatus.Content = "Recorded: " + Path.GetFileName(lastOutputFilePath);
+            lblStatus.Foreground = Brushes.PaleGreen;
+            lblStatus.FontWeight = FontWeights.Normal;
+            PopulateMissingRecordings();
+        }
 
         /// <summary>
         /// Maps the shown role to its WAV subfolder name and its phrase-list file; an unknown entry
@@ -628,6 +657,8 @@ namespace FSFO_V6.Controls
                 }
                 else
                 {
+                    // A take whose stop has not been handled yet still holds the device.
+                    if (waveIn != null) return;
                     isRecording = true;
                     StartRecording();
                 }
