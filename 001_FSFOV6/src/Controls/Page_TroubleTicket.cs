@@ -40,13 +40,11 @@ namespace FSFO_V6.Controls
                 return;
             }
 
+            await NewAsync();
+
             if (txtLog.Text.Length == 0)
             {
                 FSFO_V6.Classes.Utility.InfoMessage("You must attach a log file to submit a ticket.  Please click the reload button.", "FSFO Info");
-            }
-            else
-            {
-                await NewAsync();
             }
         }
 
@@ -280,6 +278,9 @@ LIMIT 1;";
                     cboModule.SelectedIndex = 0;
 
                 txtDescription.Text = string.Empty;
+                txtResponse.Text = string.Empty;
+                cboStatus.SelectedIndex = -1;
+                cboStatus.Text = string.Empty;
 
                 // Reset log before loading
                 txtLog.Text = string.Empty;
