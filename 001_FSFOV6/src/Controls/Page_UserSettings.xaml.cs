@@ -614,6 +614,8 @@ namespace FSFO_V6.Controls
                                         textControllerGuid, cbController, cbAction, txtControllerInput, _cts.Token);
                                 }
 
+                                _isListening = false;
+
                                 // Green marks that the listen left text in the box; the button
                                 // colours return to normal whichever way the listen ended.
                                 if (txtControllerInput.Text.Length > 0)
@@ -902,7 +904,11 @@ namespace FSFO_V6.Controls
                                 lblMicInput.Content = "Mic Input:";
                             }
 
-                            // Keep any existing user-chosen device; do not force Windows default here.
+                            // A list still holding the Microsoft placeholder is rebuilt from the
+                            // devices; an existing device list is kept and no Windows default is
+                            // forced.
+                            if (cbMicInput != null && cbMicInput.Items.OfType<string>().Any())
+                                GetMicInputs();
                         }
 
                         break;
