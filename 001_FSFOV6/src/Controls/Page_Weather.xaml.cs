@@ -107,7 +107,7 @@ namespace FSFO_V6.Controls
                     }
 
                     var wxVatsim = new Utility.Downloader();
-                    string vatsimURL = "https://metar.vatsim.net/metar.php?id=" + textWxIcoa.Text.ToLower();
+                    string vatsimURL = "https://metar.vatsim.net/metar.php?id=" + vatIcoa.ToLower();
                     // The await resumes on the UI thread, so the text block can be set directly
                     // afterwards.
                     output = await wxVatsim.DownloadContentAsync(vatsimURL);
@@ -129,7 +129,7 @@ namespace FSFO_V6.Controls
                     var wxAWC = new Utility.Downloader();
                     // Same flow as the VATSIM case, but the code is upper-cased here and
                     // lower-cased there, e.g. "Egll" becomes ids=EGLL here and id=egll for VATSIM.
-                    string awcURL = "https://aviationweather.gov/data/metar/?ids=" + textWxIcoa.Text.ToUpper();
+                    string awcURL = "https://aviationweather.gov/data/metar/?ids=" + avIcoa.ToUpper();
                     output = await wxAWC.DownloadContentAsync(awcURL);
 
                     if (output.Length > 0)
