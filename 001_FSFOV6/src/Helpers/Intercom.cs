@@ -400,7 +400,7 @@ namespace FSFO_V6.Helpers
                         {
                             await General.WaitForResponseAsync($"Answer with:{Environment.NewLine}1. Press Affirmative{Environment.NewLine}2. Say Thank you or Roger");
                             if (!Flags.isVoiceActive)
-                                await SoundPlayer.PlaySoundHelper($"Capt\\Yes{rand}.wav", 4, $"Roger.");
+                                await SoundPlayer.PlaySoundHelper($"Capt\\Acknowledged{rand}.wav", 4, $"Roger.");
                         }
                         else
                         {
