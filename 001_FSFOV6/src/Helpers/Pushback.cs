@@ -244,9 +244,17 @@ namespace FSFO_V6.Helpers
                 }
                 catch (Exception ex)
                 {
-                    // Unexpected errors are only logged; the UI is not reset, and the finally
-                    // block still clears _cts so another pushback can start.
+                    // Unexpected errors are logged and the tug is stopped with its direction
+                    // restored; the finally block still clears _cts so another pushback can start.
                     Logs.CurrentFsfoLog.PUSHBACK += ex.ToString() + Environment.NewLine;
+
+                    try
+                    {
+                        FSUIPC.FSUIPCConnection.SendControlToFS(FSUIPC.FsControl.PUSHBACK_SET, 1);
+                    }
+                    catch { }
+
+                    MainWindow.pushBackDirection.Value = 3;
                 }
                 finally
                 {
