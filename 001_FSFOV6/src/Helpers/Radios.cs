@@ -24,6 +24,11 @@ namespace FSFO_V6.Helpers
         /// </summary>
         private static readonly HttpClient _httpClient = new HttpClient();
 
+        /// <summary>
+        /// Serialises the flight-plan log appends of the two airport lookups that run together.
+        /// </summary>
+        private static readonly object _logLock = new object();
+
         // ------------------------
         // Public model / result
         // ------------------------
@@ -103,8 +108,11 @@ namespace FSFO_V6.Helpers
 
                     if (!resp.IsSuccessStatusCode)
                     {
-                        Logs.CurrentFsfoLog.FLIGHTPLAN +=
-                            $"VATSIM AIP stations HTTP {(int)resp.StatusCode} {resp.ReasonPhrase} for {icao}" + Environment.NewLine;
+                        lock (_logLock)
+                        {
+                            Logs.CurrentFsfoLog.FLIGHTPLAN +=
+                                $"VATSIM AIP stations HTTP {(int)resp.StatusCode} {resp.ReasonPhrase} for {icao}" + Environment.NewLine;
+                        }
                         return radios;
                     }
 
@@ -156,8 +164,11 @@ namespace FSFO_V6.Helpers
             catch (HttpRequestException ex)
             {
                 // non fatal
-                Logs.CurrentFsfoLog.FLIGHTPLAN +=
-                    $"VATSIM AIP stations request failed for {icao}: {ex.Message}" + Environment.NewLine;
+                lock (_logLock)
+                {
+                    Logs.CurrentFsfoLog.FLIGHTPLAN +=
+                        $"VATSIM AIP stations request failed for {icao}: {ex.Message}" + Environment.NewLine;
+                }
                 return radios;
             }
         }
