@@ -74,8 +74,8 @@ namespace FSFO_V6
 
         /// <summary>
         /// Opens the database, reads the row, then fills the ratings, the key/value grid, the route
-        /// text and the map, in that order. If no row matches, the window is closed and the
-        /// constructor returns before any UI is filled, leaving the remaining read-only fields
+        /// text and the map, in that order. If no row matches, the window closes as soon as it is
+        /// loaded, and the constructor returns before any UI is filled, leaving the remaining read-only fields
         /// null.
         /// </summary>
         public LogBookDetails(string flightDate)
@@ -135,7 +135,7 @@ namespace FSFO_V6
                                 );
                                 // Returning here also skips the _ratingTargets setup and every
                                 // later step.
-                                Close();
+                                Loaded += (s, e) => Close();
                                 return;
                             }
                             // Stash each column in a read-only field
@@ -227,12 +227,15 @@ namespace FSFO_V6
         }
         #region Browser Helpers
         /// <summary>
-        /// Replaces the map with a styled message page; used for every case where no map can be
-        /// drawn.
+        /// Replaces the map with a styled message page, or shows a message box when the browser
+        /// engine is not ready; used for every case where no map can be drawn.
         /// </summary>
         private void ShowBrowserUnavailable(string title, string msg)
         {
-            LoadHtmlIntoBrowser(webViewer, BuildMessageHtml(title, msg), "https://logbook.local/");
+            if (IsCefReady && (object)webViewer != null)
+                LoadHtmlIntoBrowser(webViewer, BuildMessageHtml(title, msg), "https://logbook.local/");
+            else
+                MessageBox.Show(msg, title, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
         #endregion Browser Helpers
         #region Functionality
