@@ -575,7 +575,8 @@ public partial class MainWindow : Window
 		try
 		{
 			var doc = new XmlDocument();
-			doc.Load("https://app-site.example/FSFO_V6/Update.xml");
+			using (var http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
+				doc.LoadXml(await http.GetStringAsync("https://app-site.example/FSFO_V6/Update.xml"));
 
 			string serverVersionObj = doc.SelectSingleNode("/FSFO/version")!.InnerText;
 			string downloadUrl = doc.SelectSingleNode("/FSFO/url")!.InnerText;
@@ -760,6 +761,7 @@ public partial class MainWindow : Window
 
 			if (FSUIPCConnection.IsOpen)
 			{
+				StopHelperTimer();
 				StartFsfoTimer();
 				// MSFS: START SERVICE THREAD AFTER THE CONNECTION IS OPEN
 				MSFSVariableServices.Start();
