@@ -230,16 +230,13 @@ namespace FSFO_V6.Speech
 					nums.Add(new GrammarBuilder(new SemanticResultValue(form, n)));
 			}
 			var intent = new Choices(
-				new GrammarBuilder(new SemanticResultValue("set heading", "SetHeading"))
+				new GrammarBuilder(new SemanticResultValue(new GrammarBuilder(verb) + kind, "SetHeading"))
 			);
 
-			// The rule is the concatenation of the intent phrase, the verb, the heading word and
-			// the number, in that order; the intent key carries "SetHeading" and the number key
-			// carries "ival".
+			// The rule is the verb and the heading word, spoken as the intent phrase, followed by
+			// the number; the intent key carries "SetHeading" and the number key carries "ival".
 			var gb = new GrammarBuilder { Culture = _eng.RecognizerInfo.Culture };
 			gb.Append(new SemanticResultKey("intent", new GrammarBuilder(intent)));
-			gb.Append(verb);
-			gb.Append(kind);
 			gb.Append(new SemanticResultKey("ival", new GrammarBuilder(nums)));
 
 			return new Grammar(gb) { Name = "SetHeading" };
@@ -361,8 +358,7 @@ namespace FSFO_V6.Speech
 			{
 				var g = new GrammarBuilder { Culture = _eng.RecognizerInfo.Culture };
 				g.Append(new SemanticResultKey("intent",
-					new GrammarBuilder(new Choices(new GrammarBuilder(new SemanticResultValue(intent, intent))))));
-				g.Append(key);
+					new GrammarBuilder(new Choices(new GrammarBuilder(new SemanticResultValue(new GrammarBuilder(key), intent))))));
 				// The on or off word may occur zero times or once, so the mode word alone also
 				// completes a rule.
 				g.Append(on ? onWords : offw, 0, 1);
