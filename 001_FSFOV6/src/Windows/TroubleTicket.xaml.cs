@@ -44,14 +44,12 @@ namespace FSFO_V6.Windows
                 return;
             }
 
+            await NewAsync();
+
             if (txtLog.Text.Length == 0)
             {
                 Utility.InfoMessage("You must attach a log file to submit a ticket.  Please click the reload button.", "FSFO Info");
-                return;
             }
-
-
-            await NewAsync();
         }
 
         private async void btnSearchId_Click(object sender, RoutedEventArgs e)
@@ -234,6 +232,8 @@ LIMIT 1;";
                 txtEmail.Text = string.Empty;
                 if (cboModule.Items.Count > 0) cboModule.SelectedIndex = 0;
                 txtDescription.Text = string.Empty;
+                txtResponse.Text = string.Empty;
+                SetComboToText(cboStatus, string.Empty);
 
                 // Reset UI
                 txtLog.Text = string.Empty;
