@@ -131,8 +131,10 @@ namespace FSFO_MAKE_RUNWAY
             }
             catch (Exception ex)
             {
-                // Build errors are logged only, and the status text keeps its last value.
+                // Build errors are logged, and the status text shows that the build failed.
                 txtLog.AppendText("Build failed: " + ex.Message + "\r\n");
+                txtStatus.Text = "Build failed";
+                txtStatus.ForeColor = Color.Red;
 
             }
             finally
