@@ -146,6 +146,7 @@ namespace FSFO_MAKE_RUNWAY
 		/// </summary>
 		private TaskCompletionSource<uint> _tcsIls;
 		private string _pendingIlsKey;
+		private uint _ilsRequestId = (uint)REQUESTS.IlsFacility;
 		/// <summary>
 		/// Keyed by "ICAO:REGION" and never cleared, so a frequency (including a 0 from a failed
 		/// lookup) is reused for every later runway and every later build on this instance.
@@ -234,8 +235,9 @@ namespace FSFO_MAKE_RUNWAY
 							_awaitingAirportList = false;
 							_simOpen = false; // force a fresh open state before re-requesting
 							// Re-arming the pending request lets the new session's OnRecvOpen
-							// handler issue the list request again; the queue keeps whatever
-							// entries had already arrived.
+							// handler issue the list request again; the queue is emptied because
+							// the whole list is delivered again.
+							_airportQueue.Clear();
 							_pendingAirportListRequest = true;
 							RestartSimConnect();
 						}
@@ -675,7 +677,7 @@ namespace FSFO_MAKE_RUNWAY
 			}
 
 			// UserRequestId==1 is the main airport streaming request with AIRPORT/RUNWAY/START in one definition.
-			// UserRequestId==3 is the ILS lookup (VOR data).
+			// The current ILS lookup's own request id marks its reply (VOR data).
 
 			if (data.UserRequestId == (uint)REQUESTS.AirportFacility)
 			{
@@ -697,7 +699,7 @@ namespace FSFO_MAKE_RUNWAY
 
 			// Only VOR-typed records answer an ILS lookup; the frequency is cached under the key
 			// that was pending when the request went out.
-			if (data.UserRequestId == (uint)REQUESTS.IlsFacility && data.Type == (uint)SIMCONNECT_FACILITY_DATA_TYPE.VOR)
+			if (data.UserRequestId == _ilsRequestId && data.Type == (uint)SIMCONNECT_FACILITY_DATA_TYPE.VOR)
 			{
 				var ils = (IlsNavaidData)arr.GetValue(0);
 				if (!string.IsNullOrWhiteSpace(_pendingIlsKey))
@@ -722,9 +724,11 @@ namespace FSFO_MAKE_RUNWAY
 				return;
 			}
 
+			_awaitingAirportEnd = false;
+
 			try
 			{
-				int wrote = await WriteRunwayRowsForCurrentAirportAsync().ConfigureAwait(false);
+				int wrote = await WriteRunwayRowsForCurrentAirportAsync();
 				_processedAirports++;
 
 				{
@@ -939,11 +943,11 @@ namespace FSFO_MAKE_RUNWAY
 					RunwayFacilityData rw = _runways[i];
 					if (!string.IsNullOrWhiteSpace(rw.PRIMARY_ILS_ICAO))
 					{
-						await RequestIlsFreqHzAsync(rw.PRIMARY_ILS_ICAO, rw.PRIMARY_ILS_REGION).ConfigureAwait(false);
+						await RequestIlsFreqHzAsync(rw.PRIMARY_ILS_ICAO, rw.PRIMARY_ILS_REGION);
 					}
 					if (!string.IsNullOrWhiteSpace(rw.SECONDARY_ILS_ICAO))
 					{
-						await RequestIlsFreqHzAsync(rw.SECONDARY_ILS_ICAO, rw.SECONDARY_ILS_REGION).ConfigureAwait(false);
+						await RequestIlsFreqHzAsync(rw.SECONDARY_ILS_ICAO, rw.SECONDARY_ILS_REGION);
 					}
 				}
 			}
@@ -1300,21 +1304,22 @@ namespace FSFO_MAKE_RUNWAY
 			// Only one lookup is pending at a time, because the airport writer awaits each one in
 			// turn; the data handler reads this key to know where to store the answer.
 			_pendingIlsKey = key;
+			_ilsRequestId++;
 			_tcsIls = new TaskCompletionSource<uint>(TaskCreationOptions.RunContinuationsAsynchronously);
 
 			InvokeRequestFacilityData(ilsIcao.Trim(), (ilsRegion ?? "").Trim());
 
 			Log?.Invoke($"ILS lookup request: {key}");
 			// Some builds don't always respond quickly; don't let one stray ILS mismatch stall the airport.
-			if (await Task.WhenAny(_tcsIls.Task, Task.Delay(1500)).ConfigureAwait(false) != _tcsIls.Task)
+			if (await Task.WhenAny(_tcsIls.Task, Task.Delay(1500)) != _tcsIls.Task)
 			{
 				Log?.Invoke($"ILS lookup TIMEOUT for {key}; defaulting freq=0");
 				_tcsIls.TrySetResult(0u);
 			}
 
-			// On timeout the task was just resolved with 0, so this await returns at once; a data
-			// packet arriving later can still overwrite the cached 0 through the data handler.
-			uint freq = await _tcsIls.Task.ConfigureAwait(false);
+			// On timeout the task was just resolved with 0, so this await returns at once; a late
+			// packet can still replace the cached 0 until the next lookup changes the request id.
+			uint freq = await _tcsIls.Task;
 			_ilsFreqHzCache[key] = freq;
 			return freq;
 		}
@@ -1336,7 +1341,7 @@ namespace FSFO_MAKE_RUNWAY
 
 			if (m4 != null)
 			{
-				m4.Invoke(_sc, new object[] { DEFINITIONS.IlsNavaid, REQUESTS.IlsFacility, ident, region });
+				m4.Invoke(_sc, new object[] { DEFINITIONS.IlsNavaid, (REQUESTS)_ilsRequestId, ident, region });
 				return;
 			}
 
@@ -1347,7 +1352,7 @@ namespace FSFO_MAKE_RUNWAY
 
 			if (m3 != null)
 			{
-				m3.Invoke(_sc, new object[] { DEFINITIONS.IlsNavaid, REQUESTS.IlsFacility, ident });
+				m3.Invoke(_sc, new object[] { DEFINITIONS.IlsNavaid, (REQUESTS)_ilsRequestId, ident });
 				return;
 			}
 

@@ -156,6 +156,42 @@ namespace FSFOMakeRunway.Tests
         }
 
         [Fact]
+        public void LateIlsReply_IsNotTakenForTheNextLookup()
+        {
+            // IZA's answer is held back past its timeout and delivered while IZB's lookup waits.
+            string world =
+                "AIRPORT ICAO=ZZHH REGION=ZZ MAGVAR=2\n" +
+                Runway + " PRIMARY_NUMBER=9 SECONDARY_NUMBER=27 PRIMARY_ILS_ICAO=IZA PRIMARY_ILS_REGION=ZZ SECONDARY_ILS_ICAO=IZB SECONDARY_ILS_REGION=ZZ\n" +
+                string.Format(Starts, 9, 0, 27, 0) +
+                "VOR ICAO=IZA REGION=ZZ FREQUENCY=110300000\n" +
+                "VOR ICAO=IZB REGION=ZZ FREQUENCY=109500000\n";
+            string[] rows = null;
+            WithConnectedForm(world, (form, builder) =>
+            {
+                var sc = Get<object>(builder, "_sc");
+                var queue = (System.Collections.Generic.Queue<Action>)sc.GetType().GetField("_messages", All).GetValue(sc);
+                Action[] held = null;
+                builder.Log += message =>
+                {
+                    lock (queue)
+                    {
+                        if (message == "ILS lookup request: IZA:ZZ") { held = queue.ToArray(); queue.Clear(); }
+                        if (message == "ILS lookup request: IZB:ZZ")
+                        {
+                            var own = queue.ToArray();
+                            queue.Clear();
+                            foreach (var answer in held.Concat(own)) queue.Enqueue(answer);
+                        }
+                    }
+                };
+                Task build = builder.BuildWorldAsync(Csv);
+                PumpUntil(() => build.IsCompleted);
+                rows = File.ReadAllLines(Csv);
+            });
+            Assert.Equal(new[] { "0", "109.50" }, rows.Select(r => r.Split(',')[7]));
+        }
+
+        [Fact]
         public void SkipList_SkipsListedAirportsAndAddsOnesWhoseRequestFails()
         {
             string airport(string ident, string length) =>
