@@ -112,7 +112,7 @@ Speed_Knob;Pull,Push;Yes
 Strobe_Lights;Off,Auto,On;Yes
 Throttles;Idle,Climb,Flex,Toga;Yes
 Transponder_Mode;Stby,Auto,On;Yes
-TCAS_Traffic;Thtr,All,Above,Below;Yes
+TCAS_Traffic;Thrt,All,Above,Below;Yes
 TCAS_Mode;Stby,TA,TA_RA;Yes
 ALT_Reporting;Off,On;Yes
 Turnoff_Lights;Off,On;Yes
