@@ -45,7 +45,7 @@ namespace FSFO_V6.Aircraft
         /// Shows a countdown in the alert box and blocks the calling thread for up to waitTime
         /// seconds, one Thread.Sleep(1000) per tick. system picks the condition that ends it early:
         /// 1 GPU available, 2 APU voltage above 75 or external power on, 3 GPU no longer available,
-        /// 4 APU voltage exactly 75, 5 and 6 engine 1 or 2 N2 above 19, 7 all three IRS at state 1.
+        /// 4 APU voltage above 75, 5 and 6 engine 1 or 2 N2 above 19, 7 all three IRS at state 1.
         /// With 0 or any other number there is no condition and the full count runs. Callers in
         /// async code call it directly, so their task holds its thread for the whole wait.
         /// </summary>
@@ -101,10 +101,10 @@ namespace FSFO_V6.Aircraft
                         }
                         break;
 
-                    // Tests for exactly 75, not for 75 or more, so a reading that passes straight
-                    // over 75 does not end the wait early.
+                    // Like the APU test in case 2, this is a lower bound on 75: any sample above 75
+                    // ends the wait.
                     case 4:
-                        if (FSUIPCConnection.ReadLVar("INI_apu_gen_voltage") == 75)
+                        if (FSUIPCConnection.ReadLVar("INI_apu_gen_voltage") > 75)
                         {
                             waitTime = 0;
                         }
@@ -164,11 +164,11 @@ namespace FSFO_V6.Aircraft
             {
                 page = 2;
             }
-            else if (value == "AC")
+            else if (value == "AC" || value == "EL_AC")
             {
                 page = 3;
             }
-            else if (value == "DC")
+            else if (value == "DC" || value == "EL_DC")
             {
                 page = 4;
             }
@@ -483,7 +483,7 @@ namespace FSFO_V6.Aircraft
 
                                     FsuipcMgt.SetLvar("INI_APU_START_BUTTON", 1, 1);
                                     // Waits up to two minutes and ends early when the APU voltage
-                                    // reads exactly 75.
+                                    // reads above 75.
                                     WaitForAction(120, "secs for APU to SPOOL", 4);
 
                                     // After the wait the generator is switched on only if voltage
@@ -1789,10 +1789,12 @@ namespace FSFO_V6.Aircraft
                     }
                     break;
 
-                // The flag is set before the switch, so every STORM_LIGHTS call is reported done
-                // whatever the reading. Writes in the OFF and ON branches still depend on flowChk.
+                // Outside mode 2 the flag is set before the switch; in mode 2 OFF and ON set it
+                // only when the switch matches. Writes in the OFF and ON branches still depend on
+                // flowChk.
                 case "STORM_LIGHTS":
-                    CheckListAndFlows._isCheckListItemSet = true;
+                    if (flowChk != 2)
+                        CheckListAndFlows._isCheckListItemSet = true;
                     switch (value)
                     {
                         case Activities.OFF:
@@ -2929,12 +2931,11 @@ namespace FSFO_V6.Aircraft
                         switch (value)
                         {
                             case "INIT_A":
-                                // The IRS wait is entered only when none of the three units is at
-                                // state 1. With one or two already at 1, the sequence goes on
-                                // without waiting.
+                                // The IRS wait is entered when any of the three units is not at
+                                // state 1.
                                 if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") != 1
-                                    && FSUIPCConnection.ReadLVar("INI_IRS2_STATE") != 1
-                                    && FSUIPCConnection.ReadLVar("INI_IRS3_STATE") != 1)
+                                    || FSUIPCConnection.ReadLVar("INI_IRS2_STATE") != 1
+                                    || FSUIPCConnection.ReadLVar("INI_IRS3_STATE") != 1)
                                 {
                                     // Waits up to four minutes for all three IRS at state 1
                                     // (WaitForAction system 7).
@@ -3952,6 +3953,7 @@ user;;;
             if (!briefings)
             {
                 simplified = simplified.Replace("1;1;Departure_Briefing;READBACK\n", "");
+                simplified = simplified.Replace("100;1;Departure_Briefing;READBACK\n", "");
                 simplified = simplified.Replace("8;1;Approach_Briefing;READBACK\n", "");
             }
 
