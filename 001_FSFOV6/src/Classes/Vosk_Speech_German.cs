@@ -134,8 +134,9 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Loads the model and builds the recogniser and capture device. StartListening calls it on
         /// every start, so each start gets fresh objects. Any failure, including a missing model
-        /// folder, is logged and shown in a message box instead of being thrown, and the fields
-        /// keep whatever values they had before.
+        /// folder, is logged and shown in a message box instead of being thrown. A missing model
+        /// keeps the previous fields; otherwise the previous objects are released first, so a
+        /// failing step leaves the fields it did not reach null.
         /// </summary>
         public static void Initialize()
         {
@@ -147,6 +148,19 @@ namespace FSFO_V6.Classes
                 // through the catch below.
                 if (!System.IO.Directory.Exists(modelPath))
                     throw new DirectoryNotFoundException("Vosk model not found: " + modelPath);
+
+                // Release the objects from any earlier call before building new ones.
+                if (_waveIn != null)
+                {
+                    _waveIn.DataAvailable -= WaveIn_DataAvailable;
+                    _waveIn.Dispose();
+                    _waveIn = null;
+                }
+                var oldRecognizer = _recognizer;
+                _recognizer = null;
+                oldRecognizer?.Dispose();
+                _model?.Dispose();
+                _model = null;
 
                 // Set before the model loads, so the level already applies to messages produced
                 // during loading.
@@ -203,8 +217,8 @@ namespace FSFO_V6.Classes
                 if (!root.TryGetProperty("text", out var txt)) return;
                 string raw = txt.GetString() ?? string.Empty;
                 if (string.IsNullOrWhiteSpace(raw)) return;
-                // When this user option is on, the flaps fast path and the gear cases do nothing.
-                // Flaps phrases then fall through to the switch below. The radio option refuses
+                // When this user option is on, the flaps fast path and the gear cases do nothing,
+                // and flaps phrases end at the fast path. The radio option refuses
                 // the inline comm 1 and squawk setters.
                 bool dgfc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
                 bool drc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
@@ -229,12 +243,13 @@ namespace FSFO_V6.Classes
                 }
 
                 // fast‐path flaps
-                if (!dgfc && cmd.StartsWith("flaps "))
+                if (cmd.StartsWith("flaps "))
                 {
-                    // Passes the whole English phrase, such as "flaps fifteen", to Flaps. Because
-                    // this returns, the flaps cases in the switch are reached only while the
-                    // option is on.
-                    CrewActions.Config.Flaps(cmd);
+                    // Passes the whole English phrase, such as "flaps fifteen", to Flaps unless
+                    // the option is on. Because this returns, the flaps cases in the switch are
+                    // not reached.
+                    if (!dgfc)
+                        CrewActions.Config.Flaps(cmd);
                     return;
                 }
 
@@ -300,7 +315,8 @@ namespace FSFO_V6.Classes
                     case "extend speed brake": CrewActions.Config.SpeedBrake(1); break;
                     case "disarm speed brake": CrewActions.Config.SpeedBrake(2); break;
                     case "arm speed brake": CrewActions.Config.SpeedBrake(3); break;
-                    // Sends simulator controls directly through the FSUIPC connection instead of
+                    // Not reached, since the fast path returns for every flaps phrase. These would
+                    // send simulator controls directly through the FSUIPC connection instead of
                     // through CrewActions: FLAPS_UP with parameter 0, and FLAPS_DOWN with
                     // parameter 1 for "flaps full".
                     case "flaps up": FSUIPC.FSUIPCConnection.SendControlToFS(FSUIPC.FsControl.FLAPS_UP, 0); break;
@@ -1184,8 +1200,13 @@ namespace FSFO_V6.Classes
             }
             catch (InvalidOperationException ex)
             {
-                // Only InvalidOperationException is caught here; it is logged and shown in a
-                // message box.
+                // InvalidOperationException and NAudio's MmException are caught here; each is
+                // logged and shown in a message box.
+                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (DE): " + ex.Message + "\r\n";
+                System.Windows.MessageBox.Show("Error starting recognition (DE): " + ex.Message);
+            }
+            catch (NAudio.MmException ex)
+            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (DE): " + ex.Message + "\r\n";
                 System.Windows.MessageBox.Show("Error starting recognition (DE): " + ex.Message);
             }
