@@ -634,15 +634,17 @@ namespace FSFO_V6.Classes
                 case "flaps up":
                     {
                         // Flaps up and flaps full go straight to the simulator as FSUIPC controls
-                        // instead of through CrewActions.Config.Flaps. They return, so any pending
-                        // value wait is left open.
-                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_UP, 0);
+                        // instead of through CrewActions.Config.Flaps, unless gear/flaps commands
+                        // are disabled. They return, so any pending value wait is left open.
+                        if (!Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds))
+                            FSUIPCConnection.SendControlToFS(FsControl.FLAPS_UP, 0);
                         return;
                     }
 
                 case "flaps full":
                    {
-                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_DOWN, 1);
+                        if (!Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds))
+                            FSUIPCConnection.SendControlToFS(FsControl.FLAPS_DOWN, 1);
                         return;
                     }
 
