@@ -20,7 +20,7 @@ namespace FSFO_V6.Tests
             Assert.Equal(0, Utility.CheckStringForInt(null));
             Assert.Equal(0.5, Utility.CheckStringForDouble(".5"));     // settings store ".5"
             Assert.Equal(0.7, Utility.CheckStringForDouble("0,7"));
-            Assert.Equal(150, "150".CheckStringForInt());              // FEN_A320.2's extension form
+            Assert.Equal(150, "150".CheckStringForInt());              // FEN_A320.FlowAndChecklistActions's extension form
             Assert.Equal(2, Utility.ParseMicrophoneIndex("2: USB Microphone"));
             Assert.Equal(0, Utility.ParseMicrophoneIndex("Default"));
             Assert.True(Utility.CheckStringForBool("True"));

@@ -4,8 +4,8 @@
  * switch names and the values each may take. WriteProfile asks the pilot a series of yes/no
  * questions, then edits one large semicolon-separated profile string: it first rewrites lines,
  * then deletes lines, and returns the result. DroFunc_v2 (the countdown that the WaitForAction in
- * IFLY_B737.2.cs runs through Utility.DroFunc_v2) writes a countdown to the alerts box of the current
- * Page_CheckLstFlows instance and polls simulator LVars or engine N2 once per
+ * IFLY_B737.SendACARSCommand.cs runs through Utility.DroFunc_v2) writes a countdown to the alerts
+ * box of the current Page_CheckLstFlows instance and polls simulator LVars or engine N2 once per
  * second until the chosen system reaches its target state, the wait is bypassed, or time runs out.
  * FlowAndChecklistActions hands each item to SendACARSCommand and triggers timed GSX operations
  * for a named system.
