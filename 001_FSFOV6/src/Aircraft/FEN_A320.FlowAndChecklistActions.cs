@@ -2177,17 +2177,15 @@ namespace FSFO_V6.Aircraft
                         }
                     case "NDB":
                         {
-                            // The NDB case reuses the variable name filterBtnVor1, but the value
-                            // is read from and written to S_FCU_EFIS1_NDB.
-                            var filterBtnVor1 = FSUIPCConnection.ReadLVar("S_FCU_EFIS1_NDB") + 1;
-                            FsuipcMgt.SetLvar("S_FCU_EFIS1_NDB", filterBtnVor1, 0);
+                            var filterBtnNdb1 = FSUIPCConnection.ReadLVar("S_FCU_EFIS1_NDB") + 1;
+                            FsuipcMgt.SetLvar("S_FCU_EFIS1_NDB", filterBtnNdb1, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_CSTR", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_VORD", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_WPT", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_ARPT", 0, 0);
                             FsuipcMgt.SetLvar("I_FCU_EFIS1_NDB", 1);
                             await Task.Delay(250);
-                            FsuipcMgt.SetLvar("S_FCU_EFIS1_NDB", filterBtnVor1 + 1, 0);
+                            FsuipcMgt.SetLvar("S_FCU_EFIS1_NDB", filterBtnNdb1 + 1, 0);
                             break;
                         }
                     case "ARPT":
