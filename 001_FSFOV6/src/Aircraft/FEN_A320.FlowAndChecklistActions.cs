@@ -78,7 +78,7 @@ namespace FSFO_V6.Aircraft
                                 // The counter is read here, before any prompt or wait. The later
                                 // press writes this earlier reading plus one and plus two, even if
                                 // much time has passed in between.
-                                var idleN2 = FSUIPCConnection.ReadLVar("S_OH_ELEC_EXT_PWR") + 1;
+                                var extPwrBtn = FSUIPCConnection.ReadLVar("S_OH_ELEC_EXT_PWR") + 1;
                                 // When I_OH_ELEC_EXT_PWR_U reads 0, the pilot is asked by sound
                                 // and through WaitForAction to connect the ground unit before any
                                 // press is tried. The call uses a 180 count and id 1.
@@ -97,10 +97,10 @@ namespace FSFO_V6.Aircraft
                                 if (FSUIPCConnection.ReadLVar("I_OH_ELEC_EXT_PWR_U") == 1)
                                 {
                                     // This is the same two-step counter press as the OFF case,
-                                    // using the idleN2 value read before the prompt.
-                                    FsuipcMgt.SetLvar("S_OH_ELEC_EXT_PWR", idleN2, 0);
+                                    // using the extPwrBtn value read before the prompt.
+                                    FsuipcMgt.SetLvar("S_OH_ELEC_EXT_PWR", extPwrBtn, 0);
                                     await Task.Delay(250);
-                                    FsuipcMgt.SetLvar("S_OH_ELEC_EXT_PWR", idleN2 + 1);
+                                    FsuipcMgt.SetLvar("S_OH_ELEC_EXT_PWR", extPwrBtn + 1);
 
                                     // An extra WaitForAction with a 45 count is given only when
                                     // the flight segment is PREFLIGHT. In any other segment the
