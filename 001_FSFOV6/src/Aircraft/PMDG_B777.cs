@@ -550,9 +550,7 @@ namespace FSFO_V6.Aircraft
                                 // earlier snapshot.
                                 payload.RefreshData();
 
-                                // Whatever its name says, this value is only the centre main tank
-                                // weight in pounds, not the total fuel on board.
-                                double totalFuel_lbs = payload.FuelTanks[FSFuelTanks.Centre_Main].WeightLbs;
+                                double centreTankLbs = payload.FuelTanks[FSFuelTanks.Centre_Main].WeightLbs;
 
                                 // The four pumps 103 to 106 are always turned on first, before the
                                 // centre pumps are decided.
@@ -565,7 +563,7 @@ namespace FSFO_V6.Aircraft
                                 // 7500 lb. For example, 8200 lb turns switch_109_a and
                                 // switch_110_a to 100, while exactly 7500 lb, or anything less,
                                 // turns both to 0.
-                                if (totalFuel_lbs > 7500)
+                                if (centreTankLbs > 7500)
                                 {
                                     ToggleSwitch("switch_109_a", 100, 10901, 500);
                                     ToggleSwitch("switch_110_a", 100, 11001);
