@@ -184,8 +184,8 @@ namespace FSFO_V6.Aircraft
 
                         // The spoken text is built from the step: its system and value, followed
                         // by the aircraft altitude in feet.
-                        Thread checkPitotHeat = new Thread(() => FlightData.CoPilotCall(system + " " + value + " " + MainWindow.acftAltitude.Value + " feet", true));
-                        checkPitotHeat.Start();
+                        Thread checkThrust = new Thread(() => FlightData.CoPilotCall(system + " " + value + " " + MainWindow.acftAltitude.Value + " feet", true));
+                        checkThrust.Start();
                         break;
 
                     case "Flaps UP":
