@@ -1123,13 +1123,13 @@ namespace FSFO_V6.Aircraft
 								// decision uses the current centre tank weight.
 								PayloadServices payloadServices = FSUIPCConnection.PayloadServices;
 								payloadServices.RefreshData();
-								double _centreTankLevel = payloadServices.FuelTanks[FSFuelTanks.Centre_Main].WeightLbs;
+								double centreTankLbs = payloadServices.FuelTanks[FSFuelTanks.Centre_Main].WeightLbs;
 
 								// More than 7500 lb in the centre tank turns pumps 1 and 2 on;
 								// otherwise they are switched off. For example, 12000 lb gives six
 								// pumps on, while 5000 lb gives pumps 1 and 2 off and pumps 3 to 6
 								// on.
-								if (_centreTankLevel > 7500)
+								if (centreTankLbs > 7500)
 								{
 									FSUIPCConnection.SendControlToFS(ControlFuelPumpOn, 1);
 									await Task.Delay(250);
@@ -2084,15 +2084,15 @@ namespace FSFO_V6.Aircraft
 								// The initial departure altitude is preferred. If it is 999 or
 								// less, the flight plan altitude is used instead. If both are 999
 								// or less, nothing is written.
-								int accAlt = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
+								int initAlt = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
 								int fltPlnAlt = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
 
-								if (accAlt  > 999)
+								if (initAlt  > 999)
 								{
 									// The altitude is converted to metres and multiplied by 65536.
 									// For example, if FeetToMeters gives 1524 for 5000 ft, the
 									// stored value is 99876864.
-									MainWindow.altitudeValue.Value = Utility.FeetToMeters(accAlt) * 65536;
+									MainWindow.altitudeValue.Value = Utility.FeetToMeters(initAlt) * 65536;
 								}
 
 								else
