@@ -2322,8 +2322,8 @@ namespace FSFO_V6.Aircraft
                         case "SET":
                             // Two sources are parsed: the planned initial altitude and the flight
                             // plan altitude.
-                            int setAlt = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
-                            int initAlt = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
+                            int depInitAlt = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
+                            int cruiseAlt = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
 
                             if (flowChk == 2)
                             {
@@ -2339,15 +2339,15 @@ namespace FSFO_V6.Aircraft
                                 // plan altitude when above 999, else nothing is written. For
                                 // example, an initial altitude of 5000 sets 5000, and an empty
                                 // initial altitude with a plan altitude of 35000 sets 35000.
-                                if (setAlt > 999)
+                                if (depInitAlt > 999)
                                 {
                                     // SetA300Altitude is used here instead of a direct variable
                                     // write.
-                                    Controls_Actions.IniBuilds.SetA300Altitude(setAlt);
+                                    Controls_Actions.IniBuilds.SetA300Altitude(depInitAlt);
                                 }
-                                else if (initAlt > 999)
+                                else if (cruiseAlt > 999)
                                 {
-                                    Controls_Actions.IniBuilds.SetA300Altitude(initAlt);
+                                    Controls_Actions.IniBuilds.SetA300Altitude(cruiseAlt);
                                 }
                             }
                             break;

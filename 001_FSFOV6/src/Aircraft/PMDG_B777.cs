@@ -1827,16 +1827,16 @@ namespace FSFO_V6.Aircraft
                                 // neither is, no altitude is sent. For example, an initial
                                 // altitude of 5000 sends 5000 even when the plan says 35000, while
                                 // 800 falls through to the plan's altitude.
-                                int FLAlt = CheckStringForInt(Perf_DepInitAlt);
-                                int depAlt = CheckStringForInt(FltPln_Altitude);
+                                int initAlt = CheckStringForInt(Perf_DepInitAlt);
+                                int cruiseAlt = CheckStringForInt(FltPln_Altitude);
 
-                                if (FLAlt > 999)
+                                if (initAlt > 999)
                                 {
-                                    FSUIPCConnection.SendControlToFS(PMDG_777X_Control.EVT_MCP_ALT_SET, FLAlt);
+                                    FSUIPCConnection.SendControlToFS(PMDG_777X_Control.EVT_MCP_ALT_SET, initAlt);
                                 }
-                                else if (depAlt > 999)
+                                else if (cruiseAlt > 999)
                                 {
-                                    FSUIPCConnection.SendControlToFS(PMDG_777X_Control.EVT_MCP_ALT_SET, depAlt);
+                                    FSUIPCConnection.SendControlToFS(PMDG_777X_Control.EVT_MCP_ALT_SET, cruiseAlt);
                                 }
                             }
                             break;
