@@ -877,17 +877,17 @@ namespace FSFO_V6.Aircraft
                     // Nothing is switched here. OFF marks the item only when Seatbelts() returns
                     // false, and ON only when it returns true, in every mode; otherwise the item
                     // stays unmarked.
-                    bool isMacheckSignOn = AcftSystemStatus.Signs.Seatbelts();
+                    bool isSeatbeltSignOn = AcftSystemStatus.Signs.Seatbelts();
 
                     switch (value)
                     {
                         case "OFF":
-                            if (isMacheckSignOn) { break; }
+                            if (isSeatbeltSignOn) { break; }
                             CheckListAndFlows._isCheckListItemSet = true;
                             break;
 
                         case "ON":
-                            if (!isMacheckSignOn) { break; }
+                            if (!isSeatbeltSignOn) { break; }
                             CheckListAndFlows._isCheckListItemSet = true;
                             break;
                     }
