@@ -1647,7 +1647,7 @@ namespace FSFO_V6.Aircraft
         {
             // A yes here turns selected first-officer actions into Capt_Actions records further
             // down; a no keeps the template's automated actions.
-            bool pilotlOut = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
+            bool realisticCrew = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
             bool transponderSet = Utility.YesorNoMessage("Do you want the transponder set during the Before Start Flow (Online Pilots)?", "FSFO Confirm");
             bool safetyMessage = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?", "FSFO Confirm");
             bool briefings = Utility.YesorNoMessage("Do you want to include departure and approach briefings?", "FSFO Confirm");
@@ -1670,7 +1670,7 @@ namespace FSFO_V6.Aircraft
 
             // Realistic crew coordination turns selected first-officer actions into Capt_Actions
             // records whose value is a free-text instruction.
-            if (pilotlOut)
+            if (realisticCrew)
             {
                 // Replace matches substrings anywhere, not whole lines, so a key for phase 1, 2 or
                 // 3 can also hit the same record in phase 11, 12 or 13: 1;1;Flight_Directors;ON

@@ -2652,7 +2652,7 @@ namespace FSFO_V6.Aircraft
         {
             // A yes here turns many of the first officer's items in the template into Capt_Actions
             // entries; see the block guarded by this variable below.
-            bool usingCompatibleACARS = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
+            bool realisticCrew = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
             bool usingOnline = Utility.YesorNoMessage("Do you want the transponder set during the Before Start Flow (Online Pilots)?", "FSFO Confirm");
 
             bool messageToPassengers = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?", "FSFO Confirm");
@@ -2662,15 +2662,14 @@ namespace FSFO_V6.Aircraft
             // questions and keeps them false.
             bool useGroundServices = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?", "FSFO Confirm");
             bool useGSX = false;
-            bool showGSXmenu = false;
+            bool hideGsxMenu = false;
             if (useGroundServices)
             {
                 useGSX = Utility.YesorNoMessage("Do you want to use GSX ground services?", "FSFO Confirm");
                 if (useGSX)
                 {
-                    // This variable holds the answer to the "hide the GSX menu" question, so true
-                    // means the HIDE entries are kept.
-                    showGSXmenu = Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
+                    // A yes keeps the HIDE entries.
+                    hideGsxMenu = Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
                 }
             }
 
@@ -2695,7 +2694,7 @@ namespace FSFO_V6.Aircraft
             // string.Replace matches anywhere in the text, not whole lines, and replaces every
             // occurrence, so a key that starts with "1;1;" or "2;1;" also matches inside "11;1;"
             // or "12;1;" lines that carry the same item and value.
-            if (usingCompatibleACARS) //replace operator checklist items
+            if (realisticCrew) //replace operator checklist items
             {
                 profileTemplate = profileTemplate.Replace("1;1;Walk_Around;LONG", "1;1;Capt_Actions;WALK AROUND");
                 profileTemplate = profileTemplate.Replace("1;1;Seatbelt_Signs;ON", "1;1;Capt_Actions;SEATBELT SIGN ON");
@@ -2773,7 +2772,7 @@ namespace FSFO_V6.Aircraft
                     profileTemplate = profileTemplate.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
                     // A no to hiding removes both HIDE entries, while "2;1;GSX_Menu;UNHIDE" stays
                     // in the profile.
-                    if (!showGSXmenu)
+                    if (!hideGsxMenu)
                     {
                         RemoveLine("1;1;GSX_Menu;HIDE");
                         RemoveLine("4;1;GSX_Menu;HIDE");

@@ -4437,7 +4437,7 @@ namespace FSFO_V6.Aircraft
 
             // A yes keeps the Fuel and Payload LOAD items for the copilot. A no turns both into
             // captain actions further down.
-            bool hideMSFS = Utility.YesorNoMessage("Do you want the copilot to load the fuel and payload via the MSFS Payload Manager?",
+            bool copilotLoadsFuel = Utility.YesorNoMessage("Do you want the copilot to load the fuel and payload via the MSFS Payload Manager?",
             "FSFO Confirm");
 
             // Decides which of two transponder steps is dropped later: the flow 2 TA_RA step or
@@ -4753,7 +4753,7 @@ namespace FSFO_V6.Aircraft
             }
 
             // Captain loads fuel and payload
-            if (hideMSFS is false)
+            if (copilotLoadsFuel is false)
             {
 
                 // With a no to the fuel and payload question, both LOAD items become captain

@@ -260,7 +260,7 @@ namespace FSFO_V6.Aircraft
         {
             // Questions are shown one after another as modal yes/no prompts. A yes answer returns
             // true.
-            bool multipChk = Classes.Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine +
+            bool realisticCrew = Classes.Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine +
                           "If you select yes, you will have more duties to perform.", "FSFO Confirm");
 
             // A yes keeps the transponder step in the before-start group (first field 2). A no
@@ -276,7 +276,7 @@ namespace FSFO_V6.Aircraft
             // Both GSX flags default to false, so declining ground services never asks the two GSX
             // questions.
             bool useGSX = false;
-            bool showGSXMenu = false;
+            bool hideGsxMenu = false;
 
             if (includeGroundServ)
             {
@@ -284,10 +284,9 @@ namespace FSFO_V6.Aircraft
 
                 if (useGSX)
                 {
-                    // The prompt asks whether to hide the menu, so a yes sets showGSXMenu to true.
-                    // Further down, that value keeps the GSX_Menu HIDE lines, and only a no
+                    // Further down, a yes keeps the GSX_Menu HIDE lines, and only a no
                     // removes them.
-                    showGSXMenu = Classes.Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
+                    hideGsxMenu = Classes.Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
                 }
             }
 
@@ -592,7 +591,7 @@ namespace FSFO_V6.Aircraft
             // changes every occurrence, so a pattern such as "1;1;Flaps;UP" would also match
             // inside "11;1;Flaps;UP". A new pattern must not appear as a substring of any other
             // line. A pattern with no exact match in the base profile changes nothing.
-            if (multipChk)
+            if (realisticCrew)
             {
                 //By replacing these lines we are telling the captain to do them and
                 // these functions need to be set in the functionexec
@@ -697,7 +696,7 @@ namespace FSFO_V6.Aircraft
 
                     // The HIDE lines are removed here only when the pilot answered no to hiding
                     // the menu. "2;1;GSX_Menu;UNHIDE" and "2;1;Pushback;GSX" stay in either case.
-                    if (!showGSXMenu)
+                    if (!hideGsxMenu)
                     {
                         RemoveLine("1;1;GSX_Menu;HIDE");
                         RemoveLine("4;1;GSX_Menu;HIDE");

@@ -3663,15 +3663,15 @@ namespace FSFO_V6.Aircraft
 
             // Both default to false and stay false when ground services are declined, so neither
             // follow-up question is shown in that case.
-            bool usePmdgGroundServices = false;
+            bool useGsx = false;
             bool hideGsxMenu = false;
 
             if (useGroundServices)
             {
-                usePmdgGroundServices = Utility.YesorNoMessage("Do you want to use GSX ground services?",
+                useGsx = Utility.YesorNoMessage("Do you want to use GSX ground services?",
                     "FSFO Confirm");
 
-                if (usePmdgGroundServices)
+                if (useGsx)
                     hideGsxMenu = Utility.YesorNoMessage("Do you want to hide the GSX menu?",
                     "FSFO Confirm");
             }
@@ -4019,12 +4019,12 @@ namespace FSFO_V6.Aircraft
                 flowConfig = flowConfig.Replace("2;1;Boarding_Music;STOP\n", "");
             }
 
-            // With ground services, usePmdgGroundServices chooses between retagging the MSFS
+            // With ground services, useGsx chooses between retagging the MSFS
             // service lines with the alternate tag and deleting the menu and pushback lines.
             // Without ground services, every service line is deleted.
             if (useGroundServices)
             {
-                if (usePmdgGroundServices)
+                if (useGsx)
                 {
                     // Retagging keeps each line in place and changes only its last field, so these
                     // patterns carry no newline.

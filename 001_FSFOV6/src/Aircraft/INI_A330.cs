@@ -4373,7 +4373,7 @@ namespace FSFO_V6.Aircraft
         /// </summary>
         public static string WriteProfile()
         {
-            bool allowSignCrewStuff = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
+            bool allowCrewCoordination = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine + "If you select yes, you will have more duties to perform.", "FSFO Confirm");
             bool allowTransponderCheck = Utility.YesorNoMessage("Do you want the transponder set during the Before Start Flow (Online Pilots)?", "FSFO Confirm");
             bool allowMusicAndSafety = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?", "FSFO Confirm");
             bool allowDepArrBriefing = Utility.YesorNoMessage("Do you want to include departure and approach briefings?", "FSFO Confirm");
@@ -4657,7 +4657,7 @@ namespace FSFO_V6.Aircraft
             // lines whose group number ends in the same digits. For example, the group 2 parking
             // brake pattern also rewrites the group 12 line, giving the text the group 12
             // replacement would produce.
-            if (allowSignCrewStuff == true)
+            if (allowCrewCoordination == true)
             {
                 checklistProfileText = checklistProfileText.Replace("1;1;M_C_D_U;INIT_A", "1;1;Capt_Actions;INIT A");
                 checklistProfileText = checklistProfileText.Replace("1;1;M_C_D_U;INIT_B", "1;1;Capt_Actions;INIT B");

@@ -4278,7 +4278,7 @@ namespace FSFO_V6.Aircraft
             // Each prompt is shown in turn and its answer is kept. The later prompts depend on
             // earlier answers.
             bool crewCoOrd = Utility.YesorNoMessage("Do you want to use realistic crew coordination for your flows?" +Environment.NewLine+ Environment.NewLine + "If you select yes, you will have more duties to perform.",  "FSFO Confirm");
-            bool safetyMsgMsg = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?",  "FSFO Confirm");
+            bool safetyMessage = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?",  "FSFO Confirm");
             bool brief = Utility.YesorNoMessage("Do you want to include departure and approach briefings?",  "FSFO Confirm");
             bool groundServices = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?",  "FSFO Confirm");
             // Both start as false, so when an earlier answer skips their prompts, the branches
@@ -4603,7 +4603,7 @@ namespace FSFO_V6.Aircraft
             }
              
             // Declining removes both boarding music starts, the music stop and the safety message.
-            if (!safetyMsgMsg)
+            if (!safetyMessage)
             {
                 bae146Flow = bae146Flow.Replace("1;1;Boarding_Music;START\n", "");
                 bae146Flow = bae146Flow.Replace("100;1;Boarding_Music;START\n", "");

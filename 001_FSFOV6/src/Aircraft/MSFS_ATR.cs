@@ -2557,13 +2557,13 @@ namespace FSFO_V6.Aircraft
             bool xpndr = Utility.YesorNoMessage("Do you want the transponder set during the Before Start Flow (Online Pilots)?", "FSFO Confirm");
             bool playSafetyBoardingMusic = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?", "FSFO Confirm");
             bool playDepArrBriefings = Utility.YesorNoMessage("Do you want to include departure and approach briefings?", "FSFO Confirm");
-            bool uselistGsxGndServices = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?", "FSFO Confirm");
+            bool useGroundServices = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?", "FSFO Confirm");
 
             // Both start false, so when ground services are declined the two GSX questions are
             // never asked and the GSX branch below cannot run.
             bool GSX = false;
             bool hideGSX = false;
-            if (uselistGsxGndServices)
+            if (useGroundServices)
             {
                 // Asked only after ground services were accepted; the hide question is asked only
                 // when GSX is chosen.
@@ -2856,7 +2856,7 @@ namespace FSFO_V6.Aircraft
             }
             // Three outcomes: GSX ground services, ground services without GSX, or no ground
             // services at all. Each outcome removes a different set of lines.
-            if (uselistGsxGndServices)
+            if (useGroundServices)
             {
                 //use GSX
                 if (GSX)

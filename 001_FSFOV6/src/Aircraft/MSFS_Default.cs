@@ -315,10 +315,10 @@ user;;;
                 bool ATC = Utility.YesorNoMessage("Do you want the transponder set during the Before Start Flow (Online Pilots)?", "FSFO Confirm");
                 bool SafetyYN = Utility.YesorNoMessage("Do you want to include a safety message and boarding music?", "FSFO Confirm");
                 bool BriefingsYN = Utility.YesorNoMessage("Do you want to include departure and approach briefings?", "FSFO Confirm");
-                bool CatListen = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?", "FSFO Confirm");
+                bool groundServices = Utility.YesorNoMessage("Do you want to include ground services (e.g. catering, pax and luggage loading)?", "FSFO Confirm");
                 bool gsxService = false;
                 bool gsxHide = false;
-                if (CatListen)
+                if (groundServices)
                 {
                     gsxService = Utility.YesorNoMessage("Do you want to use GSX ground services?", "FSFO Confirm");
                     if (gsxService) { gsxHide = Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm"); }
@@ -387,7 +387,7 @@ user;;;
                 }
                 // Ground services take one of three shapes. With GSX, every MSFS service line and
                 // the engine start confirmation switch to GSX, and the Pushback;GSX line stays.
-                if (CatListen)
+                if (groundServices)
                 {
                     if (gsxService)
                     {

@@ -550,13 +550,13 @@ namespace FSFO_V6.Aircraft
             // Both GSX answers stay false unless ground services are chosen, and the hide question
             // is only asked once GSX is chosen. Answering No to ground services therefore takes
             // the branch that strips every ground-service row.
-            bool isGSXFlow = false; bool isGSXVisble = false;
+            bool isGSXFlow = false; bool hideGsxMenu = false;
             if (isGNDSRVC)
             {
                 isGSXFlow = Utility.YesorNoMessage("Do you want to use GSX ground services?", "FSFO Confirm");
                 if (isGSXFlow)
                 {
-                    isGSXVisble = Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
+                    hideGsxMenu = Utility.YesorNoMessage("Do you want to hide the GSX menu?", "FSFO Confirm");
                 }
             }
 
@@ -954,9 +954,9 @@ namespace FSFO_V6.Aircraft
                     toReturn = toReturn.Replace("12;1;Jetway_Connect;MSFS", "12;1;Jetway_Connect;GSX");
                     toReturn = toReturn.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
 
-                    // isGSXVisble holds the answer to the hide-menu question. A No answer removes
-                    // both GSX_Menu HIDE rows, while the 2;1 UNHIDE row stays.
-                    if (!isGSXVisble)
+                    // A No answer to the hide-menu question removes both GSX_Menu HIDE rows,
+                    // while the 2;1 UNHIDE row stays.
+                    if (!hideGsxMenu)
                     {
                         toReturn = toReturn.Replace("1;1;GSX_Menu;HIDE\n", "");
                         toReturn = toReturn.Replace("4;1;GSX_Menu;HIDE\n", "");

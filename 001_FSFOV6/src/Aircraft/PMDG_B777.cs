@@ -3010,7 +3010,7 @@ namespace FSFO_V6.Aircraft
         public static string WriteProfile()//
         {
             //ADD OR REMOVE CODE BASED ON USER PREFS
-            bool html = YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine +
+            bool realisticCrew = YesorNoMessage("Do you want to use realistic crew coordination for your flows?" + Environment.NewLine + Environment.NewLine +
                 "If you select yes, you will have more duties to perform.", "FSFO Confirm");
 
             // These five questions are always asked, in this order. The two GSX questions follow
@@ -3317,7 +3317,7 @@ namespace FSFO_V6.Aircraft
                "100;2;Fuel_Control_Switches;OFF";
 
             ///**** BOEING- APPLY USER PREFS ******///
-            if (html)
+            if (realisticCrew)
             {
                 // The template above holds one step per line in the form flow;kind;System;Value,
                 // after a "type" header and an empty "user" header. The kind field is 1 or 2, the
