@@ -7,7 +7,7 @@
  * countdown in the alerts box and can end early on a bypass or on a condition tied to one system.
  * ProfileOptions and WriteProfile return semicolon-separated text: the first lists each item with
  * its accepted values, and the second builds a sectioned flow profile from yes/no answers and
- * trims it with pc.
+ * trims it with RemoveLine.
  */
 using System;
 using System.Threading.Tasks;
@@ -1960,7 +1960,7 @@ namespace FSFO_V6.Aircraft
         public static String ProfileOptions()
         {
             //Checklists
-            String Check = 
+            String options = 
             "External_Power;Off,On,Removed;Yes\n" +
             "Ground_Power_Unit;Off,On,Disconnected;Yes\n" +
             "A_P_U;Off,On;Yes\n" +
@@ -2049,14 +2049,14 @@ namespace FSFO_V6.Aircraft
             // Each line is item;values;Yes, and the values are comma-separated in mixed case. The
             // last line has no trailing newline, so a reader splitting on "\n" gets no empty final
             // entry.
-            return Check;
+            return options;
         }
         /// <summary>
         /// Builds the default profile text, asks four or more yes/no questions and then edits the
         /// text. Realistic crew coordination turns selected flow items into Capt_Actions entries.
-        /// Declining briefings or safety and boarding removes those lines through pc. The ground
-        /// services answers either switch MSFS entries to GSX or remove them. The text is returned
-        /// as one string.
+        /// Declining briefings or safety and boarding removes those lines through RemoveLine. The
+        /// ground services answers either switch MSFS entries to GSX or remove them. The text is
+        /// returned as one string.
         /// </summary>
         public static String WriteProfile()
         {
@@ -2082,7 +2082,7 @@ namespace FSFO_V6.Aircraft
             // After two header lines, each entry is section;kind;item;value. Sections run 1 to 13,
             // plus 100 for the continuation block. Kind is 1 or 2, the same two values
             // FlowAndChecklistActions takes as flowChk.
-            String Test =
+            String profileText =
             "type;AIRBUS;;\n" +
             "user;;;\n" +
             //Initial Clean
@@ -2353,9 +2353,9 @@ namespace FSFO_V6.Aircraft
 
 
 
-            // Turns any Windows line endings into bare "\n", so the whole-line removals in pc,
-            // which look for the line followed by "\n", match every line but the last.
-            Test = Test.Replace("\r\n", "\n");
+            // Turns any Windows line endings into bare "\n", so the whole-line removals in
+            // RemoveLine, which look for the line followed by "\n", match every line but the last.
+            profileText = profileText.Replace("\r\n", "\n");
 
             // Each Replace is a plain substring match over the whole text, and it changes every
             // occurrence. For example, "2;1;Parking_Brake;ON" also matches inside
@@ -2365,62 +2365,62 @@ namespace FSFO_V6.Aircraft
             {
                 // The walk-around becomes a captain's action in both section 1 and the
                 // continuation section, so the two blocks stay alike.
-                Test = Test.Replace("1;1;Walk_Around;LONG", "1;1;Capt_Actions;WALK AROUND");
+                profileText = profileText.Replace("1;1;Walk_Around;LONG", "1;1;Capt_Actions;WALK AROUND");
                 // Only the section 1 flow entry changes. The kind 2 seatbelt entries for
                 // checklists stay as they are.
-                Test = Test.Replace("1;1;Seatbelt_Signs;ON", "1;1;Capt_Actions;SEATBELT SIGN ON");
-                Test = Test.Replace("100;1;Walk_Around;LONG", "100;1;Capt_Actions;WALK AROUND");
+                profileText = profileText.Replace("1;1;Seatbelt_Signs;ON", "1;1;Capt_Actions;SEATBELT SIGN ON");
+                profileText = profileText.Replace("100;1;Walk_Around;LONG", "100;1;Capt_Actions;WALK AROUND");
 
-                Test = Test.Replace("2;1;Beacon_Lights;ON", "2;1;Capt_Actions;BEACON LIGHTS ON");
-                Test = Test.Replace("2;1;Throttles;IDLE", "2;1;Capt_Actions;THROTTLES IDLE");
-                Test = Test.Replace("2;1;Parking_Brake;ON", "2;1;Capt_Actions;PARKING BRAKE ON");
+                profileText = profileText.Replace("2;1;Beacon_Lights;ON", "2;1;Capt_Actions;BEACON LIGHTS ON");
+                profileText = profileText.Replace("2;1;Throttles;IDLE", "2;1;Capt_Actions;THROTTLES IDLE");
+                profileText = profileText.Replace("2;1;Parking_Brake;ON", "2;1;Capt_Actions;PARKING BRAKE ON");
 
                 // In section 4, the engine mode, anti-ice, nose light and APU items become
                 // captain's actions, and their values become readable phrases.
-                Test = Test.Replace("4;1;Engine_Mode;NORM", "4;1;Capt_Actions;ENGINE MODE NORM");
-                Test = Test.Replace("4;1;Wing_Anti_Ice;SET", "4;1;Capt_Actions;WING ANTI-ICE SET");
-                Test = Test.Replace("4;1;Engine_Anti_Ice;SET", "4;1;Capt_Actions;ENGINE ANTI-ICE SET");
-                Test = Test.Replace("4;1;Nose_Lights;TAXI", "4;1;Capt_Actions;NOSE LIGHTS TAXI");
-                Test = Test.Replace("4;1;A_P_U;OFF", "4;1;Capt_Actions;APU OFF");
-                Test = Test.Replace("4;1;A_P_U_Bleed;OFF", "4;1;Capt_Actions;APU BLEED OFF");
+                profileText = profileText.Replace("4;1;Engine_Mode;NORM", "4;1;Capt_Actions;ENGINE MODE NORM");
+                profileText = profileText.Replace("4;1;Wing_Anti_Ice;SET", "4;1;Capt_Actions;WING ANTI-ICE SET");
+                profileText = profileText.Replace("4;1;Engine_Anti_Ice;SET", "4;1;Capt_Actions;ENGINE ANTI-ICE SET");
+                profileText = profileText.Replace("4;1;Nose_Lights;TAXI", "4;1;Capt_Actions;NOSE LIGHTS TAXI");
+                profileText = profileText.Replace("4;1;A_P_U;OFF", "4;1;Capt_Actions;APU OFF");
+                profileText = profileText.Replace("4;1;A_P_U_Bleed;OFF", "4;1;Capt_Actions;APU BLEED OFF");
 
-                Test = Test.Replace("6;1;Landing_Lights;ON", "6;1;Capt_Actions;LANDING LIGHTS ON");
-                Test = Test.Replace("6;1;Nose_Lights;TO", "6;1;Capt_Actions;NOSE LIGHTS TO");
+                profileText = profileText.Replace("6;1;Landing_Lights;ON", "6;1;Capt_Actions;LANDING LIGHTS ON");
+                profileText = profileText.Replace("6;1;Nose_Lights;TO", "6;1;Capt_Actions;NOSE LIGHTS TO");
 
-                Test = Test.Replace("11;1;Spoilers;OFF", "11;1;Capt_Actions;SPOILERS OFF");
-                Test = Test.Replace("11;1;Landing_Lights;OFF", "11;1;Capt_Actions;LANDING LIGHTS OFF");
-                Test = Test.Replace("11;1;Strobe_Lights;OFF", "11;1;Capt_Actions;STROBE LIGHTS OFF");
-                Test = Test.Replace("11;1;Nose_Lights;TAXI", "11;1;Capt_Actions;NOSE LIGHTS TAXI");
+                profileText = profileText.Replace("11;1;Spoilers;OFF", "11;1;Capt_Actions;SPOILERS OFF");
+                profileText = profileText.Replace("11;1;Landing_Lights;OFF", "11;1;Capt_Actions;LANDING LIGHTS OFF");
+                profileText = profileText.Replace("11;1;Strobe_Lights;OFF", "11;1;Capt_Actions;STROBE LIGHTS OFF");
+                profileText = profileText.Replace("11;1;Nose_Lights;TAXI", "11;1;Capt_Actions;NOSE LIGHTS TAXI");
 
                 // In parking, the brake, engine masters, external lights and seatbelt sign become
                 // captain's actions. Fuel pumps, chocks and the other section 12 items stay as
                 // flow items.
-                Test = Test.Replace("12;1;Parking_Brake;ON", "12;1;Capt_Actions;PARKING BRAKE ON");
-                Test = Test.Replace("12;1;Engine_Master_1;OFF", "12;1;Capt_Actions;ENG 1 OFF");
-                Test = Test.Replace("12;1;Engine_Master_2;OFF", "12;1;Capt_Actions;ENG 2 OFF");
-                Test = Test.Replace("12;1;Beacon_Lights;OFF", "12;1;Capt_Actions;BEACON LIGHTS OFF");
-                Test = Test.Replace("12;1;Wing_Lights;OFF", "12;1;Capt_Actions;WING LIGHTS OFF");
-                Test = Test.Replace("12;1;Nose_Lights;OFF", "12;1;Capt_Actions;NOSE LIGHTS OFF");
-                Test = Test.Replace("12;1;Seatbelt_Signs;OFF", "12;1;Capt_Actions;SEATBELT SIGN OFF");
+                profileText = profileText.Replace("12;1;Parking_Brake;ON", "12;1;Capt_Actions;PARKING BRAKE ON");
+                profileText = profileText.Replace("12;1;Engine_Master_1;OFF", "12;1;Capt_Actions;ENG 1 OFF");
+                profileText = profileText.Replace("12;1;Engine_Master_2;OFF", "12;1;Capt_Actions;ENG 2 OFF");
+                profileText = profileText.Replace("12;1;Beacon_Lights;OFF", "12;1;Capt_Actions;BEACON LIGHTS OFF");
+                profileText = profileText.Replace("12;1;Wing_Lights;OFF", "12;1;Capt_Actions;WING LIGHTS OFF");
+                profileText = profileText.Replace("12;1;Nose_Lights;OFF", "12;1;Capt_Actions;NOSE LIGHTS OFF");
+                profileText = profileText.Replace("12;1;Seatbelt_Signs;OFF", "12;1;Capt_Actions;SEATBELT SIGN OFF");
             }
 
             // Without briefings, the departure briefing is removed from section 1 and from the
             // continuation block, and the approach briefing from section 8.
             if(!useBriefings)
             {
-                pc(ref Test, "1;1;Departure_Briefing;READBACK");
-                pc(ref Test, "8;1;Approach_Briefing;READBACK");
-                pc(ref Test, "100;1;Departure_Briefing;READBACK");
+                RemoveLine(ref profileText, "1;1;Departure_Briefing;READBACK");
+                RemoveLine(ref profileText, "8;1;Approach_Briefing;READBACK");
+                RemoveLine(ref profileText, "100;1;Departure_Briefing;READBACK");
             }
 
             // Removes both Boarding_Music START lines, the section 2 STOP line and the safety
             // message. These removals do not touch Boarding itself.
             if(!useSafetyAndBoarding)
             {
-                pc(ref Test, "1;1;Boarding_Music;START");
-                pc(ref Test, "100;1;Boarding_Music;START");
-                pc(ref Test, "2;1;Safety_Message;PLAY");
-                pc(ref Test, "2;1;Boarding_Music;STOP");                    
+                RemoveLine(ref profileText, "1;1;Boarding_Music;START");
+                RemoveLine(ref profileText, "100;1;Boarding_Music;START");
+                RemoveLine(ref profileText, "2;1;Safety_Message;PLAY");
+                RemoveLine(ref profileText, "2;1;Boarding_Music;STOP");                    
             }
 
             // Three outcomes. With GSX, the MSFS service entries change to GSX and the menu hide
@@ -2433,59 +2433,59 @@ namespace FSFO_V6.Aircraft
                     // Each service entry swaps its MSFS value for GSX, including the continuation
                     // boarding and the arrival jetway and deboarding. The GSX pushback line is
                     // already present.
-                    Test = Test.Replace("1;1;Jetway_Connect;MSFS", "1;1;Jetway_Connect;GSX");
-                    Test = Test.Replace("1;1;Catering;MSFS", "1;1;Catering;GSX");
-                    Test = Test.Replace("1;1;Boarding;MSFS", "1;1;Boarding;GSX");
-                    Test = Test.Replace("100;1;Boarding;MSFS", "100;1;Boarding;GSX");
-                    Test = Test.Replace("2;1;Jetway_Disconnect;MSFS", "2;1;Jetway_Disconnect;GSX");
-                    Test = Test.Replace("4;1;Confirm_Engine_Start;MSFS", "4;1;Confirm_Engine_Start;GSX");
-                    Test = Test.Replace("12;1;Jetway_Connect;MSFS", "12;1;Jetway_Connect;GSX");
-                    Test = Test.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
+                    profileText = profileText.Replace("1;1;Jetway_Connect;MSFS", "1;1;Jetway_Connect;GSX");
+                    profileText = profileText.Replace("1;1;Catering;MSFS", "1;1;Catering;GSX");
+                    profileText = profileText.Replace("1;1;Boarding;MSFS", "1;1;Boarding;GSX");
+                    profileText = profileText.Replace("100;1;Boarding;MSFS", "100;1;Boarding;GSX");
+                    profileText = profileText.Replace("2;1;Jetway_Disconnect;MSFS", "2;1;Jetway_Disconnect;GSX");
+                    profileText = profileText.Replace("4;1;Confirm_Engine_Start;MSFS", "4;1;Confirm_Engine_Start;GSX");
+                    profileText = profileText.Replace("12;1;Jetway_Connect;MSFS", "12;1;Jetway_Connect;GSX");
+                    profileText = profileText.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
                     // When the menu is not to be hidden, both HIDE lines are removed. The section
                     // 2 UNHIDE line stays.
                     if (!hideGSXMenu)
                     {
-                        pc(ref Test, "1;1;GSX_Menu;HIDE");                        
-                        pc(ref Test, "4;1;GSX_Menu;HIDE");
+                        RemoveLine(ref profileText, "1;1;GSX_Menu;HIDE");                        
+                        RemoveLine(ref profileText, "4;1;GSX_Menu;HIDE");
                     }                    
                 }
                 else
                 {
                     // MSFS services keep their jetway, catering, boarding and deboarding lines.
                     // Only the GSX menu lines and GSX pushback are removed.
-                    pc(ref Test, "1;1;GSX_Menu;HIDE");
-                    pc(ref Test, "2;1;GSX_Menu;UNHIDE");
-                    pc(ref Test, "2;1;Pushback;GSX");
-                    pc(ref Test, "4;1;GSX_Menu;HIDE");
+                    RemoveLine(ref profileText, "1;1;GSX_Menu;HIDE");
+                    RemoveLine(ref profileText, "2;1;GSX_Menu;UNHIDE");
+                    RemoveLine(ref profileText, "2;1;Pushback;GSX");
+                    RemoveLine(ref profileText, "4;1;GSX_Menu;HIDE");
                 }
             }
             else
             {
                 // With no ground services, all service lines are removed, among them the section 4
                 // engine start confirmation and both jetway connections.
-                pc(ref Test, "1;1;GSX_Menu;HIDE");
-                pc(ref Test, "1;1;Jetway_Connect;MSFS");
-                pc(ref Test, "1;1;Catering;MSFS");
-                pc(ref Test, "1;1;Boarding;MSFS");
-                pc(ref Test, "100;1;Boarding;MSFS");
-                pc(ref Test, "2;1;Jetway_Disconnect;MSFS");
-                pc(ref Test, "2;1;GSX_Menu;UNHIDE");
-                pc(ref Test, "2;1;Pushback;GSX");
-                pc(ref Test, "4;1;GSX_Menu;HIDE");
-                pc(ref Test, "4;1;Confirm_Engine_Start;MSFS");
-                pc(ref Test, "12;1;Jetway_Connect;MSFS");
-                pc(ref Test, "12;1;Deboarding;MSFS");
+                RemoveLine(ref profileText, "1;1;GSX_Menu;HIDE");
+                RemoveLine(ref profileText, "1;1;Jetway_Connect;MSFS");
+                RemoveLine(ref profileText, "1;1;Catering;MSFS");
+                RemoveLine(ref profileText, "1;1;Boarding;MSFS");
+                RemoveLine(ref profileText, "100;1;Boarding;MSFS");
+                RemoveLine(ref profileText, "2;1;Jetway_Disconnect;MSFS");
+                RemoveLine(ref profileText, "2;1;GSX_Menu;UNHIDE");
+                RemoveLine(ref profileText, "2;1;Pushback;GSX");
+                RemoveLine(ref profileText, "4;1;GSX_Menu;HIDE");
+                RemoveLine(ref profileText, "4;1;Confirm_Engine_Start;MSFS");
+                RemoveLine(ref profileText, "12;1;Jetway_Connect;MSFS");
+                RemoveLine(ref profileText, "12;1;Deboarding;MSFS");
             }
 
-            // The text keeps its two header lines. Lines removed by pc leave no blank lines,
-            // except where the removed line was the last one.
-            return Test;
+            // The text keeps its two header lines. Lines removed by RemoveLine leave no blank
+            // lines, except where the removed line was the last one.
+            return profileText;
 
         }
         /// <summary>
         /// Removes every copy of line from s, changing the caller's string through ref.
         /// </summary>
-        internal static void pc(ref String s, String line)
+        internal static void RemoveLine(ref String s, String line)
         {
             // Matching line plus its newline first removes whole lines without leaving a blank
             // line behind.
