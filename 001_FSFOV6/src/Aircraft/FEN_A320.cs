@@ -174,8 +174,8 @@ private static void SetEcamPg(string page)
 {
     // Reads the current value and writes back that value plus 2. Each call therefore moves the
     // variable on by two from wherever it stands.
-    var electTime = FSUIPCConnection.ReadLVar("S_ECAM_" + page);
-    Classes.FsuipcMgt.SetLvar("S_ECAM_" + page, electTime + (double)2, 1);
+    var ecamButton = FSUIPCConnection.ReadLVar("S_ECAM_" + page);
+    Classes.FsuipcMgt.SetLvar("S_ECAM_" + page, ecamButton + 2, 1);
 }
 
 private static string ToMcdu00_0(double value)

@@ -145,36 +145,36 @@ namespace FSFO_V6.Aircraft
         {
             // Starts at 0 and stays 0 for any label not in the chain. An unknown label therefore
             // still writes page 0 rather than leaving the current page unchanged.
-            int eng = 0;
+            int page = 0;
 
             if (value == "ENG")
-                eng = 1;
+                page = 1;
             else if (value == "HYD")
-                eng = 2;
+                page = 2;
             else if (value == "AC" || value == "EL_AC")
-                eng = 3;
+                page = 3;
             else if (value == "DC" || value == "EL_DC")
-                eng = 4;
+                page = 4;
             else if (value == "BLEED")
-                eng = 5;
+                page = 5;
             else if (value == "COND")
-                eng = 6;
+                page = 6;
             else if (value == "PRESS")
-                eng = 7;
+                page = 7;
             else if (value == "FUEL")
-                eng = 8;
+                page = 8;
             else if (value == "APU")
-                eng = 9;
+                page = 9;
             else if (value == "FCTL")
-                eng = 10;
+                page = 10;
             else if (value == "DOOR")
-                eng = 11;
+                page = 11;
             else if (value == "WHEEL")
-                eng = 12;
+                page = 12;
 
             // The write always happens. For example, "PRESS" writes 7, "FCTL" writes 10 and "APU"
             // writes 9.
-            FsuipcMgt.SetLvar("A310_ecam_active_page", eng);
+            FsuipcMgt.SetLvar("A310_ecam_active_page", page);
         }
 
         /// <summary>
