@@ -866,8 +866,8 @@ namespace FSFO_V6.Aircraft
                                 // runs the IGN_L steps, 2 the BOTH steps and 3 the IGN_R steps,
                                 // each skipped when the selector is already there. Any other
                                 // result moves nothing.
-                                int num10 = Utility.RandomNbrGenerated(1, 4);
-                                if (num10 == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 0)
+                                int ignitionSide = Utility.RandomNbrGenerated(1, 4);
+                                if (ignitionSide == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 0)
                                 {
                                     for (int num11 = 0; num11 < 2; ++num11)
                                     {
@@ -875,14 +875,14 @@ namespace FSFO_V6.Aircraft
                                         await Task.Delay(250);
                                     }
                                 }
-                                else if (num10 == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 10)
+                                else if (ignitionSide == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 10)
                                 {
                                     if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 0)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 2, 1);
                                     if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") == 20)
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 1, 1);
                                 }
-                                else if (num10 == 3 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
+                                else if (ignitionSide == 3 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
                                 {
                                     for (int num12 = 0; num12 < 2; ++num12)
                                     {
@@ -2539,9 +2539,9 @@ namespace FSFO_V6.Aircraft
                                 // "1" gives 20. A value of 0 gives 10, which is not above 10, so
                                 // the knob is not moved, and negative values are skipped the same
                                 // way.
-                                int num1 = (Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvAutoBrakes) + 1) * 10;
-                                if (num1 > 10)
-                                    Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Autobrake_SW_VAL", "VC_Gear_trigger_VAL", 10, num1);
+                                int autoBrakeSetting = (Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvAutoBrakes) + 1) * 10;
+                                if (autoBrakeSetting > 10)
+                                    Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Autobrake_SW_VAL", "VC_Gear_trigger_VAL", 10, autoBrakeSetting);
                             }
                             break;
                     }
@@ -2657,15 +2657,15 @@ namespace FSFO_V6.Aircraft
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 186, 1);
 
                                 // RESERVES
-                                int num0 = Utility.CheckStringForInt(FlightPlan.Data.FltPln_ResvFuel);
+                                int entry = Utility.CheckStringForInt(FlightPlan.Data.FltPln_ResvFuel);
                                 // Reserves are typed in thousands: 4500 becomes 4 once
                                 // RemoveLastNDigits drops three digits. A value of 0 or below
                                 // types "6" instead.
-                                if (num0 > 0)
+                                if (entry > 0)
                                 {
                                     // Drop the last three digits to get thousands
-                                    var num = Utility.RemoveLastNDigits(num0, 3);
-                                    Controls_Actions.IFLY.EnterCduKey(num.ToString());
+                                    var reserveThousands = Utility.RemoveLastNDigits(entry, 3);
+                                    Controls_Actions.IFLY.EnterCduKey(reserveThousands.ToString());
                                 }
                                 else
                                     Controls_Actions.IFLY.EnterCduKey("6");
@@ -2673,18 +2673,18 @@ namespace FSFO_V6.Aircraft
                                 // The cost index follows code 188. A value of 0 or below types
                                 // "35".
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 188, 1);
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_CostIndex);
-                                if (num0 > 0)
-                                    Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_CostIndex);
+                                if (entry > 0)
+                                    Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                 else
                                     Controls_Actions.IFLY.EnterCduKey("35");
 
                                 // The cruise altitude follows code 190 and is typed as parsed, so
                                 // 35000 types "35000". A value of 0 or below types "24000".
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 190, 1);
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
-                                if (num0 > 0)
-                                    Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
+                                if (entry > 0)
+                                    Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                 else
                                     Controls_Actions.IFLY.EnterCduKey("24000");
 
@@ -2693,8 +2693,8 @@ namespace FSFO_V6.Aircraft
                                 // The wind is typed as heading/speed from the raw plan strings, so
                                 // "270" and "15" give "270/15". Only the speed is parsed, and a
                                 // speed of 0 or below types "000/00" instead.
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvWindSpd);
-                                if (num0 > 0)
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvWindSpd);
+                                if (entry > 0)
                                     Controls_Actions.IFLY.EnterCduKey(FlightPlan.Data.Perf_ArvWindHdg + "/" + FlightPlan.Data.Perf_ArvWindSpd);
                                 else
                                     Controls_Actions.IFLY.EnterCduKey("000/00");
@@ -2704,10 +2704,10 @@ namespace FSFO_V6.Aircraft
                                 // something other than 18000 or 0, and code 202 follows it. For
                                 // example, "10000" types 10000 and then sends 202, while 18000
                                 // sends neither.
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.FltPln_DepTransAlt);
-                                if (num0 != 18000 && num0 != 0)
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.FltPln_DepTransAlt);
+                                if (entry != 18000 && entry != 0)
                                 {   //TRANSITION ALT
-                                    Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                    Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 202, 1);
                                 }
 
@@ -2718,10 +2718,10 @@ namespace FSFO_V6.Aircraft
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 204, 1);
                                 // A flex temperature above 0 is typed and followed by code 182. A
                                 // value of 0 or below skips both.
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlexTemp);
-                                if (num0 > 0)
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlexTemp);
+                                if (entry > 0)
                                 {
-                                    Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                    Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 182, 1);
                                 }
 
@@ -2737,9 +2737,9 @@ namespace FSFO_V6.Aircraft
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 204, 1);
                                 // The take-off flaps are typed as parsed after code 204, or "1"
                                 // when the value is 0 or below. Codes 182 and 186 (twice) follow.
-                                num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlaps);
-                                if (num0 > 0)
-                                    Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlaps);
+                                if (entry > 0)
+                                    Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                 else
                                     Controls_Actions.IFLY.EnterCduKey("1");
 
@@ -2760,23 +2760,23 @@ namespace FSFO_V6.Aircraft
                                     // For example, a V1 of "132" types 132 before code 194. A V1
                                     // that parses to 0 or below types 140, and VR and V2 fall back
                                     // to 145 and 150 in the same way.
-                                    num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepV1);
-                                    if (num0 > 0)
-                                        Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                    entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepV1);
+                                    if (entry > 0)
+                                        Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                     else
                                         Controls_Actions.IFLY.EnterCduKey("140");
 
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 194, 1);
-                                    num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepVR);
-                                    if (num0 > 0)
-                                        Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                    entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepVR);
+                                    if (entry > 0)
+                                        Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                     else
                                         Controls_Actions.IFLY.EnterCduKey("145");
 
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Navigation_trigger_VAL", 196, 1);
-                                    num0 = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepV2);
-                                    if (num0 > 0)
-                                        Controls_Actions.IFLY.EnterCduKey(num0.ToString());
+                                    entry = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepV2);
+                                    if (entry > 0)
+                                        Controls_Actions.IFLY.EnterCduKey(entry.ToString());
                                     else
                                         Controls_Actions.IFLY.EnterCduKey("150");
 
