@@ -214,7 +214,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // The flow acts only above 50. It sends code 7 twice with 250 ms
                                 // between the sends.
-                                for (int num1 = 0; num1 < 2; ++num1)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 7, 0);
                                     await Task.Delay(250);
@@ -240,7 +240,7 @@ namespace FSFO_V6.Aircraft
                                     {
                                         // Code 8 is sent four times, 50 ms apart. The branch with
                                         // the engines stopped uses the same burst.
-                                        for (int num2 = 0; num2 < 4; ++num2)
+                                        for (int i = 0; i < 4; ++i)
                                         {
                                             Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 8, 0);
                                             await Task.Delay(50);
@@ -249,7 +249,7 @@ namespace FSFO_V6.Aircraft
                                 }
                                 else if (FSUIPC.FSUIPCConnection.ReadLVar("iFly737MAX_Sound_APU_N1_VAL") < 50)
                                 {
-                                    for (int num3 = 0; num3 < 4; ++num3)
+                                    for (int i = 0; i < 4; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 8, 0);
                                         await Task.Delay(50);
@@ -628,7 +628,7 @@ namespace FSFO_V6.Aircraft
                                 // Code 13 is sent twice with parameter 0, 250 ms apart, whatever
                                 // the switch reads. ARM, by contrast, reads the position before
                                 // acting.
-                                for (int num4 = 0; num4 < 2; ++num4)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     // Light Switch Position Off
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 13, 0);
@@ -670,7 +670,7 @@ namespace FSFO_V6.Aircraft
 
                                 // ON mirrors OFF: code 12 with parameter 0, sent twice 250 ms
                                 // apart, again without reading the position.
-                                for (int num5 = 0; num5 < 2; ++num5)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     // Light Switch Position On
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 12, 0);
@@ -700,7 +700,7 @@ namespace FSFO_V6.Aircraft
                                 // entirely when the switch already reads 0.
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fasten_Belts_SW_VAL") != 0)
                                 {
-                                    for (int num6 = 0; num6 < 2; ++num6)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 17, 0);
                                         await Task.Delay(250);
@@ -736,7 +736,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Two sends of code 16 with parameter 0, 250 ms apart, are made
                                 // only when the switch is not already at 20.
-                                for (int num7 = 0; num7 < 2; ++num7)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 16, 0);
                                     await Task.Delay(250);
@@ -817,7 +817,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Two sends of code 1 with parameter 0, 250 ms apart. IGN_R does
                                 // the same with code 2.
-                                for (int num8 = 0; num8 < 2; ++num8)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 1, 0);
                                     await Task.Delay(250);
@@ -847,7 +847,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
                             {
-                                for (int num9 = 0; num9 < 2; ++num9)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 2, 0);
                                     await Task.Delay(250);
@@ -869,7 +869,7 @@ namespace FSFO_V6.Aircraft
                                 int ignitionSide = Utility.RandomNbrGenerated(1, 4);
                                 if (ignitionSide == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 0)
                                 {
-                                    for (int num11 = 0; num11 < 2; ++num11)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 1, 0);
                                         await Task.Delay(250);
@@ -884,7 +884,7 @@ namespace FSFO_V6.Aircraft
                                 }
                                 else if (ignitionSide == 3 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Ignition_Select_SW_VAL") != 20)
                                 {
-                                    for (int num12 = 0; num12 < 2; ++num12)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Engine_APU_trigger_VAL", 2, 0);
                                         await Task.Delay(250);
@@ -1295,7 +1295,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Two sends of code 28 with parameter 0, 250 ms apart, made only
                                 // when the switch is away from 0.
-                                for (int num13 = 0; num13 < 2; ++num13)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Air_Systems_trigger_VAL", 28, 0);
                                     await Task.Delay(250);
@@ -1324,7 +1324,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Isolation_Valve_SW_VAL") != 20)
                             {
-                                for (int num14 = 0; num14 < 2; ++num14)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Air_Systems_trigger_VAL", 29, 0);
                                     await Task.Delay(250);
@@ -1531,7 +1531,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Two sends of code 38 with parameter 0, 250 ms apart, made only
                                 // when the switch is away from 0.
-                                for (int num15 = 0; num15 < 2; ++num15)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 38, 0);
                                     await Task.Delay(250);
@@ -1560,7 +1560,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Dome_Light_SW_VAL") != 20)
                             {
-                                for (int num16 = 0; num16 < 2; ++num16)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 39, 0);
                                     await Task.Delay(250);
@@ -1589,7 +1589,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else
                             {
-                                for (int num17 = 0; num17 < 2; ++num17)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 39, 0);
                                     await Task.Delay(250);
@@ -1620,7 +1620,7 @@ namespace FSFO_V6.Aircraft
                                 // still lets the other side be switched.
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") != 0)
                                 {
-                                    for (int num18 = 0; num18 < 2; ++num18)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 18, 0);
                                         await Task.Delay(250);
@@ -1628,7 +1628,7 @@ namespace FSFO_V6.Aircraft
                                 }
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") != 0)
                                 {
-                                    for (int num19 = 0; num19 < 2; ++num19)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 20, 0);
                                         await Task.Delay(250);
@@ -1666,7 +1666,7 @@ namespace FSFO_V6.Aircraft
                                 // Each side not at 20 gets two sends of its up code, 250 ms apart.
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_1_SW_VAL") != 20)
                                 {
-                                    for (int num20 = 0; num20 < 2; ++num20)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 19, 0);
                                         await Task.Delay(250);
@@ -1674,7 +1674,7 @@ namespace FSFO_V6.Aircraft
                                 }
                                 if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Landing_Light_2_SW_VAL") != 20)
                                 {
-                                    for (int num21 = 0; num21 < 2; ++num21)
+                                    for (int i = 0; i < 2; ++i)
                                     {
                                         Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 21, 0);
                                         await Task.Delay(250);
@@ -1832,7 +1832,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") != 0)
                             {
-                                for (int num22 = 0; num22 < 2; ++num22)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 30, 0);
                                     await Task.Delay(250);
@@ -1861,7 +1861,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Position_Light_SW_VAL") != 20)
                             {
-                                for (int num23 = 0; num23 < 2; ++num23)
+                                for (int i = 0; i < 2; ++i)
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Miscellaneous_trigger_VAL", 31, 0);
                                     await Task.Delay(250);
