@@ -259,8 +259,8 @@ namespace FSFO_V6.Aircraft
                                 // of 3 gives finalPos 4 and sends 4; a value of 0 gives finalPos
                                 // 1, which fails the greater-than-1 test, so nothing is sent. No
                                 // pause follows this action.
-                                var i = Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvAutoBrakes);
-                                var finalPos = i + 1;
+                                var arvAutoBrake = Utility.CheckStringForInt(FlightPlan.Data.Perf_ArvAutoBrakes);
+                                var finalPos = arvAutoBrake + 1;
                                 if (finalPos > 1) FSUIPCConnection.SendControlToFS(FsControl.AUTOBRAKE_DECREASE, finalPos);
                             }
                             break;
@@ -319,12 +319,12 @@ namespace FSFO_V6.Aircraft
                                 }
                                 else
                                 {
-                                    var i = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlaps);
+                                    var depFlaps = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepFlaps);
                                     // Convert.ToByte throws OverflowException for values below 0
                                     // or above 255, so the departure flap figure has to be a
                                     // handle index in that range; a plan value of 2 writes index
                                     // 2.
-                                    MainWindow.acftFlapHandleIndex.Value = Convert.ToByte(i);
+                                    MainWindow.acftFlapHandleIndex.Value = Convert.ToByte(depFlaps);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -514,8 +514,8 @@ namespace FSFO_V6.Aircraft
                                 // the autopilot heading; runway 270 becomes 49140. The matching
                                 // READBACK divides by 182.0444…, so that 49140 reads back as about
                                 // 269.93 and is spoken as 270.
-                                var i = Utility.CheckStringForInt(FlightPlan.StoredRunwayData.DepRwyHdg);
-                                MainWindow.headingValue.Value = i * 182;
+                                var rwyHdg = Utility.CheckStringForInt(FlightPlan.StoredRunwayData.DepRwyHdg);
+                                MainWindow.headingValue.Value = rwyHdg * 182;
                                 await Task.Delay(2000);
                             }
 
@@ -627,16 +627,16 @@ namespace FSFO_V6.Aircraft
                                 // written. The chosen feet value goes through Utility.FeetToMeters
                                 // and is multiplied by 65536 before it is stored, with no pause
                                 // afterwards.
-                                var i = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
-                                var j = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
+                                var initAlt = Utility.CheckStringForInt(FlightPlan.Data.Perf_DepInitAlt);
+                                var cruiseAlt = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Altitude);
                                 
-                                if (i > 999)
+                                if (initAlt > 999)
                                 {
-                                    MainWindow.altitudeValue.Value = Utility.FeetToMeters(i)*65536;
+                                    MainWindow.altitudeValue.Value = Utility.FeetToMeters(initAlt)*65536;
                                 }
-                                else if (j > 999)
+                                else if (cruiseAlt > 999)
                                 {
-                                    MainWindow.altitudeValue.Value = Utility.FeetToMeters(j) * 65536;
+                                    MainWindow.altitudeValue.Value = Utility.FeetToMeters(cruiseAlt) * 65536;
                                 }
 
                             }
