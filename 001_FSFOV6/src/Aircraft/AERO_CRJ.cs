@@ -809,7 +809,7 @@ namespace FSFO_V6.Aircraft
                             // any flowChk and never sets the item flag.
                             int value2 = Convert.ToInt32(FSUIPCConnection.ReadLVar("ASCRJ_FCP_HDG_INFO"));
                             await SoundPlayer.PlayBackChar(value2.ToString(), true);
-                            CheckListAndFlows.readback1 = Convert.ToInt32(Convert.ToInt32(value2));
+                            CheckListAndFlows.readback1 = value2;
                             break;
                     }
                     break;
@@ -840,7 +840,7 @@ namespace FSFO_V6.Aircraft
                         case "READBACK":
                             int value2 = Convert.ToInt32(FSUIPCConnection.ReadLVar("ASCRJ_FCP_SPEED_INFO"));
                             await SoundPlayer.PlayBackChar(value2.ToString(), true);
-                            CheckListAndFlows.readback1 = Convert.ToInt32(Convert.ToInt32(value2));
+                            CheckListAndFlows.readback1 = value2;
                             break;
                     }
                     break;
@@ -875,7 +875,7 @@ namespace FSFO_V6.Aircraft
                         case "READBACK":
                             int value2 = Convert.ToInt32(FSUIPCConnection.ReadLVar("ASCRJ_FCP_ALT_INFO"));
                             await SoundPlayer.PlayBackChar(value2.ToString(), true);
-                            CheckListAndFlows.readback1 = Convert.ToInt32(Convert.ToInt32(value2));
+                            CheckListAndFlows.readback1 = value2;
                             break;
                     }
                     break;

@@ -1429,9 +1429,7 @@ namespace FSFO_V6.Aircraft
                                 // gives 244 and 245.5 gives 246.
                                 readback = Convert.ToInt32(FSUIPCConnection.ReadLVar("MSATR_SEL_HDG"));
                                 await SoundPlayer.PlayBackChar(readback.ToString(), true);
-                                // readback is already an int, so this conversion returns the same
-                                // value.
-                                CheckListAndFlows.readback1 = Convert.ToInt32(readback);
+                                CheckListAndFlows.readback1 = readback;
                                 break;
                         }
                         break;
@@ -1484,7 +1482,7 @@ namespace FSFO_V6.Aircraft
                                 // here for MSATR_FGCP_SELALT.
                                 readback = Convert.ToInt32(FSUIPCConnection.ReadLVar("MSATR_FGCP_SELALT"));
                                 await SoundPlayer.PlayBackChar(readback.ToString(), true);
-                                CheckListAndFlows.readback1 = Convert.ToInt32(readback);
+                                CheckListAndFlows.readback1 = readback;
                                 break;
                         }
                         break;

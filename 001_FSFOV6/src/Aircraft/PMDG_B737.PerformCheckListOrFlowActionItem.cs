@@ -1815,7 +1815,7 @@ namespace FSFO_V6.Aircraft
                                     // readback1 is a shared static field on CheckListAndFlows.
                                     // Each READBACK branch writes its spoken number there, where
                                     // other code can read it.
-                                    CheckListAndFlows.readback1 = Convert.ToInt32(readback);
+                                    CheckListAndFlows.readback1 = readback;
                                 }
                                 else
                                 {
@@ -1898,7 +1898,7 @@ namespace FSFO_V6.Aircraft
                                 if (readback > 0)
                                 {
                                     await SoundPlayer.PlayBackChar(readback.ToString(), true);
-                                    CheckListAndFlows.readback1 = Convert.ToInt32(readback);
+                                    CheckListAndFlows.readback1 = readback;
                                 }
                                 else
                                 {
@@ -1972,7 +1972,7 @@ namespace FSFO_V6.Aircraft
                                 if (readback > 0)
                                 {
                                     await SoundPlayer.PlayBackChar(readback.ToString(), true);
-                                    CheckListAndFlows.readback1 = Convert.ToInt32(readback);
+                                    CheckListAndFlows.readback1 = readback;
                                 }
                                 else
                                 {

@@ -1758,7 +1758,7 @@ namespace FSFO_V6.Aircraft
 
                             if (readback3 > 0)
                             {
-                                await PlayBackChar(readback3.ToString(), true); CheckListAndFlows.readback1 = Convert.ToInt32(readback3);
+                                await PlayBackChar(readback3.ToString(), true); CheckListAndFlows.readback1 = readback3;
                             }//GET CALLBACK FOR BOEING
                             else
                             {
@@ -1801,7 +1801,7 @@ namespace FSFO_V6.Aircraft
 
                             if (readback2 > 0)
                             {
-                                await PlayBackChar(readback2.ToString(), true); CheckListAndFlows.readback1 = Convert.ToInt32(readback2);
+                                await PlayBackChar(readback2.ToString(), true); CheckListAndFlows.readback1 = readback2;
                             }//GET CALLBACK FOR BOEING
                             else
                             {
@@ -1854,7 +1854,7 @@ namespace FSFO_V6.Aircraft
 
                             if (readback1 > 0)
                             {
-                                await PlayBackChar(readback1.ToString(), true); CheckListAndFlows.readback1 = Convert.ToInt32(readback1);
+                                await PlayBackChar(readback1.ToString(), true); CheckListAndFlows.readback1 = readback1;
                             }//GET CALLBACK FOR BOEING
                             else
                             {
