@@ -299,7 +299,7 @@ namespace FSFO_V6.Aircraft
                                         // The APU reached N above 97, so control 66707 is sent
                                         // with 1 and the ECAM page changes to 9. The same control
                                         // with 0 is what A_P_U_GENERATOR OFF sends.
-                                        FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66707, 1);
+                                        FSUIPCConnection.SendControlToFS(66707, 1);
                                         SetEcamPg(9);
                                     }
                                     else
@@ -326,7 +326,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && MainWindow.apuGenerator.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66707, 0);
+                                FSUIPCConnection.SendControlToFS(66707, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && MainWindow.apuGenerator.Value > 0)
@@ -337,7 +337,7 @@ namespace FSFO_V6.Aircraft
                                 // it prompts and waits up to 240 s for the APU, and it does not
                                 // send the control after that wait.
                                 if (FSUIPCConnection.ReadLVar("A32NX_APU_N_RAW") > 97)
-                                    FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66707, 1);
+                                    FSUIPCConnection.SendControlToFS(66707, 1);
                                 else
                                 {
                                     await SoundPlayer.PlaySoundHelper("FO\\Check_A_P_U.wav", 0, "Check A P U");
@@ -553,7 +553,7 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1 && MainWindow.wingAntiIce.Value > 0)
                             {
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 0, 0);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66337, 1);
+                                FSUIPCConnection.SendControlToFS(66337, 1);
                             }
                             break;
                         case "ON":
@@ -562,7 +562,7 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1 && MainWindow.wingAntiIce.Value == 0)
                             {
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 1, 0);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66337, 1);
+                                FSUIPCConnection.SendControlToFS(66337, 1);
                             }
                             break;
                         // The checklist accepts SET without reading anything. The flow picks on or
@@ -581,7 +581,7 @@ namespace FSFO_V6.Aircraft
                                     if (MainWindow.wingAntiIce.Value == 0)
                                     {
                                         FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 1, 0);
-                                        FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66337, 1);
+                                        FSUIPCConnection.SendControlToFS(66337, 1);
                                     }
                                 }
                                 else
@@ -589,7 +589,7 @@ namespace FSFO_V6.Aircraft
                                     if (MainWindow.wingAntiIce.Value > 0)
                                     {
                                         FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_WING_Pressed", 0, 0);
-                                        FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66337, 1);
+                                        FSUIPCConnection.SendControlToFS(66337, 1);
                                     }
                                 }
                             }
@@ -615,16 +615,16 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG1_Pressed", 0, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66488, 0);
+                                FSUIPCConnection.SendControlToFS(66488, 0);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 0, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66489, 0);
+                                FSUIPCConnection.SendControlToFS(66489, 0);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG3_Pressed", 0, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66490, 0);
+                                FSUIPCConnection.SendControlToFS(66490, 0);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG4_Pressed", 0, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66491, 0);
+                                FSUIPCConnection.SendControlToFS(66491, 0);
                             }
                             break;
                         case "ON":
@@ -633,16 +633,16 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG1_Pressed", 1, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66488, 1);
+                                FSUIPCConnection.SendControlToFS(66488, 1);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 1, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66489, 1);
+                                FSUIPCConnection.SendControlToFS(66489, 1);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG3_Pressed", 1, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66490, 1);
+                                FSUIPCConnection.SendControlToFS(66490, 1);
                                 await Task.Delay(500);
                                 FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG4_Pressed", 1, 0);
-                                FSUIPCConnection.SendControlToFS((FsControl)66491, 1);
+                                FSUIPCConnection.SendControlToFS(66491, 1);
                             }
                             break;
                         // SET uses the same rule as WING_ANTI_ICE SET, but it always sends all
@@ -657,30 +657,30 @@ namespace FSFO_V6.Aircraft
                                 if (FsuipcMgt.CalculatedData.outSideTempC <= 10 && MainWindow.precipState.Value != 2)
                                 {
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG1_Pressed", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66488, 1);
+                                    FSUIPCConnection.SendControlToFS(66488, 1);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66489, 1);
+                                    FSUIPCConnection.SendControlToFS(66489, 1);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG3_Pressed", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66490, 1);
+                                    FSUIPCConnection.SendControlToFS(66490, 1);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG4_Pressed", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66491, 1);
+                                    FSUIPCConnection.SendControlToFS(66491, 1);
                                 }
                                 else
                                 {
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG1_Pressed", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66488, 0);
+                                    FSUIPCConnection.SendControlToFS(66488, 0);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG2_Pressed", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66489, 0);
+                                    FSUIPCConnection.SendControlToFS(66489, 0);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG3_Pressed", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66490, 0);
+                                    FSUIPCConnection.SendControlToFS(66490, 0);
                                     await Task.Delay(500);
                                     FsuipcMgt.SetLvar("XMLVAR_Momentary_PUSH_OVHD_ANTIICE_ENG4_Pressed", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66491, 0);
+                                    FSUIPCConnection.SendControlToFS(66491, 0);
                                 }
                             }
                             break;
@@ -1081,8 +1081,8 @@ namespace FSFO_V6.Aircraft
                                 // The flag is changed before the controls are sent, so it shows
                                 // the requested state even if the simulator does not follow.
                                 FlightData.CurrentInfo.isFbwWiperOn = false;
-                                FSUIPCConnection.SendControlToFS((FsControl)67072, 141);
-                                FSUIPCConnection.SendControlToFS((FsControl)67072, 143);
+                                FSUIPCConnection.SendControlToFS(67072, 141);
+                                FSUIPCConnection.SendControlToFS(67072, 143);
 
                             }
                             break;
@@ -1092,8 +1092,8 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1 && FlightData.CurrentInfo.isFbwWiperOn == false)
                             {
                                 FlightData.CurrentInfo.isFbwWiperOn = true;
-                                FSUIPCConnection.SendControlToFS((FsControl)67072, 141);
-                                FSUIPCConnection.SendControlToFS((FsControl)67072, 143);
+                                FSUIPCConnection.SendControlToFS(67072, 141);
+                                FSUIPCConnection.SendControlToFS(67072, 143);
                             }
 
                             break;
@@ -1112,7 +1112,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66094, 1);
+                                FSUIPCConnection.SendControlToFS(66094, 1);
                             }
                             break;
                         case "PUSH":
@@ -1120,7 +1120,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66093, 1);
+                                FSUIPCConnection.SendControlToFS(66093, 1);
                             }
                             break;
                     }
@@ -1136,7 +1136,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65816, 1);
+                                FSUIPCConnection.SendControlToFS(65816, 1);
                             }
                             break;
                         case "PUSH":
@@ -1144,7 +1144,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65808, 1);
+                                FSUIPCConnection.SendControlToFS(65808, 1);
                             }
                             break;
                     }
@@ -1160,7 +1160,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65815, 1);
+                                FSUIPCConnection.SendControlToFS(65815, 1);
                             }
                             break;
                         case "PUSH":
@@ -1168,7 +1168,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65807, 1);
+                                FSUIPCConnection.SendControlToFS(65807, 1);
                             }
                             break;
                     }
@@ -1255,13 +1255,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && MainWindow.flightDirector.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.flightDirector.Value > 0)
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66288, 1);
+                                FSUIPCConnection.SendControlToFS(66288, 1);
                             break;
                         case "ON":
                             if (flowChk == 2 && MainWindow.flightDirector.Value > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.flightDirector.Value == 0)
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66288, 1);
+                                FSUIPCConnection.SendControlToFS(66288, 1);
                             break;
                     }
                     break;
@@ -1278,7 +1278,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)66079, 1);
+                                FSUIPCConnection.SendControlToFS(66079, 1);
                             }
                             break;
                         case "DOWN":
@@ -1286,7 +1286,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)66080, 1);
+                                FSUIPCConnection.SendControlToFS(66080, 1);
                             }
                             break;
                     }
@@ -1382,13 +1382,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && MainWindow.antiSkid.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.antiSkid.Value > 0)
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66720, 1);
+                                FSUIPCConnection.SendControlToFS(66720, 1);
                             break;
                         case "ON":
                             if (flowChk == 2 && MainWindow.antiSkid.Value > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.antiSkid.Value == 0)
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)66720, 1);
+                                FSUIPCConnection.SendControlToFS(66720, 1);
                             break;
                     }
                     break;
@@ -1720,7 +1720,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_NAV_0") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67186, 0);
+                                FSUIPCConnection.SendControlToFS(67186, 0);
                             break;
                         case "NAV":
                         case "LOGO":
@@ -1728,7 +1728,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_NAV_0") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67186, 1);
+                                FSUIPCConnection.SendControlToFS(67186, 1);
                             break;
                     }
 
@@ -1744,13 +1744,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_LOGO_0") == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67233, 0);
+                                FSUIPCConnection.SendControlToFS(67233, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_LOGO_0") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67233, 1);
+                                FSUIPCConnection.SendControlToFS(67233, 1);
                             break;
                         case "AUTO":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_LOGO_0") == 1)
@@ -1759,7 +1759,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // AUTO sends the same control as ON and then writes the L-var to 1
                                 // to put the switch in the AUTO position.
-                                FSUIPCConnection.SendControlToFS((FsControl)67233, 1);
+                                FSUIPCConnection.SendControlToFS(67233, 1);
                                 FsuipcMgt.SetLvar("LIGHTING_LOGO_0", 1, 1);
                             }
                             break;
@@ -1776,20 +1776,20 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_STROBE_0") == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 0);
+                                FSUIPCConnection.SendControlToFS(66054, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_STROBE_0") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 1);
+                                FSUIPCConnection.SendControlToFS(66054, 1);
                             break;
                         case "AUTO":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_STROBE_0") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 1);
+                                FSUIPCConnection.SendControlToFS(66054, 1);
                                 FsuipcMgt.SetLvar("LIGHTING_STROBE_0", 1, 1);
                             }
                             break;
@@ -1807,13 +1807,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_BEACON_0") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67185, 0);
+                                FSUIPCConnection.SendControlToFS(67185, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_BEACON_0") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67185, 1);
+                                FSUIPCConnection.SendControlToFS(67185, 1);
                             break;
                     }
 
@@ -1829,13 +1829,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_TAXI_2") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67184, 0);
+                                FSUIPCConnection.SendControlToFS(67184, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_TAXI_2") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67184, 1);
+                                FSUIPCConnection.SendControlToFS(67184, 1);
                             break;
                     }
 
@@ -1851,13 +1851,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_LANDING_2") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66060, 2);
+                                FSUIPCConnection.SendControlToFS(66060, 2);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_LANDING_2") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66059, 2);
+                                FSUIPCConnection.SendControlToFS(66059, 2);
                             break;
                     }
 
@@ -1881,13 +1881,13 @@ namespace FSFO_V6.Aircraft
                                 if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 0)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66060, 1);
-                                    FSUIPCConnection.SendControlToFS((FsControl)67167, 1);
+                                    FSUIPCConnection.SendControlToFS(66060, 1);
+                                    FSUIPCConnection.SendControlToFS(67167, 1);
                                 }
                                 else if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 1)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)67167, 1);
+                                    FSUIPCConnection.SendControlToFS(67167, 1);
                                 }
                             }
                             break;
@@ -1902,12 +1902,12 @@ namespace FSFO_V6.Aircraft
                                 if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 2)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)67166, 1);
+                                    FSUIPCConnection.SendControlToFS(67166, 1);
                                 }
                                 else if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 0)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 1, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66060, 1);
+                                    FSUIPCConnection.SendControlToFS(66060, 1);
                                 }
                             }
                             break;
@@ -1921,12 +1921,12 @@ namespace FSFO_V6.Aircraft
                                 if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 2)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66059, 1);
+                                    FSUIPCConnection.SendControlToFS(66059, 1);
                                 }
                                 else if (FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 1)
                                 {
                                     FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 0, 0);
-                                    FSUIPCConnection.SendControlToFS((FsControl)66059, 1);
+                                    FSUIPCConnection.SendControlToFS(66059, 1);
                                 }
                             }
                             break;
@@ -1943,13 +1943,13 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_WING_0") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67307, 0);
+                                FSUIPCConnection.SendControlToFS(67307, 0);
                             break;
                         case "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("LIGHTING_WING_0") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67307, 1);
+                                FSUIPCConnection.SendControlToFS(67307, 1);
                             break;
                         // SET passes the checklist on any flowChk. On a flow pass,
                         // MainWindow.timeOfDay 1 turns the lights off and any other value turns
@@ -1960,11 +1960,11 @@ namespace FSFO_V6.Aircraft
                             {
                                 if (MainWindow.timeOfDay.Value == 1) //Day
                                 {
-                                    FSUIPCConnection.SendControlToFS((FsControl)67307, 0);
+                                    FSUIPCConnection.SendControlToFS(67307, 0);
                                 }
                                 else
                                 {
-                                    FSUIPCConnection.SendControlToFS((FsControl)67307, 1);
+                                    FSUIPCConnection.SendControlToFS(67307, 1);
                                 }
                             }
                             break;
@@ -1982,7 +1982,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)65595, 0);
+                                FSUIPCConnection.SendControlToFS(65595, 0);
                                 await Task.Delay(1000);
                             }
                             break;
@@ -1991,7 +1991,7 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65603, 0);
+                                FSUIPCConnection.SendControlToFS(65603, 0);
                                 await Task.Delay(1000);
                             }
                             break;
@@ -2033,19 +2033,19 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && MainWindow.acftSpoilerArmed.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66068, 0);
+                                FSUIPCConnection.SendControlToFS(66068, 0);
                             break;
                         case "ARMED":
                             if (flowChk == 2 && MainWindow.acftSpoilerArmed.Value > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66068, 1);
+                                FSUIPCConnection.SendControlToFS(66068, 1);
                             break;
                         case "OFF":
                             if (flowChk == 2 && MainWindow.acftSpoilerPosn.Value == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)66065, 1);
+                                FSUIPCConnection.SendControlToFS(66065, 1);
                             break;
                     }
 
@@ -2087,10 +2087,10 @@ namespace FSFO_V6.Aircraft
                             {
                                 // IDLE sends four controls, one per throttle, each with parameter
                                 // 1.
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65967, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65972, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65977, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65982, 1);
+                                FSUIPCConnection.SendControlToFS(65967, 1);
+                                FSUIPCConnection.SendControlToFS(65972, 1);
+                                FSUIPCConnection.SendControlToFS(65977, 1);
+                                FSUIPCConnection.SendControlToFS(65982, 1);
                             }
 
                             break;
@@ -2101,10 +2101,10 @@ namespace FSFO_V6.Aircraft
                             {
                                 // CLIMB and FLEX send the same four controls, 65820 to 65823, one
                                 // per throttle, with 1000 for CLIMB and 8000 for FLEX.
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65820, 1000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65821, 1000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65822, 1000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65823, 1000);
+                                FSUIPCConnection.SendControlToFS(65820, 1000);
+                                FSUIPCConnection.SendControlToFS(65821, 1000);
+                                FSUIPCConnection.SendControlToFS(65822, 1000);
+                                FSUIPCConnection.SendControlToFS(65823, 1000);
                             }
                             break;
                         case "FLEX":
@@ -2112,10 +2112,10 @@ namespace FSFO_V6.Aircraft
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65820, 8000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65821, 8000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65822, 8000);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65823, 8000);
+                                FSUIPCConnection.SendControlToFS(65820, 8000);
+                                FSUIPCConnection.SendControlToFS(65821, 8000);
+                                FSUIPCConnection.SendControlToFS(65822, 8000);
+                                FSUIPCConnection.SendControlToFS(65823, 8000);
                             }
                             break;
                         case "TOGA":
@@ -2125,10 +2125,10 @@ namespace FSFO_V6.Aircraft
                             {
                                 // TOGA sends a different set of four controls, each with parameter
                                 // 1.
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65963, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65968, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65973, 1);
-                                FSUIPCConnection.SendControlToFS((FSUIPC.FsControl)65978, 1);
+                                FSUIPCConnection.SendControlToFS(65963, 1);
+                                FSUIPCConnection.SendControlToFS(65968, 1);
+                                FSUIPCConnection.SendControlToFS(65973, 1);
+                                FSUIPCConnection.SendControlToFS(65978, 1);
 
                             }
                             break;
@@ -2146,19 +2146,19 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_ENG_MODE_SEL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67016, 0);
+                                FSUIPCConnection.SendControlToFS(67016, 0);
                             break;
                         case "NORM":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_ENG_MODE_SEL") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67016, 1);
+                                FSUIPCConnection.SendControlToFS(67016, 1);
                             break;
                         case "IGN":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_ENG_MODE_SEL") == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67016, 2);
+                                FSUIPCConnection.SendControlToFS(67016, 2);
                             break;
                         // SET only sets the flag, on any flowChk, and sends nothing.
                         case "SET":
@@ -2192,7 +2192,7 @@ namespace FSFO_V6.Aircraft
                             CheckListAndFlows._isCheckListItemSet = true;
                             if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 1);
+                                FSUIPCConnection.SendControlToFS(67198, 1);
                                 Ground_Actions.CallEngStart("1");
                                 WaitForAction(5, "Standby", 0);
                             }
@@ -2209,19 +2209,19 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67197, 2);
+                                FSUIPCConnection.SendControlToFS(67197, 2);
                             break;
                         case "ON":
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 2);
+                                FSUIPCConnection.SendControlToFS(67198, 2);
                             break;
                         case "START":
                             CheckListAndFlows._isCheckListItemSet = true;
                             if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 2);
+                                FSUIPCConnection.SendControlToFS(67198, 2);
                                 Ground_Actions.CallEngStart("2");
                                 WaitForAction(5, "Standby", 0);
                             }
@@ -2238,19 +2238,19 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67197, 3);
+                                FSUIPCConnection.SendControlToFS(67197, 3);
                             break;
                         case "ON":
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 3);
+                                FSUIPCConnection.SendControlToFS(67198, 3);
                             break;
                         case "START":
                             CheckListAndFlows._isCheckListItemSet = true;
                             if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 3);
+                                FSUIPCConnection.SendControlToFS(67198, 3);
                                 Ground_Actions.CallEngStart("3");
                                 WaitForAction(5, "Standby", 0);
                             }
@@ -2267,19 +2267,19 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67197, 4);
+                                FSUIPCConnection.SendControlToFS(67197, 4);
                             break;
                         case "ON":
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 4);
+                                FSUIPCConnection.SendControlToFS(67198, 4);
                             break;
                         case "START":
                             CheckListAndFlows._isCheckListItemSet = true;
                             if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS((FsControl)67198, 4);
+                                FSUIPCConnection.SendControlToFS(67198, 4);
                                 Ground_Actions.CallEngStart("4");
                                 WaitForAction(5, "Standby", 0);
                             }
@@ -2513,7 +2513,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
-                                FSUIPCConnection.SendControlToFS((FsControl)67272, 1); //set value to 0
+                                FSUIPCConnection.SendControlToFS(67272, 1); //set value to 0
                             break;
                     }
 
