@@ -4461,13 +4461,13 @@ namespace FSFO_V6.Aircraft
 
             // The questions are nested: the hide-menu question appears only after a yes to GSX,
             // and the GSX question only after a yes to ground services.
-            if (wantServices is true)
+            if (wantServices)
             {
 
                 wantGSX = Utility.YesorNoMessage("Do you want to use GSX ground services?",
             "FSFO Confirm");
 
-                if (wantGSX is true)
+                if (wantGSX)
                 {
                     hideGSXMenu = Utility.YesorNoMessage("Do you want to hide the GSX menu?",
             "FSFO Confirm");
@@ -4697,7 +4697,7 @@ namespace FSFO_V6.Aircraft
             "100;2;Parking_Brake;ON";
 
             // Hand these switch actions to the captain
-            if (realism is true)
+            if (realism)
             {
 
                 // Each replacement swaps a cockpit item for a Capt_Actions line under the same two
@@ -4753,7 +4753,7 @@ namespace FSFO_V6.Aircraft
             }
 
             // Captain loads fuel and payload
-            if (copilotLoadsFuel is false)
+            if (!copilotLoadsFuel)
             {
 
                 // With a no to the fuel and payload question, both LOAD items become captain
@@ -4764,7 +4764,7 @@ namespace FSFO_V6.Aircraft
             }
 
             // Others
-            if (startTransponder is false)   // Change to Start
+            if (!startTransponder)   // Change to Start
             {
                 // Without the transponder option the early flow 2 TA_RA step is removed and the
                 // flow 11 STBY step kept. With it, the opposite happens. The TA_RA line in flow 6
@@ -4776,7 +4776,7 @@ namespace FSFO_V6.Aircraft
                 RemoveLine("11;1;Transponder_Mode;STBY");
             }
 
-            if (wantBriefing is false)
+            if (!wantBriefing)
             {
 
                 // Briefing lines are removed from flow 1, flow 8 and the copy under 100, so no
@@ -4786,7 +4786,7 @@ namespace FSFO_V6.Aircraft
                 RemoveLine("100;1;Departure_Briefing;READBACK");
             }
 
-            if (wantBoarding is false)
+            if (!wantBoarding)
             {
                 // Removes both boarding-music starts, the one in flow 1 and its copy under 100,
                 // along with the flow 2 safety message and music stop.
@@ -4796,10 +4796,10 @@ namespace FSFO_V6.Aircraft
                 RemoveLine("2;1;Boarding_Music;STOP");
             }
 
-            if (wantServices is true)
+            if (wantServices)
             {
 
-                if (wantGSX is true)
+                if (wantGSX)
                 {
 
                     // A yes to GSX rewrites every MSFS service line to GSX, including the boarding
@@ -4813,7 +4813,7 @@ namespace FSFO_V6.Aircraft
                     profileText = profileText.Replace("12;1;Jetway_Connect;MSFS", "12;1;Jetway_Connect;GSX");
                     profileText = profileText.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
 
-                    if (hideGSXMenu is false)
+                    if (!hideGSXMenu)
                     {
                         // The menu-hiding lines go only when the user wants the GSX menu kept
                         // visible. The 2;1 UNHIDE line stays either way.

@@ -4657,7 +4657,7 @@ namespace FSFO_V6.Aircraft
             // lines whose group number ends in the same digits. For example, the group 2 parking
             // brake pattern also rewrites the group 12 line, giving the text the group 12
             // replacement would produce.
-            if (allowCrewCoordination == true)
+            if (allowCrewCoordination)
             {
                 checklistProfileText = checklistProfileText.Replace("1;1;M_C_D_U;INIT_A", "1;1;Capt_Actions;INIT A");
                 checklistProfileText = checklistProfileText.Replace("1;1;M_C_D_U;INIT_B", "1;1;Capt_Actions;INIT B");
@@ -4703,7 +4703,7 @@ namespace FSFO_V6.Aircraft
                 checklistProfileText = checklistProfileText.Replace("12;1;Seatbelt_Signs;OFF", "12;1;Capt_Actions;SEATBELT SIGN OFF");
             }
 
-            if (allowTransponderCheck == false)
+            if (!allowTransponderCheck)
             {
                 // Each removal runs twice. The first pass includes the trailing newline and
                 // deletes the line whole; the second catches the same text as the final line,
@@ -4715,7 +4715,7 @@ namespace FSFO_V6.Aircraft
                 checklistProfileText = checklistProfileText.Replace("2;1;TCAS_Mode;TA_RA", "");
             }
 
-            if (allowDepArrBriefing == false)
+            if (!allowDepArrBriefing)
             {
                 // Briefings are removed from group 1, group 8 and the group 100 copy, so the
                 // repeated block stays in step with the first.
@@ -4727,7 +4727,7 @@ namespace FSFO_V6.Aircraft
                 checklistProfileText = checklistProfileText.Replace("100;1;Departure_Briefing;READBACK", "");
             }
 
-            if (allowMusicAndSafety == false)
+            if (!allowMusicAndSafety)
             {
                 // Boarding music start and stop and the safety message all go under one answer, so
                 // music never starts without its stop line.
@@ -4743,9 +4743,9 @@ namespace FSFO_V6.Aircraft
 
             // Ground services have three outcomes: the alternative service token, the default
             // token, or no service lines at all.
-            if (allowGroundServices == true)
+            if (allowGroundServices)
             {
-                if (useGsxgroundServices == true)
+                if (useGsxgroundServices)
                 {
                     // The alternative option swaps the service token on the jetway, catering,
                     // boarding, engine start confirmation and deboarding lines, keeping every line
@@ -4761,7 +4761,7 @@ namespace FSFO_V6.Aircraft
 
                     checklistProfileText = checklistProfileText.Replace("12;1;Jetway_Connect;MSFS", "12;1;Jetway_Connect;GSX");
                     checklistProfileText = checklistProfileText.Replace("12;1;Deboarding;MSFS", "12;1;Deboarding;GSX");
-                    if (hideGsxMenu == false)
+                    if (!hideGsxMenu)
                     {
                         // When the menu should stay visible, only the two HIDE lines are removed;
                         // the UNHIDE and pushback lines stay.
