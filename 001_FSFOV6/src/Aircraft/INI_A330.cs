@@ -19,7 +19,6 @@ using static FSFO_V6.Classes.CrewActions;
 using static FSFO_V6.Classes.FlightData;
 using FSFO_V6.Controls;
 using FSUIPC;
-using FsuipcCommands = FSUIPC.FSUIPCConnection;
 
 namespace FSFO_V6.Aircraft
 {
@@ -97,35 +96,35 @@ namespace FSFO_V6.Aircraft
                     case 6: //IRS
                         // Code 6 ends when any single reference unit reads state 1; the other two
                         // are not required to match.
-                        if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 1 ||
-                            FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 1 ||
-                            FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 1)
+                        if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 1 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 1 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 1)
                         { waitTime = 0; }
                         break;
                     case 100:
                         // Codes 100 and 101 end when the ignition knob reads 1 or 2. These are the
                         // values the ENGINE_MODE branch writes for NORM and IGN.
-                        if (FsuipcCommands.ReadLVar("INI_IGNITION_KNOB") == 1)
+                        if (FSUIPCConnection.ReadLVar("INI_IGNITION_KNOB") == 1)
                         { waitTime = 0; }
                         break;
                     case 101:
-                        if (FsuipcCommands.ReadLVar("INI_IGNITION_KNOB") == 2)
+                        if (FSUIPCConnection.ReadLVar("INI_IGNITION_KNOB") == 2)
                         { waitTime = 0; }
                         break;
                     case 102:
                         // Code 102 ends when any one of the three reference selectors reads 0, the
                         // value the ADIRS_SELECTORS branch writes for OFF.
-                        if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 0 ||
-                            FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 0 ||
-                            FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 0)
+                        if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 0 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 0 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 0)
                         { waitTime = 0; }
                         break;
                     case 103:
                         // Code 103 uses the same test as code 6: it ends when any selector reads
                         // 1, the value written for NAV.
-                        if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 1 ||
-                            FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 1 ||
-                            FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 1)
+                        if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 1 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 1 ||
+                            FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 1)
                         { waitTime = 0; }
                         break;
                 }
@@ -198,8 +197,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of OFF needs both external generator sides offline;
                                 // with one side still online the item is not marked.
-                                if (FsuipcCommands.ReadLVar("INI_GEN_EXT_A_ONLINE") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_GEN_EXT_B_ONLINE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_A_ONLINE") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_GEN_EXT_B_ONLINE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -214,17 +213,17 @@ namespace FSFO_V6.Aircraft
                                 // online: parameter 2 for side A and 1 for side B. The ON branch
                                 // sends the same control to bring a side online, which is why each
                                 // side's state is read before sending.
-                                if (FsuipcCommands.ReadLVar("INI_GEN_EXT_A_ONLINE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_A_ONLINE") > 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(67090, 2);
+                                    FSUIPCConnection.SendControlToFS(67090, 2);
                                     // The one-second pause separates the two sends, so side B is
                                     // read after the command for side A has had time to take
                                     // effect.
                                     await Task.Delay(1000);
                                 }
-                                if (FsuipcCommands.ReadLVar("INI_GEN_EXT_B_ONLINE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_B_ONLINE") > 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(67090, 1);
+                                    FSUIPCConnection.SendControlToFS(67090, 1);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -236,7 +235,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of ON requires both sides online; with only side A up
                                 // the item is not marked.
-                                if (FsuipcCommands.ReadLVar("INI_GEN_EXT_A_ONLINE") > 0 && FsuipcCommands.ReadLVar("INI_GEN_EXT_B_ONLINE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_A_ONLINE") > 0 && FSUIPCConnection.ReadLVar("INI_GEN_EXT_B_ONLINE") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -249,14 +248,14 @@ namespace FSFO_V6.Aircraft
                                     // online is skipped so it does not receive the same control a
                                     // second time.
                                     FsuipcMgt.SetLvar("INI_GPU_AVAIL", 1, 4);
-                                    if (FsuipcCommands.ReadLVar("INI_GEN_EXT_A_ONLINE") == 0)
+                                    if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_A_ONLINE") == 0)
                                     {
-                                        FsuipcCommands.SendControlToFS(67090, 2);
+                                        FSUIPCConnection.SendControlToFS(67090, 2);
                                         await Task.Delay(1000);
                                     }
-                                    if (FsuipcCommands.ReadLVar("INI_GEN_EXT_B_ONLINE") == 0)
+                                    if (FSUIPCConnection.ReadLVar("INI_GEN_EXT_B_ONLINE") == 0)
                                     {
-                                        FsuipcCommands.SendControlToFS(67090, 1);
+                                        FSUIPCConnection.SendControlToFS(67090, 1);
                                         await Task.Delay(1000);
                                     }
                                     
@@ -288,7 +287,7 @@ namespace FSFO_V6.Aircraft
                             // not at the generator sides.
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_GPU_AVAIL") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GPU_AVAIL") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -314,9 +313,9 @@ namespace FSFO_V6.Aircraft
                                 // All three electric pump variables must read above zero. The
                                 // action below writes all three to 1, so a completed action passes
                                 // this check.
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_GREEN_ELEC_PUMP_LOWER_PB") > 0 &&
-                                    FsuipcCommands.ReadLVar("INI_ENG2_YELLOW_ELEC_PUMP_LOWER_PB") > 0 &&
-                                    FsuipcCommands.ReadLVar("INI_ENG1_BLUE_ELEC_PUMP_LOWER_PB") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_GREEN_ELEC_PUMP_LOWER_PB") > 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_ENG2_YELLOW_ELEC_PUMP_LOWER_PB") > 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_ENG1_BLUE_ELEC_PUMP_LOWER_PB") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -336,9 +335,9 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of OFF mirrors ON: every pump must read exactly 0, and
                                 // one pump still on fails the item.
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_GREEN_ELEC_PUMP_LOWER_PB") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_ENG2_YELLOW_ELEC_PUMP_LOWER_PB") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_ENG1_BLUE_ELEC_PUMP_LOWER_PB") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_GREEN_ELEC_PUMP_LOWER_PB") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_ENG2_YELLOW_ELEC_PUMP_LOWER_PB") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_ENG1_BLUE_ELEC_PUMP_LOWER_PB") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -362,7 +361,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // APU bleed OFF checks for exactly 0 and ON for exactly 1, so any
                                 // other stored value fails both labels.
-                                if (FsuipcCommands.ReadLVar("INI_APU_BLEED_BUTTON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_APU_BLEED_BUTTON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -379,7 +378,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_APU_BLEED_BUTTON") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_APU_BLEED_BUTTON") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -405,7 +404,7 @@ namespace FSFO_V6.Aircraft
                                 // A verify of OFF reads the master switch, while ON reads
                                 // MainWindow.apuActiveFlag. ON therefore passes only once the APU
                                 // is actually running, not merely once it is switched on.
-                                if (FsuipcCommands.ReadLVar("INI_APU_MASTER_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_APU_MASTER_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -454,7 +453,7 @@ namespace FSFO_V6.Aircraft
                                     // the DOOR page. Any other reading gives a voice prompt and a
                                     // further wait of up to 240 seconds, after which the call ends
                                     // without switching the generator on.
-                                    if (FsuipcCommands.ReadLVar("INI_APU_FLAP_PERCENT") == 1)
+                                    if (FSUIPCConnection.ReadLVar("INI_APU_FLAP_PERCENT") == 1)
                                     {
                                         FsuipcMgt.SetLvar("INI_APU_GEN_ON", 1, 2);
                                         SetEcamPage("DOOR");
@@ -478,7 +477,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Generator OFF expects exactly 0, while ON below accepts any
                                 // positive value.
-                                if (FsuipcCommands.ReadLVar("INI_APU_GEN_ON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_APU_GEN_ON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -492,7 +491,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_APU_GEN_ON") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_APU_GEN_ON") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -504,7 +503,7 @@ namespace FSFO_V6.Aircraft
                                 // Otherwise the pilot is prompted and the flow waits up to 240
                                 // seconds for the APU active flag, and this call still leaves the
                                 // generator off.
-                                if (FsuipcCommands.ReadLVar("A330_APU_RUN") > 0)
+                                if (FSUIPCConnection.ReadLVar("A330_APU_RUN") > 0)
                                 {
                                     FsuipcMgt.SetLvar("INI_APU_GEN_ON", 1, 2);
                                 }
@@ -527,8 +526,8 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // OFF needs both of the first two switches at exactly 0.
-                                if (FsuipcCommands.ReadLVar("INI_OVHD_ELEC_BAT_1_PB_IS_AUTO_SWITCH") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_OVHD_ELEC_BAT_2_PB_IS_AUTO_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_OVHD_ELEC_BAT_1_PB_IS_AUTO_SWITCH") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_OVHD_ELEC_BAT_2_PB_IS_AUTO_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -546,8 +545,8 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_OVHD_ELEC_BAT_1_PB_IS_AUTO_SWITCH") > 0 &&
-                                    FsuipcCommands.ReadLVar("INI_OVHD_ELEC_BAT_2_PB_IS_AUTO_SWITCH") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_OVHD_ELEC_BAT_1_PB_IS_AUTO_SWITCH") > 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_OVHD_ELEC_BAT_2_PB_IS_AUTO_SWITCH") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -573,8 +572,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of OFF needs both outer tanks at 0; the inner and
                                 // centre pumps are not read.
-                                if (FsuipcCommands.ReadLVar("INI_OUTER_TANK_LEFT") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_OUTER_TANK_RIGHT") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_OUTER_TANK_LEFT") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_OUTER_TANK_RIGHT") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -608,7 +607,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // A verify of ON needs both outer tank pumps above zero.
-                                if (FsuipcCommands.ReadLVar("INI_OUTER_TANK_LEFT") > 0 && FsuipcCommands.ReadLVar("INI_OUTER_TANK_RIGHT") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_OUTER_TANK_LEFT") > 0 && FSUIPCConnection.ReadLVar("INI_OUTER_TANK_RIGHT") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -646,7 +645,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_ANTI_ICE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_ANTI_ICE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -662,7 +661,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_ANTI_ICE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_ANTI_ICE") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -711,7 +710,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Wing anti-ice uses one variable; OFF expects exactly 0 and ON
                                 // any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_WING_ANTI_ICE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WING_ANTI_ICE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -726,7 +725,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WING_ANTI_ICE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WING_ANTI_ICE") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -769,7 +768,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Probe heat OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_PROBE_HEAT") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_PROBE_HEAT") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -785,7 +784,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_PROBE_HEAT") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_PROBE_HEAT") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -808,7 +807,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Seatbelt OFF expects exactly 0 and ON any positive value. Other
                                 // items and the ECAM memo checks also read this same variable.
-                                if (FsuipcCommands.ReadLVar("INI_SEATBELTS_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_SEATBELTS_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -823,7 +822,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_SEATBELTS_SWITCH") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_SEATBELTS_SWITCH") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -847,7 +846,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_NO_SMOKING_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_NO_SMOKING_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -863,7 +862,7 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_NO_SMOKING_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_NO_SMOKING_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -878,7 +877,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_NO_SMOKING_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_NO_SMOKING_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -900,7 +899,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_EMER_EXIT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_EMER_EXIT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -916,7 +915,7 @@ namespace FSFO_V6.Aircraft
                         case "ARM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_EMER_EXIT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_EMER_EXIT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -931,7 +930,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_EMER_EXIT_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_EMER_EXIT_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -953,9 +952,9 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 0
-                                    && FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 0
-                                    && FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 0
+                                    && FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 0
+                                    && FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -972,9 +971,9 @@ namespace FSFO_V6.Aircraft
                         case "NAV":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 1
-                                    && FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 1
-                                    && FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 1
+                                    && FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 1
+                                    && FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -995,9 +994,9 @@ namespace FSFO_V6.Aircraft
                             {
                                 // ATT is position 2 on every selector, and all three must read it
                                 // for the item to pass.
-                                if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") == 2
-                                    && FsuipcCommands.ReadLVar("INI_IRS2_STATE") == 2
-                                    && FsuipcCommands.ReadLVar("INI_IRS3_STATE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") == 2
+                                    && FSUIPCConnection.ReadLVar("INI_IRS2_STATE") == 2
+                                    && FSUIPCConnection.ReadLVar("INI_IRS3_STATE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1020,7 +1019,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Ground control OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_GND_CTL") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GND_CTL") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1036,7 +1035,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_GND_CTL") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_GND_CTL") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1057,7 +1056,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Crew oxygen OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_CREW_SUPPLY") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CREW_SUPPLY") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1071,7 +1070,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_CREW_SUPPLY") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CREW_SUPPLY") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1093,7 +1092,7 @@ namespace FSFO_V6.Aircraft
                         case "CLOSE":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_XBLEED_MODE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_XBLEED_MODE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1109,7 +1108,7 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_XBLEED_MODE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_XBLEED_MODE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1124,7 +1123,7 @@ namespace FSFO_V6.Aircraft
                         case "OPEN":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_XBLEED_MODE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_XBLEED_MODE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1145,7 +1144,7 @@ namespace FSFO_V6.Aircraft
                         case "LOW":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_PACK_FLOW") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_PACK_FLOW") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1161,7 +1160,7 @@ namespace FSFO_V6.Aircraft
                         case "NORM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_PACK_FLOW") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_PACK_FLOW") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1176,7 +1175,7 @@ namespace FSFO_V6.Aircraft
                         case "HI":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_PACK_FLOW") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_PACK_FLOW") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1198,8 +1197,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Both packs must match for OFF or ON to pass; one pack in the
                                 // other state fails the item.
-                                if (FsuipcCommands.ReadLVar("INI_PACK1_BUTTON") == 0 &&
-                                    FsuipcCommands.ReadLVar("INI_PACK2_BUTTON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_PACK1_BUTTON") == 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_PACK2_BUTTON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1214,8 +1213,8 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_PACK1_BUTTON") > 0 &&
-                                    FsuipcCommands.ReadLVar("INI_PACK2_BUTTON") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_PACK1_BUTTON") > 0 &&
+                                    FSUIPCConnection.ReadLVar("INI_PACK2_BUTTON") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1263,7 +1262,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_BULK_HOT_AIR_STATE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_BULK_HOT_AIR_STATE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1278,7 +1277,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_BULK_HOT_AIR_STATE") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_BULK_HOT_AIR_STATE") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1354,8 +1353,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // The captain and first officer wipers must both match: OFF 0,
                                 // SLOW 1, FAST 2.
-                                if (FsuipcCommands.ReadLVar("CPT_WIPER_SWITCH") == 0 &&
-                                    FsuipcCommands.ReadLVar("FO_WIPER_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("CPT_WIPER_SWITCH") == 0 &&
+                                    FSUIPCConnection.ReadLVar("FO_WIPER_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1371,8 +1370,8 @@ namespace FSFO_V6.Aircraft
                         case "SLOW":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("CPT_WIPER_SWITCH") == 1 &&
-                                    FsuipcCommands.ReadLVar("FO_WIPER_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("CPT_WIPER_SWITCH") == 1 &&
+                                    FSUIPCConnection.ReadLVar("FO_WIPER_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1390,8 +1389,8 @@ namespace FSFO_V6.Aircraft
                         case "FAST":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("CPT_WIPER_SWITCH") == 2 &&
-                                    FsuipcCommands.ReadLVar("FO_WIPER_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("CPT_WIPER_SWITCH") == 2 &&
+                                    FSUIPCConnection.ReadLVar("FO_WIPER_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1414,7 +1413,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Extract valve OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_CABIN_EXTRACT_VALVE_BUTTON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CABIN_EXTRACT_VALVE_BUTTON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1429,7 +1428,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_CABIN_EXTRACT_VALVE_BUTTON") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CABIN_EXTRACT_VALVE_BUTTON") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1450,7 +1449,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Cabin fans OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_CABIN_FANS_BUTTON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CABIN_FANS_BUTTON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1465,7 +1464,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_CABIN_FANS_BUTTON") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CABIN_FANS_BUTTON") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1490,7 +1489,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of ON passes with either autopilot engaged, while OFF
                                 // below needs both disengaged.
-                                if (FsuipcCommands.ReadLVar("INI_ap1_on") > 0 || FsuipcCommands.ReadLVar("INI_ap2_on") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap1_on") > 0 || FSUIPCConnection.ReadLVar("INI_ap2_on") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1508,7 +1507,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ap1_on") == 0 && FsuipcCommands.ReadLVar("INI_ap2_on") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap1_on") == 0 && FSUIPCConnection.ReadLVar("INI_ap2_on") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1521,9 +1520,9 @@ namespace FSFO_V6.Aircraft
                                     // disengaged one is left alone. The same button write is used
                                     // both to engage and to disengage, so the state must be read
                                     // first.
-                                    if (FsuipcCommands.ReadLVar("INI_ap1_on") > 0)
+                                    if (FSUIPCConnection.ReadLVar("INI_ap1_on") > 0)
                                         FsuipcMgt.SetLvarNoValueTest("INI_AP1_BUTTON", 1, 1);
-                                    if (FsuipcCommands.ReadLVar("INI_ap2_on") > 0)
+                                    if (FSUIPCConnection.ReadLVar("INI_ap2_on") > 0)
                                         FsuipcMgt.SetLvarNoValueTest("INI_AP2_BUTTON", 1, 1);
                                 }
 
@@ -1535,7 +1534,7 @@ namespace FSFO_V6.Aircraft
                         case "AP1_ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ap1_on") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap1_on") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1544,14 +1543,14 @@ namespace FSFO_V6.Aircraft
                             // The state guard makes the action one-way: AP1_ON writes the button
                             // only while AP1 reads 0. Calling it twice therefore does not undo the
                             // first call.
-                            if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_ap1_on") == 0)
+                            if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_ap1_on") == 0)
                             { FsuipcMgt.SetLvarNoValueTest("INI_AP1_BUTTON", 1, 1); }
                             break;
 
                         case "AP1_OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ap1_on") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap1_on") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1559,14 +1558,14 @@ namespace FSFO_V6.Aircraft
                             }
                             // AP1_OFF is the mirror image: it writes the same button only while
                             // AP1 reads engaged.
-                            if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_ap1_on") > 0)
+                            if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_ap1_on") > 0)
                             { FsuipcMgt.SetLvarNoValueTest("INI_AP1_BUTTON", 1, 1); }
                             break;
 
                         case "AP2_ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ap2_on") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap2_on") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1574,20 +1573,20 @@ namespace FSFO_V6.Aircraft
                             }
                             // AP2 uses the same guard as AP1, with its own state and button
                             // variables.
-                            if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_ap2_on") == 0)
+                            if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_ap2_on") == 0)
                             { FsuipcMgt.SetLvarNoValueTest("INI_AP2_BUTTON", 1, 1); }
                             break;
 
                         case "AP2_OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ap2_on") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ap2_on") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
                                 break;
                             }
-                            if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_ap2_on") > 0)
+                            if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_ap2_on") > 0)
                             { FsuipcMgt.SetLvarNoValueTest("INI_AP2_BUTTON", 1, 1); }
                             break;
                     }
@@ -1602,7 +1601,7 @@ namespace FSFO_V6.Aircraft
                         case "PULL":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_FCU_SPD_DASHED") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FCU_SPD_DASHED") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1612,7 +1611,7 @@ namespace FSFO_V6.Aircraft
                                 // PULL presses only while the speed reads dashed, and PUSH only
                                 // while it does not. Each label moves the display toward its own
                                 // verified state and does nothing once it is there.
-                                if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_FCU_SPD_DASHED") > 0)
+                                if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_FCU_SPD_DASHED") > 0)
                                     FsuipcMgt.SetLvar("INI_FCU_MANAGED_SPEED_BUTTON", 1, 1);
                             }
                             break;
@@ -1620,13 +1619,13 @@ namespace FSFO_V6.Aircraft
                         case "PUSH":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_FCU_SPD_DASHED") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FCU_SPD_DASHED") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
                                 break;
                             }
-                            if (flowChk == 1 && FsuipcCommands.ReadLVar("INI_FCU_SPD_DASHED") == 0)
+                            if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_FCU_SPD_DASHED") == 0)
                             {
                                 FsuipcMgt.SetLvar("INI_FCU_MANAGED_SPEED_BUTTON", 1, 1);
 
@@ -1645,7 +1644,7 @@ namespace FSFO_V6.Aircraft
                         case "PULL":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_FCU_ALT_DOT") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FCU_ALT_DOT") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1660,7 +1659,7 @@ namespace FSFO_V6.Aircraft
                         case "PUSH":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_FCU_ALT_DOT") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FCU_ALT_DOT") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1681,7 +1680,7 @@ namespace FSFO_V6.Aircraft
                         case "PULL":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ROLL_MODE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_ROLL_MODE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1698,7 +1697,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // A verify of PUSH accepts every roll mode other than 2, so a mode
                                 // of 1 also counts as pushed.
-                                if (FsuipcCommands.ReadLVar("INI_ROLL_MODE") != 2)
+                                if (FSUIPCConnection.ReadLVar("INI_ROLL_MODE") != 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1725,7 +1724,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // The verify passes when the altitude dial reads above 999. It
                                 // does not compare the dial with the planned value.
-                                if (FsuipcCommands.ReadLVar("INI_Altitude_Dial") > 999)
+                                if (FSUIPCConnection.ReadLVar("INI_Altitude_Dial") > 999)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1754,7 +1753,7 @@ namespace FSFO_V6.Aircraft
                         // READBACK ignores flowChk: it always speaks the current dial and stores
                         // it in CheckListAndFlows.readback1.
                         case "READBACK":
-                            var thisNumber = FsuipcCommands.ReadLVar("INI_Altitude_Dial");
+                            var thisNumber = FSUIPCConnection.ReadLVar("INI_Altitude_Dial");
 
                             // Format F0 rounds for speech while the int cast below truncates. A
                             // dial of 4999.6 is therefore spoken as 5000 but stored as 4999.
@@ -1785,13 +1784,13 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "READBACK":
-                            var hdg = FsuipcCommands.ReadLVar("INI_HEADING_DIAL");
+                            var hdg = FSUIPCConnection.ReadLVar("INI_HEADING_DIAL");
 
                             await SoundPlayer.PlayBackChar(hdg.ToString("F0"), true);
                             // The dial is read a second time for the stored value. A change
                             // between the two reads makes the spoken number and the stored number
                             // differ.
-                            CheckListAndFlows.readback1 = (int)FsuipcCommands.ReadLVar("INI_HEADING_DIAL");
+                            CheckListAndFlows.readback1 = (int)FSUIPCConnection.ReadLVar("INI_HEADING_DIAL");
                             break;
                     }
                     break;
@@ -1817,12 +1816,12 @@ namespace FSFO_V6.Aircraft
 
                             break;
                         case "READBACK":
-                            var airSpeed = FsuipcCommands.ReadLVar("INI_Airspeed_Dial");
+                            var airSpeed = FSUIPCConnection.ReadLVar("INI_Airspeed_Dial");
 
                             await SoundPlayer.PlayBackChar(airSpeed.ToString("F0"), true);
                             // As with heading, the spoken and stored speeds come from two separate
                             // reads of the same dial.
-                            CheckListAndFlows.readback1 = (int)FsuipcCommands.ReadLVar("INI_Airspeed_Dial");
+                            CheckListAndFlows.readback1 = (int)FSUIPCConnection.ReadLVar("INI_Airspeed_Dial");
                             break;
                     }
                     break;
@@ -1835,7 +1834,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Flight directors OFF needs both at exactly 0, and ON needs both
                                 // above zero.
-                                if (FsuipcCommands.ReadLVar("INI_FD1_ON") == 0 && FsuipcCommands.ReadLVar("INI_FD2_ON") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FD1_ON") == 0 && FSUIPCConnection.ReadLVar("INI_FD2_ON") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1851,7 +1850,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_FD1_ON") > 0 && FsuipcCommands.ReadLVar("INI_FD2_ON") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_FD1_ON") > 0 && FSUIPCConnection.ReadLVar("INI_FD2_ON") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1887,7 +1886,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // GEAR_UP and GEAR_DOWN are sent without reading the current gear
                                 // state and without a pause afterwards.
-                                FsuipcCommands.SendControlToFS(FsControl.GEAR_UP, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.GEAR_UP, 1);
                             }
                             break;
                         case "DOWN":
@@ -1901,7 +1900,7 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                FsuipcCommands.SendControlToFS(FsControl.GEAR_DOWN, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.GEAR_DOWN, 1);
                             }
                             break;
                     }
@@ -1915,7 +1914,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Auto brake levels are LOW 1, MED 2 and MAX 3, each verified by
                                 // exact equality.
-                                if (FsuipcCommands.ReadLVar("INI_AUTOBRAKE_LEVEL") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_AUTOBRAKE_LEVEL") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1931,7 +1930,7 @@ namespace FSFO_V6.Aircraft
                         case "MED":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_AUTOBRAKE_LEVEL") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_AUTOBRAKE_LEVEL") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1946,7 +1945,7 @@ namespace FSFO_V6.Aircraft
                         case "MAX":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_AUTOBRAKE_LEVEL") == 3)
+                                if (FSUIPCConnection.ReadLVar("INI_AUTOBRAKE_LEVEL") == 3)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -1999,7 +1998,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Clock positions are RUN 0, STOP 1 and RESET 2, each verified by
                                 // exact equality.
-                                if (FsuipcCommands.ReadLVar("INI_CLOCK_RUN_STATE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_CLOCK_RUN_STATE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2015,7 +2014,7 @@ namespace FSFO_V6.Aircraft
                         case "RUN":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_CLOCK_RUN_STATE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_CLOCK_RUN_STATE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2030,7 +2029,7 @@ namespace FSFO_V6.Aircraft
                         case "RESET":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_CLOCK_RUN_STATE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_CLOCK_RUN_STATE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2081,7 +2080,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Anti-skid OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_ANTISKID_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ANTISKID_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2097,7 +2096,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ANTISKID_SWITCH") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ANTISKID_SWITCH") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2119,8 +2118,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Baro IN needs both HPA selector variables at 0, and the action
                                 // writes both to 0.
-                                if (FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_1") == 0 &&
-                                    FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_2") == 0)
+                                if (FSUIPCConnection.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_1") == 0 &&
+                                    FSUIPCConnection.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_2") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2136,8 +2135,8 @@ namespace FSFO_V6.Aircraft
                         case "HPA":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_1") > 0 &&
-                                    FsuipcCommands.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_2") > 0)
+                                if (FSUIPCConnection.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_1") > 0 &&
+                                    FSUIPCConnection.ReadLVar("XMLVAR_BARO_SELECTOR_HPA_2") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2363,8 +2362,8 @@ namespace FSFO_V6.Aircraft
                             // The takeoff memo needs spoilers not armed, seatbelt signs on and the
                             // flap handle above 0.
                             if (MainWindow.acftSpoilerArmed.Value == 0
-                                && FsuipcCommands.ReadLVar("INI_SEATBELTS_SWITCH") > 0
-                                && FsuipcCommands.ReadLVar("FLAPS_HANDLE_POSITION") > 0)
+                                && FSUIPCConnection.ReadLVar("INI_SEATBELTS_SWITCH") > 0
+                                && FSUIPCConnection.ReadLVar("FLAPS_HANDLE_POSITION") > 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -2372,8 +2371,8 @@ namespace FSFO_V6.Aircraft
                         case "LANDING_NO_BLUE":
                             // The landing memo needs seatbelt signs on, the flap handle at 2 or
                             // more, and a landing gear value above 1000.
-                            if (FsuipcCommands.ReadLVar("INI_SEATBELTS_SWITCH") > 0
-                                && FsuipcCommands.ReadLVar("FLAPS_HANDLE_POSITION") >= 2
+                            if (FSUIPCConnection.ReadLVar("INI_SEATBELTS_SWITCH") > 0
+                                && FSUIPCConnection.ReadLVar("FLAPS_HANDLE_POSITION") >= 2
                                 && MainWindow.acftLndgGear.Value > 1000)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
@@ -2414,7 +2413,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Flaps UP is verified by handle position 0 and DOWN by any
                                 // position above 0.
-                                if (FsuipcCommands.ReadLVar("FLAPS_HANDLE_POSITION") == 0)
+                                if (FSUIPCConnection.ReadLVar("FLAPS_HANDLE_POSITION") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2424,7 +2423,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // UP and DOWN each move one step through the simulator's flap
                                 // controls, followed by a one-second pause.
-                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_UP, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_UP, 0);
                                 await Task.Delay(1000);
                             }
                             break;
@@ -2432,7 +2431,7 @@ namespace FSFO_V6.Aircraft
                         case "DOWN":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("FLAPS_HANDLE_POSITION") > 0)
+                                if (FSUIPCConnection.ReadLVar("FLAPS_HANDLE_POSITION") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2440,7 +2439,7 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_DOWN, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_DOWN, 0);
                                 await Task.Delay(1000);
                             }
 
@@ -2475,19 +2474,19 @@ namespace FSFO_V6.Aircraft
                                         switch (flapNum)
                                         {
                                             case 1:
-                                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_1, 0);
+                                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_1, 0);
                                                 break;
                                             case 2:
-                                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_2, 0);
+                                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_2, 0);
                                                 break;
                                             case 3:
-                                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_3, 0);
+                                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_3, 0);
                                                 break;
                                         }
                                     }
                                     else
                                     {
-                                        FsuipcCommands.SendControlToFS(FsControl.FLAPS_1, 0);
+                                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_1, 0);
                                     }
                                 }
                             }
@@ -2503,19 +2502,19 @@ namespace FSFO_V6.Aircraft
                                 switch (fpNum)
                                 {
                                     case 1:
-                                        FsuipcCommands.SendControlToFS(FsControl.FLAPS_1, 0);
+                                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_1, 0);
                                         break;
                                     case 2:
-                                        FsuipcCommands.SendControlToFS(FsControl.FLAPS_2, 0);
+                                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_2, 0);
                                         break;
                                     case 3:
-                                        FsuipcCommands.SendControlToFS(FsControl.FLAPS_3, 0);
+                                        FSUIPCConnection.SendControlToFS(FsControl.FLAPS_3, 0);
                                         break;
                                 }
                             }
                             else
                             {
-                                FsuipcCommands.SendControlToFS(FsControl.FLAPS_1, 0);
+                                FSUIPCConnection.SendControlToFS(FsControl.FLAPS_1, 0);
                             }
 
 
@@ -2545,7 +2544,7 @@ namespace FSFO_V6.Aircraft
                                 // DISARM on a disarmed aircraft sends nothing and skips the pause.
                                 if (MainWindow.acftSpoilerArmed.Value > 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(66068, 0);
+                                    FSUIPCConnection.SendControlToFS(66068, 0);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -2564,7 +2563,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 if (MainWindow.acftSpoilerArmed.Value == 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(66068, 1);
+                                    FSUIPCConnection.SendControlToFS(66068, 1);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -2582,7 +2581,7 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                FsuipcCommands.SendControlToFS(66065, 1);
+                                FSUIPCConnection.SendControlToFS(66065, 1);
                             }
                             break;
                     }
@@ -2606,7 +2605,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 if (MainWindow.acftParkingBrake.Value > 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(67271, 0);
+                                    FSUIPCConnection.SendControlToFS(67271, 0);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -2624,7 +2623,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 if (MainWindow.acftParkingBrake.Value == 0)
                                 {
-                                    FsuipcCommands.SendControlToFS(67271, 1);
+                                    FSUIPCConnection.SendControlToFS(67271, 1);
                                     await Task.Delay(1000);
                                 }
                             }
@@ -2652,8 +2651,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // CLIMB sets both levers to 1000, inside the CLIMB band, so the
                                 // action passes its own check.
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE1_SET, 1000);
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE2_SET, 1000);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_SET, 1000);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE2_SET, 1000);
                             }
                             break;
 
@@ -2670,8 +2669,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // FLEX sets both levers to 8000, inside the 6000 to 11999 FLEX
                                 // band.
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE1_SET, 8000);
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE2_SET, 8000);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_SET, 8000);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE2_SET, 8000);
                             }
                             break;
 
@@ -2688,8 +2687,8 @@ namespace FSFO_V6.Aircraft
                             {
                                 // TOGA and IDLE use the full and cut controls instead of a lever
                                 // value, so their end position is whatever those controls produce.
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE1_FULL, 1);
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE2_FULL, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_FULL, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE2_FULL, 1);
                             }
                             break;
 
@@ -2704,8 +2703,8 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE1_CUT, 1);
-                                FsuipcCommands.SendControlToFS(FsControl.THROTTLE2_CUT, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE1_CUT, 1);
+                                FSUIPCConnection.SendControlToFS(FsControl.THROTTLE2_CUT, 1);
                             }
                             break;
                     }
@@ -2718,7 +2717,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Ignition knob positions are CRANK 0, NORM 1 and IGN 2, the same
                                 // values WaitForAction watches for codes 100 and 101.
-                                if (FsuipcCommands.ReadLVar("INI_IGNITION_KNOB") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_IGNITION_KNOB") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2733,7 +2732,7 @@ namespace FSFO_V6.Aircraft
                         case "NORM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_IGNITION_KNOB") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_IGNITION_KNOB") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2747,7 +2746,7 @@ namespace FSFO_V6.Aircraft
                         case "IGN":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_IGNITION_KNOB") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_IGNITION_KNOB") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2775,7 +2774,7 @@ namespace FSFO_V6.Aircraft
                                 // Engine master state is read from INI_ENG1_MASTER but changed by
                                 // writing INI_MIXTURE_RATIO1_HANDLE. The verify and the action
                                 // therefore use different variables.
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_MASTER") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_MASTER") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2789,7 +2788,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ENG1_MASTER") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG1_MASTER") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2827,7 +2826,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ENG2_MASTER") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG2_MASTER") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2841,7 +2840,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_ENG2_MASTER") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_ENG2_MASTER") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2873,7 +2872,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Transponder positions on INI_TCAS_STBY_STATE are STBY 0, AUTO 1
                                 // and ON 2.
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_STBY_STATE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_STBY_STATE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2888,7 +2887,7 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_STBY_STATE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_STBY_STATE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2903,7 +2902,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_STBY_STATE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_STBY_STATE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2925,7 +2924,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // TCAS traffic display positions are THRT 0, ALL 1, ABOVE 2 and
                                 // BELOW 3.
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2941,7 +2940,7 @@ namespace FSFO_V6.Aircraft
                         case "ALL":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2955,7 +2954,7 @@ namespace FSFO_V6.Aircraft
                         case "ABOVE":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2970,7 +2969,7 @@ namespace FSFO_V6.Aircraft
                         case "BELOW":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE") == 3)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE") == 3)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -2992,7 +2991,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // TCAS pedestal modes are STBY 0, TA 1 and TA_RA 2, on a variable
                                 // separate from the traffic display.
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3008,7 +3007,7 @@ namespace FSFO_V6.Aircraft
                         case "TA":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3023,7 +3022,7 @@ namespace FSFO_V6.Aircraft
                         case "TA_RA":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_MODE_PEDESTAL") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3044,7 +3043,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Altitude reporting OFF expects exactly 0 and ON exactly 1.
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_ALT_STATE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_ALT_STATE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3060,7 +3059,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TCAS_ALT_STATE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TCAS_ALT_STATE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3081,7 +3080,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Radar system switch positions are ONE 0, OFF 1 and TWO 2.
-                                if (FsuipcCommands.ReadLVar("INI_WX_SYS_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_SYS_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3095,7 +3094,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WX_SYS_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_SYS_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3110,7 +3109,7 @@ namespace FSFO_V6.Aircraft
                         case "TWO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WX_SYS_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_SYS_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3127,7 +3126,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // ON is verified as anything but 1, so either system counts, and
                                 // its action writes 0, the same as ONE.
-                                if (FsuipcCommands.ReadLVar("INI_WX_SYS_SWITCH") != 1)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_SYS_SWITCH") != 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3152,7 +3151,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Radar modes are WX 0, WX+T 1, TURB 2 and MAP 3.
-                                if (FsuipcCommands.ReadLVar("INI_WXR_MODE") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WXR_MODE") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3167,7 +3166,7 @@ namespace FSFO_V6.Aircraft
                         case "WX+T":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WXR_MODE") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_WXR_MODE") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3182,7 +3181,7 @@ namespace FSFO_V6.Aircraft
                         case "TURB":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WXR_MODE") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_WXR_MODE") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3196,7 +3195,7 @@ namespace FSFO_V6.Aircraft
                         case "MAP":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WXR_MODE") == 3)
+                                if (FSUIPCConnection.ReadLVar("INI_WXR_MODE") == 3)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3218,7 +3217,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Predictive windshear is inverted: OFF writes and expects 1, and
                                 // AUTO writes and expects 0.
-                                if (FsuipcCommands.ReadLVar("INI_WX_PWS_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_PWS_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3233,7 +3232,7 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WX_PWS_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WX_PWS_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3254,7 +3253,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Door lock positions are LOCKED 0, ARM 1 and UNLOCKED 2.
-                                if (FsuipcCommands.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3268,7 +3267,7 @@ namespace FSFO_V6.Aircraft
                         case "ARM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3282,7 +3281,7 @@ namespace FSFO_V6.Aircraft
                         case "LOCKED":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_COCKPIT_DOOR_LOCK_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3307,7 +3306,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Trim switch positions are LEFT 0, CENTER 1 and RIGHT 2.
-                                if (FsuipcCommands.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 1)
+                                if (FSUIPCConnection.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3321,7 +3320,7 @@ namespace FSFO_V6.Aircraft
                         case "RIGHT":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 2)
+                                if (FSUIPCConnection.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3335,7 +3334,7 @@ namespace FSFO_V6.Aircraft
                         case "LEFT":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 0)
+                                if (FSUIPCConnection.ReadLVar("XMLVAR_RUDDERTRIM_SWITCH_1") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3363,7 +3362,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // The dome switch is inverted relative to the labels: OFF expects
                                 // and writes 1, and ON expects and writes 0.
-                                if (FsuipcCommands.ReadLVar("INI_DOME_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_DOME_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3377,7 +3376,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_DOME_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_DOME_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3411,7 +3410,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Dome brightness uses INI_STORM_LIGHT_SWITCH with STORM 0, BRT 1
                                 // and DIM 2.
-                                if (FsuipcCommands.ReadLVar("INI_STORM_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_STORM_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3425,7 +3424,7 @@ namespace FSFO_V6.Aircraft
                         case "STORM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_STORM_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_STORM_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3439,7 +3438,7 @@ namespace FSFO_V6.Aircraft
                         case "DIM":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_STORM_LIGHT_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_STORM_LIGHT_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3473,7 +3472,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // NAV_LIGHTS act on INI_LOGO_LIGHT_SWITCH, with TWO 0, ONE 1 and
                                 // OFF 2.
-                                if (FsuipcCommands.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3487,7 +3486,7 @@ namespace FSFO_V6.Aircraft
                         case "ONE":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3501,7 +3500,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_LOGO_LIGHT_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3525,7 +3524,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Strobe positions are ON 0, AUTO 1 and OFF 2, with OFF at the
                                 // highest value.
-                                if (FsuipcCommands.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3539,7 +3538,7 @@ namespace FSFO_V6.Aircraft
                         case "AUTO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3553,7 +3552,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_STROBE_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3573,7 +3572,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_BEACON_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_BEACON_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3588,7 +3587,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Beacon OFF expects exactly 0 and ON any positive value.
-                                if (FsuipcCommands.ReadLVar("INI_BEACON_LIGHT_SWITCH") > 0)
+                                if (FSUIPCConnection.ReadLVar("INI_BEACON_LIGHT_SWITCH") > 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3609,7 +3608,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Turnoff lights expect exactly 0 for OFF and 1 for ON.
-                                if (FsuipcCommands.ReadLVar("INI_TURNOFF_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TURNOFF_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3624,7 +3623,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TURNOFF_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TURNOFF_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3645,7 +3644,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Landing lights expect exactly 0 for OFF and 1 for ON.
-                                if (FsuipcCommands.ReadLVar("INI_LANDING_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_LANDING_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3659,7 +3658,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_LANDING_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_LANDING_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3680,7 +3679,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Nose light positions are TO 0, TAXI 1 and OFF 2.
-                                if (FsuipcCommands.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 2)
+                                if (FSUIPCConnection.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 2)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3695,7 +3694,7 @@ namespace FSFO_V6.Aircraft
                         case "TAXI":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3709,7 +3708,7 @@ namespace FSFO_V6.Aircraft
                         case "TO":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_TAXI_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3732,7 +3731,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2)
                             {
                                 // Wing lights expect exactly 0 for OFF and 1 for ON.
-                                if (FsuipcCommands.ReadLVar("INI_WING_LIGHT_SWITCH") == 0)
+                                if (FSUIPCConnection.ReadLVar("INI_WING_LIGHT_SWITCH") == 0)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3747,7 +3746,7 @@ namespace FSFO_V6.Aircraft
                         case "ON":
                             if (flowChk == 2)
                             {
-                                if (FsuipcCommands.ReadLVar("INI_WING_LIGHT_SWITCH") == 1)
+                                if (FSUIPCConnection.ReadLVar("INI_WING_LIGHT_SWITCH") == 1)
                                 {
                                     CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3839,9 +3838,9 @@ namespace FSFO_V6.Aircraft
                                     // INIT_A waits up to 240 seconds when any selector is not at
                                     // 1. The wait uses code 6, which ends as soon as one selector
                                     // reads 1.
-                                    if (FsuipcCommands.ReadLVar("INI_IRS1_STATE") != 1 ||
-                                        FsuipcCommands.ReadLVar("INI_IRS2_STATE") != 1 ||
-                                        FsuipcCommands.ReadLVar("INI_IRS3_STATE") != 1)
+                                    if (FSUIPCConnection.ReadLVar("INI_IRS1_STATE") != 1 ||
+                                        FSUIPCConnection.ReadLVar("INI_IRS2_STATE") != 1 ||
+                                        FSUIPCConnection.ReadLVar("INI_IRS3_STATE") != 1)
                                     {
                                         WaitForAction(240, "SET I R U TO NAV", 6);
                                     }
