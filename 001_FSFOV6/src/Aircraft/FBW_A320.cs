@@ -165,26 +165,26 @@ namespace FSFO_V6.Aircraft
 
         /// <summary>
         /// Steps one display's brightness with two simulator controls. It sends control 66895 25
-        /// times at 50 ms, pauses 500 ms, then sends control 66894 b times at 100 ms, all with v as
-        /// the parameter. Callers pass v from 88 to 93 and b of 6, 13, 20 or 25, so b never exceeds
-        /// the 25 first-stage sends. Blocking time is 3.35 s for b = 6 (1250 + 500 + 600 + 1000 ms)
-        /// and 5.25 s for b = 25.
+        /// times at 50 ms, pauses 500 ms, then sends control 66894 steps times at 100 ms, all with
+        /// display as the parameter. Callers pass display from 88 to 93 and steps of 6, 13, 20 or
+        /// 25, so steps never exceeds the 25 first-stage sends. Blocking time is 3.35 s for
+        /// steps = 6 (1250 + 500 + 600 + 1000 ms) and 5.25 s for steps = 25.
         /// </summary>
-        private static void SetScreenBrightness(int v, int b)
+        private static void SetScreenBrightness(int display, int steps)
         {
             for (int i = 0; i < 25; i++)
             {
-                FSUIPCConnection.SendControlToFS(66895, v);
+                FSUIPCConnection.SendControlToFS(66895, display);
                 System.Threading.Thread.Sleep(50);
             }
 
             System.Threading.Thread.Sleep(500);
 
-            // Sends the second control b times; b = 0 would skip this loop and leave only the
-            // first stage and the pauses.
-            for (int i = 0; i < b; i++)
+            // Sends the second control steps times; steps = 0 would skip this loop and leave only
+            // the first stage and the pauses.
+            for (int i = 0; i < steps; i++)
             {
-                FSUIPCConnection.SendControlToFS(66894, v);
+                FSUIPCConnection.SendControlToFS(66894, display);
                 System.Threading.Thread.Sleep(100);
             }
 
@@ -2664,8 +2664,8 @@ namespace FSFO_V6.Aircraft
                     break;
 
                 // The flag is set first, and the brightness is applied for any flowChk. Each level
-                // runs SetScreenBrightness for v 88 to 93 with one step count and then sets both
-                // MCDUs. The blocking time is about 20.1 s for LOW, 24.3 s for MED, 28.5 s for
+                // runs SetScreenBrightness for display 88 to 93 with one step count and then sets
+                // both MCDUs. The blocking time is about 20.1 s for LOW, 24.3 s for MED, 28.5 s for
                 // HIGH and 31.5 s for MAX.
                 case "INSTRUMENT_BRIGHTNESS":
                     CheckListAndFlows._isCheckListItemSet = true;

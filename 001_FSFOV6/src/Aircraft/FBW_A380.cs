@@ -109,28 +109,28 @@ namespace FSFO_V6.Aircraft
         }
 
         /// <summary>
-        /// Adjusts one display's brightness by sending two controls with v as the parameter. The
-        /// first control always goes out 25 times and the second goes out b times, so b alone
-        /// separates the levels used by INSTRUMENT_BRIGHTNESS (6, 13, 20 or 25). Each call takes
-        /// about 1250 ms + 500 ms + b×100 ms + 1000 ms of sleeping; with b = 20 that is 4.75 s, and
-        /// six displays take about 28.5 s.
+        /// Adjusts one display's brightness by sending two controls with display as the parameter.
+        /// The first control always goes out 25 times and the second goes out steps times, so steps
+        /// alone separates the levels used by INSTRUMENT_BRIGHTNESS (6, 13, 20 or 25). Each call
+        /// takes about 1250 ms + 500 ms + steps×100 ms + 1000 ms of sleeping; with steps = 20 that
+        /// is 4.75 s, and six displays take about 28.5 s.
         /// </summary>
-        private static void SetScreenBrightness(int v, int b)
+        private static void SetScreenBrightness(int display, int steps)
         {
-            // Fixed count of 25 sends, 50 ms apart, whatever b is, so every call starts the second
-            // loop after the same sequence.
+            // Fixed count of 25 sends, 50 ms apart, whatever steps is, so every call starts the
+            // second loop after the same sequence.
             for (int x = 0; x < 25; x++)
             {
-                FSUIPCConnection.SendControlToFS(66895, v);
+                FSUIPCConnection.SendControlToFS(66895, display);
                 System.Threading.Thread.Sleep(50);
             }
             // Half-second pause between the two send loops.
             System.Threading.Thread.Sleep(500);
-            // b sends, 100 ms apart. b = 0 skips this loop, so only the fixed first loop and the
-            // pauses run.
-            for (int x = 0; x < b; x++)
+            // steps sends, 100 ms apart. steps = 0 skips this loop, so only the fixed first loop
+            // and the pauses run.
+            for (int x = 0; x < steps; x++)
             {
-                FSUIPCConnection.SendControlToFS(66894, v);
+                FSUIPCConnection.SendControlToFS(66894, display);
                 System.Threading.Thread.Sleep(100);
             }
             // Pause after each display so that calls made one after another do not run their sends
