@@ -274,7 +274,7 @@ namespace FSFO_V6.Classes
                 if (!Directory.Exists(modelPath))
                     throw new DirectoryNotFoundException("Vosk model not found: " + modelPath);
 
-                // ❶  Turn off the flood in vosk-log-*.txt
+                // Turn off the flood in vosk-log-*.txt
                 Vosk.Vosk.SetLogLevel(0);   // 0 = errors only, 1 = warnings, 2 = info (very verbose)
 
                 // Release the objects from any earlier call before building new ones.
@@ -367,19 +367,19 @@ namespace FSFO_V6.Classes
                     // The option is read on every result, so a change takes effect on the next
                     // phrase. When true the first blocks the gear phrases and the flaps prefix
                     // branch, the second the COM1 and squawk inline commands.
-                    var DisableGearFlaps__ = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
-                    var DisableRadio__ = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
+                    var isGearFlapsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
+                    var isRadioCmdsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
                     // Reset runs before any dispatch, so the recognizer starts the next utterance
                     // fresh even if a handler below throws. From here on, every comparison uses
-                    // text_, the English phrase from Canonicalize. A French phrase with no map
+                    // cmd, the English phrase from Canonicalize. A French phrase with no map
                     // entry arrives unchanged and is compared as it is.
                     _recognizer.Reset();
-                    // ❷ map French → existing English grammar the code already supports
-                    string text_ = Canonicalize(text);
+                    // map French → English command phrase
+                    string cmd = Canonicalize(text);
 
                     // Test Phrase
-                    if (text_ == "voice test")
+                    if (cmd == "voice test")
                     {
                         // This point is reached only after the mic gate, recognition,
                         // normalisation and mapping have all worked, so a passing voice test
@@ -389,26 +389,26 @@ namespace FSFO_V6.Classes
                     }
 
                     // Flaps alternating: catch "flaps ..." unconditionally (needed inside flows)
-                    if (text_.StartsWith("flaps "))
+                    if (cmd.StartsWith("flaps "))
                     {
                         // Every "flaps ..." phrase returns before the switch, passed whole to
-                        // CrewActions.Config.Flaps unless DisableGearFlaps__ is true. For example,
+                        // CrewActions.Config.Flaps unless isGearFlapsDisabled is true. For example,
                         // "volets dix sept" becomes "flaps seventeen". As a result, the switch's
                         // own flaps cases are not reached.
-                        if (!DisableGearFlaps__)
-                            CrewActions.Config.Flaps(text_);
+                        if (!isGearFlapsDisabled)
+                            CrewActions.Config.Flaps(cmd);
                         return;
                     }
 
                     // Exact-match dispatch on the English phrase. A phrase that matches no case
                     // and none of the prefixes below ends without any action or log line.
-                    switch (text_)
+                    switch (cmd)
                     {
                         // Flaps & Gear (individual, outside flows)
-                        case "gear up": if (!DisableGearFlaps__) { CrewActions.Config.LandingGear(0); } return;
+                        case "gear up": if (!isGearFlapsDisabled) { CrewActions.Config.LandingGear(0); } return;
                         // Gear takes 0 for up and 1 for down. The case still returns when the
                         // option blocks gear, so the phrase is consumed without doing anything.
-                        case "gear down": if (!DisableGearFlaps__) { CrewActions.Config.LandingGear(1); } return;
+                        case "gear down": if (!isGearFlapsDisabled) { CrewActions.Config.LandingGear(1); } return;
                         // Parking brake takes 1 for on and 0 for off, and unlike gear it is not
                         // gated by the gear/flaps option.
                         case "parking brake on": CrewActions.Config.ParkingBrake(1); return;
@@ -617,7 +617,7 @@ namespace FSFO_V6.Classes
                                 // sets isChkLstOnlyRequested. "procedure avant vol" (mapped to
                                 // "preflight flow") and "on y va" (mapped to "lets get started")
                                 // start the same phase without setting it.
-                                if (text_ == "cockpit prep checklist" || text_ == "cockpit preparation checklist" || text_ == "preflight checklist")
+                                if (cmd == "cockpit prep checklist" || cmd == "cockpit preparation checklist" || cmd == "preflight checklist")
                                     FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 CheckListAndFlows.StartChkListFlowAsync();
                             }
@@ -632,7 +632,7 @@ namespace FSFO_V6.Classes
                         case "before start checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "before start checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "before start checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "2"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -647,7 +647,7 @@ namespace FSFO_V6.Classes
                         case "after start checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "after start checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "after start checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "4"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -660,7 +660,7 @@ namespace FSFO_V6.Classes
                         case "before taxi checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "taxi checklist" || text_ == "before taxi checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "taxi checklist" || cmd == "before taxi checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "5"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -677,7 +677,7 @@ namespace FSFO_V6.Classes
                             {
                                 // Lineup, takeoff and before-takeoff phrases all select phase "6",
                                 // and only the three checklist wordings set isChkLstOnlyRequested.
-                                if (text_ == "before takeoff checklist" || text_ == "takeoff checklist" || text_ == "lineup checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "before takeoff checklist" || cmd == "takeoff checklist" || cmd == "lineup checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "6"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -688,7 +688,7 @@ namespace FSFO_V6.Classes
                         case "after takeoff checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "after takeoff checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "after takeoff checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "7"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -699,7 +699,7 @@ namespace FSFO_V6.Classes
                         case "descent flow":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "descent checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "descent checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "8"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -710,7 +710,7 @@ namespace FSFO_V6.Classes
                         case "approach checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "approach checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "approach checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "9"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -721,7 +721,7 @@ namespace FSFO_V6.Classes
                         case "landing flow":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "landing checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "landing checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "10"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -732,7 +732,7 @@ namespace FSFO_V6.Classes
                         case "after landing checklist":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "after landing checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "after landing checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "11"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -747,7 +747,7 @@ namespace FSFO_V6.Classes
                             {
                                 // Parking and shutdown phrases share phase "12", so "liste arret"
                                 // and "liste parking" both reach it.
-                                if (text_ == "shutdown checklist" || text_ == "parking checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "shutdown checklist" || cmd == "parking checklist") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "12"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -758,7 +758,7 @@ namespace FSFO_V6.Classes
                         case "supplemental checklist one":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "supplemental checklist one") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "supplemental checklist one") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 // The supplemental sequences use phases "14", "15" and "16", one
                                 // for each spoken number.
                                 FlightData.CurrentInfo.flowPhase = "14"; CheckListAndFlows.StartChkListFlowAsync();
@@ -771,7 +771,7 @@ namespace FSFO_V6.Classes
                         case "supplemental checklist two":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "supplemental checklist two") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "supplemental checklist two") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "15"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -782,7 +782,7 @@ namespace FSFO_V6.Classes
                         case "supplemental checklist three":
                             if (!CheckListAndFlows._isFlowOrChkLstStarted)
                             {
-                                if (text_ == "supplemental checklist three") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
+                                if (cmd == "supplemental checklist three") FlightData.CurrentInfo.isChkLstOnlyRequested = true;
                                 FlightData.CurrentInfo.flowPhase = "16"; CheckListAndFlows.StartChkListFlowAsync();
                             }
                             else if (!CheckListAndFlows._isReadyForChecklist)
@@ -843,53 +843,53 @@ namespace FSFO_V6.Classes
                     }
 
                     // ["set heading 090", ...] or ["set heading", "090", ...]
-                    if (text_.StartsWith("set heading "))
+                    if (cmd.StartsWith("set heading "))
                     {
                         // For example, "regle cap zero neuf zero" becomes "set heading zero neuf
                         // zero". Offset 2 skips "set heading", and the next three tokens give
                         // "090".
-                        HandleInline(text_, offset: 2, digitCount: 3);
+                        HandleInline(cmd, offset: 2, digitCount: 3);
                         return;
                     }
                     // ["set speed", "250"] vs ["set speed", "310", "on"]
-                    if (text_.StartsWith("set speed "))
+                    if (cmd.StartsWith("set speed "))
                     {
                         // Speed reads up to three tokens after "set speed": "deux cinq zero" gives
                         // "250", and any tokens after the third are ignored.
-                        HandleInline(text_, offset: 2, digitCount: 3);
+                        HandleInline(cmd, offset: 2, digitCount: 3);
                         return;
                     }
                     // ["set comm", "1", "..."] variants
-                    if (text_.StartsWith("set comm 1 ") && !DisableRadio__)
+                    if (cmd.StartsWith("set comm 1 ") && !isRadioCmdsDisabled)
                     {
                         // COM1 skips three tokens ("set", "comm", "1") and reads five, so "un un
                         // huit zero cinq" gives "11805". It is blocked when the radio commands
                         // option is on.
-                        HandleInline(text_, offset: 3, digitCount: 5);
+                        HandleInline(cmd, offset: 3, digitCount: 5);
                         return;
                     }
                     // ["squawk", "5" ...] variants
-                    if (text_.StartsWith("squawk ") && !DisableRadio__)
+                    if (cmd.StartsWith("squawk ") && !isRadioCmdsDisabled)
                     {
                         // Canonicalize passes the "squawk " prefix through unchanged. The four
                         // tokens after it form the code, so "deux quatre zero un" gives "2401".
-                        HandleInline(text_, offset: 1, digitCount: 4);
+                        HandleInline(cmd, offset: 1, digitCount: 4);
                         return;
                     }
-                    if (text_.StartsWith("set flight level "))
+                    if (cmd.StartsWith("set flight level "))
                     {
                         // Flight level reads three tokens after "set flight level". Both "regle
                         // niveau de vol ..." and the shorter "niveau de vol ..." are rewritten to
                         // this prefix.
-                        HandleInline(text_, offset: 3, digitCount: 3);
+                        HandleInline(cmd, offset: 3, digitCount: 3);
                         return;
                     }
                     // Altitude (thousands phrase)
-                    if (text_.StartsWith("set altitude "))
+                    if (cmd.StartsWith("set altitude "))
                     {
                         // Altitude uses the thousands table inside HandleInline, which returns
                         // before the digit loop, so the digitCount of 1 passed here is never read.
-                        HandleInline(text_, offset: 2, digitCount: 1);
+                        HandleInline(cmd, offset: 2, digitCount: 1);
                         return;
                     }
 
@@ -903,25 +903,25 @@ namespace FSFO_V6.Classes
                         switch (_expectedCommand)
                         {
                             case "Heading":
-                                HandleInline("set heading " + text_, 2, 3);
+                                HandleInline("set heading " + cmd, 2, 3);
                                 break;
                             case "Altitude":
-                                HandleInline("set altitude " + text_, 2, 1);
+                                HandleInline("set altitude " + cmd, 2, 1);
                                 break;
                             case "FlightLevel":
-                                HandleInline("set flight level " + text_, 3, 3);
+                                HandleInline("set flight level " + cmd, 3, 3);
                                 break;
                             case "Course":
-                                HandleInline("set course " + text_, 2, 3);
+                                HandleInline("set course " + cmd, 2, 3);
                                 break;
                             case "Airspeed":
-                                HandleInline("set speed " + text_, 2, 3);
+                                HandleInline("set speed " + cmd, 2, 3);
                                 break;
                             case "Comm1":
-                                HandleInline("set comm 1 " + text_, 3, 5);
+                                HandleInline("set comm 1 " + cmd, 3, 5);
                                 break;
                             case "squawk":
-                                HandleInline("squawk " + text_, 1, 4);
+                                HandleInline("squawk " + cmd, 1, 4);
                                 break;
                         }
 

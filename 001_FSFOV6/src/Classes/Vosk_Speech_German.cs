@@ -220,8 +220,8 @@ namespace FSFO_V6.Classes
                 // When this user option is on, the flaps fast path and the gear cases do nothing,
                 // and flaps phrases end at the fast path. The radio option refuses
                 // the inline comm 1 and squawk setters.
-                bool dgfc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
-                bool drc = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
+                bool isGearFlapsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableGearFlapsCmds);
+                bool isRadioCmdsDisabled = Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_DisableRadioCmds);
 
                 // normalize German → neutralize raw
                 string norm = Normalize(raw);
@@ -248,7 +248,7 @@ namespace FSFO_V6.Classes
                     // Passes the whole English phrase, such as "flaps fifteen", to Flaps unless
                     // the option is on. Because this returns, the flaps cases in the switch are
                     // not reached.
-                    if (!dgfc)
+                    if (!isGearFlapsDisabled)
                         CrewActions.Config.Flaps(cmd);
                     return;
                 }
@@ -258,8 +258,8 @@ namespace FSFO_V6.Classes
                 {
                     // Gear phrases are ignored while the option is on. Up sends 0 and down sends
                     // 1.
-                    case "gear up": if (!dgfc) CrewActions.Config.LandingGear(0); break;
-                    case "gear down": if (!dgfc) CrewActions.Config.LandingGear(1); break;
+                    case "gear up": if (!isGearFlapsDisabled) CrewActions.Config.LandingGear(0); break;
+                    case "gear down": if (!isGearFlapsDisabled) CrewActions.Config.LandingGear(1); break;
                     // Parking brake: 1 sets it, 0 releases it.
                     case "parking brake on": CrewActions.Config.ParkingBrake(1); break;
                     case "parking brake off": CrewActions.Config.ParkingBrake(0); break;
@@ -724,9 +724,9 @@ namespace FSFO_V6.Classes
                 if (cmd.StartsWith("set speed ")) { HandleInline(cmd, 2, 3); return; }
                 // Comm 1 and squawk setters are refused while the radio commands option is on.
                 // "set comm 1" is three key words followed by up to five digits.
-                if (cmd.StartsWith("set comm 1 ") && !drc) { HandleInline(cmd, 3, 5); return; }
+                if (cmd.StartsWith("set comm 1 ") && !isRadioCmdsDisabled) { HandleInline(cmd, 3, 5); return; }
                 // Squawk has one key word and up to four digits.
-                if (cmd.StartsWith("squawk ") && !drc) { HandleInline(cmd, 1, 4); return; }
+                if (cmd.StartsWith("squawk ") && !isRadioCmdsDisabled) { HandleInline(cmd, 1, 4); return; }
                 // Flight level has three key words and up to three digits; HandleInline multiplies
                 // the result by 100.
                 if (cmd.StartsWith("set flight level ")) { HandleInline(cmd, 3, 3); return; }
