@@ -812,10 +812,10 @@ namespace FSFO_V6.Classes {
                             // is stepped twice, 500 ms apart, from its current value. Example: 0
                             // becomes 1, then 2.
                             if (FSUIPCConnection.ReadLVar("I_FCU_APPR") == 0) {
-                                double iFcu_Bat = (FSUIPCConnection.ReadLVar("S_FCU_APPR")); //Approach Mode Switch state either 0 or 1
-                                FsuipcMgt.SetLvar("S_FCU_APPR", iFcu_Bat + 1, 0);
+                                double iFcu_Appr = (FSUIPCConnection.ReadLVar("S_FCU_APPR")); //Approach Mode Switch state either 0 or 1
+                                FsuipcMgt.SetLvar("S_FCU_APPR", iFcu_Appr + 1, 0);
                                 await Task.Delay(500).ConfigureAwait(false);
-                                FsuipcMgt.SetLvar("S_FCU_APPR", iFcu_Bat + 2, 0);
+                                FsuipcMgt.SetLvar("S_FCU_APPR", iFcu_Appr + 2, 0);
                             }
                             break;
                         #endregion

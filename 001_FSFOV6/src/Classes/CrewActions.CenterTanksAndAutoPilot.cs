@@ -271,7 +271,7 @@ namespace FSFO_V6.Classes
                     case "FENA320":
                         if (FSUIPCConnection.ReadLVar("I_FCU_AP1") > 0 || FSUIPCConnection.ReadLVar("I_FCU_AP2") > 0)
                         {
-                            double ffap1Scroll = FSUIPCConnection.ReadLVar("S_FCU_AP1");
+                            double fenixAp1Scroll = FSUIPCConnection.ReadLVar("S_FCU_AP1");
 
 
                             if (FSUIPCConnection.ReadLVar("I_FCU_AP1") > 0)
@@ -279,9 +279,9 @@ namespace FSFO_V6.Classes
                                 // Fenix buttons are driven by raising the switch LVar by 1 and
                                 // then by 2 relative to its current value, 500 ms apart. For
                                 // example, a reading of 4 writes 5 and then 6.
-                                FsuipcMgt.SetLvar("S_FCU_AP1", ffap1Scroll + 1);
+                                FsuipcMgt.SetLvar("S_FCU_AP1", fenixAp1Scroll + 1);
                                 Thread.Sleep(500);
-                                FsuipcMgt.SetLvar("S_FCU_AP1", ffap1Scroll + 2);
+                                FsuipcMgt.SetLvar("S_FCU_AP1", fenixAp1Scroll + 2);
                             }
 
                             // Read after the AP1 writes, so it reflects the switch position at

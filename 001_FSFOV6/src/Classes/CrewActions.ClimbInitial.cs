@@ -189,13 +189,13 @@ namespace FSFO_V6.Classes
                                         // The current switch value is read so that both writes are
                                         // relative to it: a reading of 4 gives a write of 5 and
                                         // then 6.
-                                        double cas = FSUIPC.FSUIPCConnection.ReadLVar("S_FCU_AP1");
-                                        FsuipcMgt.SetLvar("S_FCU_AP1", (cas + 1), 0);
+                                        double ap1Switch = FSUIPC.FSUIPCConnection.ReadLVar("S_FCU_AP1");
+                                        FsuipcMgt.SetLvar("S_FCU_AP1", (ap1Switch + 1), 0);
                                         // Blocks the calling thread for half a second between the
                                         // two writes. Without it the two writes would be sent back
                                         // to back.
                                         System.Threading.Thread.Sleep(500);
-                                        FsuipcMgt.SetLvar("S_FCU_AP1", (cas + 2), 0);
+                                        FsuipcMgt.SetLvar("S_FCU_AP1", (ap1Switch + 2), 0);
                                     }
                                 }
                             }

@@ -70,18 +70,18 @@ namespace FSFO_V6.Classes
         /// </summary>
         public static double PushBackDist(double startingLat, double startingLon)
         {
-            var pbToff = 0.0;
-            FsLatLonPoint acftLndgLatLon = new FsLatLonPoint(acftLat.Value, acftLon.Value);
+            var pushbackDistance = 0.0;
+            FsLatLonPoint acftLatLon = new FsLatLonPoint(acftLat.Value, acftLon.Value);
 
-            FsLatLonPoint latLonPoint = new FsLatLonPoint(Convert.ToDouble(startingLat), Convert.ToDouble(startingLon));
-            pbToff = acftLndgLatLon.DistanceFromInFeet(latLonPoint);
+            FsLatLonPoint latLonPoint = new FsLatLonPoint(startingLat, startingLon);
+            pushbackDistance = acftLatLon.DistanceFromInFeet(latLonPoint);
 
             if (CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_Kilograms))
             {
-                pbToff = acftLndgLatLon.DistanceFromInMetres(latLonPoint);
+                pushbackDistance = acftLatLon.DistanceFromInMetres(latLonPoint);
             }
 
-            return pbToff;
+            return pushbackDistance;
         }
 
         public static void DistanceToTopOfClimb()

@@ -960,12 +960,12 @@ namespace FSFO_V6.Classes
 
                     // Pound figures are the default; the kilogram option replaces both on the next
                     // line.
-                    int grossTime = (int)pld.GrossWeightLbs; int fuelWeight = (int)pld.FuelWeightLbs;
+                    int grossWeight = (int)pld.GrossWeightLbs; int fuelWeight = (int)pld.FuelWeightLbs;
 
-                    if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_Kilograms)) { grossTime = (int)pld.GrossWeightKgs; fuelWeight = (int)pld.FuelWeightKgs; }
+                    if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_Kilograms)) { grossWeight = (int)pld.GrossWeightKgs; fuelWeight = (int)pld.FuelWeightKgs; }
                     // FltPln_FltTime is parsed as minutes, so "135" is shown as "2:15".
-                    TimeSpan dula = TimeSpan.FromMinutes(Utility.CheckStringForDouble(FlightPlan.Data.FltPln_FltTime));
-                    string fltTime = dula.ToString(@"h\:mm");
+                    TimeSpan flightDuration = TimeSpan.FromMinutes(Utility.CheckStringForDouble(FlightPlan.Data.FltPln_FltTime));
+                    string fltTime = flightDuration.ToString(@"h\:mm");
 
                     string formattedMessage = string.Empty;
                     // Until phase 4 is complete the panel shows aircraft state; after that it
@@ -977,12 +977,12 @@ namespace FSFO_V6.Classes
                             + "ICE PCT......." + FsuipcMgt.CalculatedData.icePct.ToString("F0") + "%" + Environment.NewLine
                             + "XPNDR........." + xpndrTxt_conv + Environment.NewLine
                             + "COMM 1 ......." + radio1.ToString() + "." + radio2.ToString("D3") + Environment.NewLine
-                            + "WEIGHT........" + grossTime.ToString() + Environment.NewLine
+                            + "WEIGHT........" + grossWeight.ToString() + Environment.NewLine
                             + "FUEL.........." + fuelWeight.ToString() + Environment.NewLine
                             + "FLIGHT TIME..." + fltTime;
                     else
                         formattedMessage = "[PERF]" + Environment.NewLine
-                            + "TAKEOFF WT...." + grossTime.ToString() + Environment.NewLine
+                            + "TAKEOFF WT...." + grossWeight.ToString() + Environment.NewLine
                             + "FUEL ON BRD..." + fuelWeight.ToString() + Environment.NewLine
                             + "V-SPEEDS......" + FlightPlan.Data.Perf_DepV1 + "-" + FlightPlan.Data.Perf_DepVR + "-" + FlightPlan.Data.Perf_DepV2 + Environment.NewLine
                             + "CLEAN SPEED..." + FlightPlan.Data.Perf_DepCleanSpd + Environment.NewLine
