@@ -1292,11 +1292,11 @@ public partial class MainWindow : Window
 									if (txtInfo.Text != $"CARGO FLIGHT") { txtInfo.Text = $"CARGO FLIGHT"; txtInfo.Foreground = System.Windows.Media.Brushes.SkyBlue; }
 									break;
 								case BoardingState.Boarding:
-								case BoardingState.Decoupling:
+								case BoardingState.GsxBoarding:
 									SetBoardingInfoBrush(System.Windows.Media.Brushes.Orange);
 									txtInfo.Text = $"{FlightData.CurrentInfo.payloadLoaded}% Loaded";
 									break;
-								case BoardingState.Departing:
+								case BoardingState.Loaded:
 									if (txtInfo.Text != $"CARGO LOADED") { txtInfo.Text = $"CARGO LOADED"; txtInfo.Foreground = System.Windows.Media.Brushes.PaleGreen; }
 									break;
 							}
@@ -1310,11 +1310,11 @@ public partial class MainWindow : Window
 									if (txtInfo.Text != $"RDY FOR BOARDING") { txtInfo.Text = $"RDY FOR BOARDING"; txtInfo.Foreground = System.Windows.Media.Brushes.SkyBlue; }
 									break;
 								case BoardingState.Boarding:
-								case BoardingState.Decoupling:
+								case BoardingState.GsxBoarding:
 									SetBoardingInfoBrush(System.Windows.Media.Brushes.Orange);
 									txtInfo.Text = $"{FlightData.CurrentInfo.paxBoarded}/{FlightPlan.Data.FltPln_Pax} PAXS";
 									break;
-								case BoardingState.Departing:
+								case BoardingState.Loaded:
 									if (txtInfo.Text != "ACFT LOADED") { txtInfo.Text = $"ACFT LOADED"; txtInfo.Foreground = System.Windows.Media.Brushes.PaleGreen; }
 									break;
 							}
@@ -1354,10 +1354,10 @@ public partial class MainWindow : Window
 
 				case "SHUTDOWN":
 					bool isCargoFlt = FlightPlan.Data.FltPln_Cargo.StartsWith("Y", StringComparison.OrdinalIgnoreCase);
-					bool isCargoUnload = isCargoFlt && (FlightData.CurrentInfo.fsfoCargoState == BoardingState.Equipping ||
-														FlightData.CurrentInfo.fsfoCargoState == BoardingState.Rollback);
-					bool isPaxDeBoarding = !isCargoFlt && (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Equipping ||
-														   FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Rollback);
+					bool isCargoUnload = isCargoFlt && (FlightData.CurrentInfo.fsfoCargoState == BoardingState.Deboarding ||
+														FlightData.CurrentInfo.fsfoCargoState == BoardingState.GsxDeboarding);
+					bool isPaxDeBoarding = !isCargoFlt && (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Deboarding ||
+														   FlightData.CurrentInfo.fsfoBoardingState == BoardingState.GsxDeboarding);
 
 					if (isCargoUnload)
 					{

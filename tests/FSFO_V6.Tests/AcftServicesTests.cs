@@ -38,13 +38,13 @@ namespace FSFO_V6.Tests
         [Fact]
         public void CargoUnloadingStatus_CountsUnloadedCargoThenGoesIdleAt100()
         {
-            FlightData.CurrentInfo.fsfoCargoState = BoardingState.Rollback; // as GSX Deboarding sets it
+            FlightData.CurrentInfo.fsfoCargoState = BoardingState.GsxDeboarding; // as GSX Deboarding sets it
             FSUIPCConnection.WriteLVar(CargoPercent, 100);
 
             FSUIPCConnection.WriteLVar(UnloadPercent, 60);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
             Assert.Equal(60, FlightData.CurrentInfo.payloadUnLoaded);
-            Assert.Equal(BoardingState.Rollback, FlightData.CurrentInfo.fsfoCargoState);
+            Assert.Equal(BoardingState.GsxDeboarding, FlightData.CurrentInfo.fsfoCargoState);
 
             FSUIPCConnection.WriteLVar(UnloadPercent, 100);
             AcftServices.GSX_Ground_Services.CargoUnloadingStatus();

@@ -192,7 +192,7 @@ namespace FSFO_V6.Aircraft
                         // Gives the cabin crew the prepare-for-takeoff call, as the taxi-out
                         // ground actions do, and marks it played.
                         FlightData.Flags.isPrepareForTakeoffPlayed = true;
-                        await SoundPlayer.PlaySoundHelper(@"FO\Cabin_Crew_Prepare_For_Takeoff.wav", (int)SoundPriority.NoIntercom, "Cabin Crew Prepare for Takeoff");
+                        await SoundPlayer.PlaySoundHelper(@"FO\Cabin_Crew_Prepare_For_Takeoff.wav", (int)SoundPriority.CoPilot, "Cabin Crew Prepare for Takeoff");
                         break;
 
                     case "Landing_Lights_ON":

@@ -312,8 +312,8 @@ namespace FSFO_V6.Classes
             {
                 // The callouts are only played; no flag or counter changes here, so a caller that
                 // repeats a call hears the sound again.
-                if (eng == "0") await SoundPlayer.PlaySoundHelper(@"FO\Starting_Engines.wav", (int)SoundPriority.NoIntercom, "Starting Engines");
-                else await SoundPlayer.PlaySoundHelper(@"FO\Starting_Engine_" + eng + ".wav", (int)SoundPriority.NoIntercom, "Starting Engine " + eng);
+                if (eng == "0") await SoundPlayer.PlaySoundHelper(@"FO\Starting_Engines.wav", (int)SoundPriority.CoPilot, "Starting Engines");
+                else await SoundPlayer.PlaySoundHelper(@"FO\Starting_Engine_" + eng + ".wav", (int)SoundPriority.CoPilot, "Starting Engine " + eng);
             }
         }
 
@@ -374,7 +374,7 @@ namespace FSFO_V6.Classes
                             // The started flag is set before the await, so calls that arrive
                             // during playback skip this engine instead of replaying the sound.
                             FlightData.Flags.isEng1Started = true;
-                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_1_Started.wav", (int)SoundPriority.NoIntercom, "Engine 1 Started");
+                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_1_Started.wav", (int)SoundPriority.CoPilot, "Engine 1 Started");
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nEngine 1 Started", Brushes.Orange);
                             _Eng1Delay = 0;
                         }
@@ -385,7 +385,7 @@ namespace FSFO_V6.Classes
                         if (_Eng2Delay / 10 > 15)
                         {
                             FlightData.Flags.isEng2Started = true;
-                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_2_Started.wav", (int)SoundPriority.NoIntercom, "Engine 2 Started");
+                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_2_Started.wav", (int)SoundPriority.CoPilot, "Engine 2 Started");
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nEngine 2 Started", Brushes.Orange);
                             _Eng2Delay = 0;
                         }
@@ -396,7 +396,7 @@ namespace FSFO_V6.Classes
                         if (_Eng3Delay / 10 > 15)
                         {
                             FlightData.Flags.isEng3Started = true;
-                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_3_Started.wav", (int)SoundPriority.NoIntercom, "Engine 3 Started");
+                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_3_Started.wav", (int)SoundPriority.CoPilot, "Engine 3 Started");
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nEngine 3 Started", Brushes.Orange);
                             _Eng3Delay = 0;
                         }
@@ -407,7 +407,7 @@ namespace FSFO_V6.Classes
                         if (_Eng4Delay / 10 > 15)
                         {
                             FlightData.Flags.isEng4Started = true;
-                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_4_Started.wav", (int)SoundPriority.NoIntercom, "Engine 4 Started");
+                            await SoundPlayer.PlaySoundHelper(@"FO\Engine_4_Started.wav", (int)SoundPriority.CoPilot, "Engine 4 Started");
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nEngine 4 Started", Brushes.Orange);
                             _Eng4Delay = 0;
                         }
@@ -428,7 +428,7 @@ namespace FSFO_V6.Classes
                         if (!isEngStarted)
                         {
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nAll Engines Stabilized", Brushes.PaleGreen);
-                            await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.NoIntercom, "All Engines Stabilized");
+                            await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.CoPilot, "All Engines Stabilized");
                             isEngStarted = true;
                             _EngStableDelay = 0;
                         }
@@ -436,7 +436,7 @@ namespace FSFO_V6.Classes
                     else if ((_EngStableDelay / 10 > 45) && (!isEngStarted))
                     {
                         Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nAll Engines Stabilized", Brushes.PaleGreen);
-                        await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.NoIntercom, "All Engines Stabilized");
+                        await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.CoPilot, "All Engines Stabilized");
                         isEngStarted = true;
                         _EngStableDelay = 0;
                     }
@@ -469,7 +469,7 @@ namespace FSFO_V6.Classes
                         // speed falls below 25, and it can play again the next time speed reaches
                         // 30.
                         isGrndSpdWarn = true;
-                        await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Speed.wav", (int)SoundPriority.NoIntercom, "Check The Speed");
+                        await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Speed.wav", (int)SoundPriority.CoPilot, "Check The Speed");
                     }
                     else if ((isGrndSpdWarn) && (FsuipcMgt.CalculatedData.acftGrndSpd < (grndSpdWarn - 5))) isGrndSpdWarn = false;
                 }
@@ -483,7 +483,7 @@ namespace FSFO_V6.Classes
                     if (doorChk && (!isDoorOpenedWarn))
                     {
                         isDoorOpenedWarn = true;
-                        await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Door.wav", (int)SoundPriority.NoIntercom, "Check the Door");
+                        await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Door.wav", (int)SoundPriority.CoPilot, "Check the Door");
                     }
                     else if ((!doorChk) && (isDoorOpenedWarn)) isDoorOpenedWarn = false;
                 }
@@ -501,8 +501,8 @@ namespace FSFO_V6.Classes
                     AcftSystemStatus.Lights.Strobe();
                     // A false Flaps() result prompts a flaps check and a true Spoiler() result
                     // prompts a speed brake check. When both apply, they play one after the other.
-                    if (!flapChk) await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Flaps.wav", (int)SoundPriority.NoIntercom, "Check the Flaps");
-                    if (spoilerChk) await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Speed_Brake.wav", (int)SoundPriority.NoIntercom, "Check The Speed Brake");
+                    if (!flapChk) await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Flaps.wav", (int)SoundPriority.CoPilot, "Check the Flaps");
+                    if (spoilerChk) await SoundPlayer.PlaySoundHelper(@"FO\Check_The_Speed_Brake.wav", (int)SoundPriority.CoPilot, "Check The Speed Brake");
                 }
 
             }
@@ -524,7 +524,7 @@ namespace FSFO_V6.Classes
                     if (!FlightData.Flags.isBeforeStartChkd)
                     {
                         FlightData.Flags.isBeforeStartChkd = true;
-                        if (!FlightData.Flags.isPhaseCompleted2) await SoundPlayer.PlaySoundHelper(@"FO\Before_CheckList_Warn.wav", (int)SoundPriority.NoIntercom, "Did we complete the before start checklist?");
+                        if (!FlightData.Flags.isPhaseCompleted2) await SoundPlayer.PlaySoundHelper(@"FO\Before_CheckList_Warn.wav", (int)SoundPriority.CoPilot, "Did we complete the before start checklist?");
                     }
                 }
 
@@ -534,7 +534,7 @@ namespace FSFO_V6.Classes
                     // An indicated airspeed above 35 latches this check. The question plays if
                     // either phase 4 or phase 5 is incomplete.
                     FlightData.Flags.isAfterStartAndBeforeToChkd = true;
-                    if ((!FlightData.Flags.isPhaseCompleted4) || (!FlightData.Flags.isPhaseCompleted5)) await SoundPlayer.PlaySoundHelper(@"FO\Before_CheckList_Warn.wav", (int)SoundPriority.NoIntercom, "Did we complete all the after start procedures?");
+                    if ((!FlightData.Flags.isPhaseCompleted4) || (!FlightData.Flags.isPhaseCompleted5)) await SoundPlayer.PlaySoundHelper(@"FO\Before_CheckList_Warn.wav", (int)SoundPriority.CoPilot, "Did we complete all the after start procedures?");
                 }
             }
         }
@@ -579,7 +579,7 @@ namespace FSFO_V6.Classes
                     // The latch keeps this branch from repeating until the release branch clears
                     // it.
                     FlightData.Flags.isBrakesApplied = true;
-                    await SoundPlayer.PlaySoundHelper(@"FO\Applying_Brakes.wav", (int)SoundPriority.NoIntercom, "Applying Brakes.");
+                    await SoundPlayer.PlaySoundHelper(@"FO\Applying_Brakes.wav", (int)SoundPriority.CoPilot, "Applying Brakes.");
                 }
                 else if ((FsuipcMgt.CalculatedData.acftGrndSpd <= minSpeed) && (FlightData.Flags.isBrakesApplied))
                 {
@@ -621,7 +621,7 @@ namespace FSFO_V6.Classes
                 _EngStableDelay = 0;
                 if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.CrewOpts_CallEngStart))
                 {
-                    await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.NoIntercom, "All Engines Stabilized");
+                    await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.CoPilot, "All Engines Stabilized");
                 }
             }
 
@@ -726,7 +726,7 @@ namespace FSFO_V6.Classes
                             if ((FsuipcMgt.CalculatedData.acftGrndSpd > 10) && (!FlightData.Flags.isElecAirplaneModePlayed) && (!SoundPlayer.isPilotsPlaying))
                             {
                                 FlightData.Flags.isElecAirplaneModePlayed = true;
-                                _ = Task.Run(() => SoundPlayer.PlaySoundHelper(@"Crew\ElecDevice_Message.wav", (int)SoundPriority.IntercomWithRadio,
+                                _ = Task.Run(() => SoundPlayer.PlaySoundHelper(@"Crew\ElecDevice_Message.wav", (int)SoundPriority.CabinCrew,
                                     "At this time, please switch your electronic devices to airplane mode. Larger devices, such as laptops, should be turned off and stowed for takeoff. You may use smaller personal devices in airplane mode once we reach cruising altitude."));
                             }
                             break;
@@ -741,7 +741,7 @@ namespace FSFO_V6.Classes
                                     // The file name ends with the timeOfDay value, so 2 gives
                                     // Welcome_Message2.wav. No playing-pilots check is made here,
                                     // unlike the other segments.
-                                    _ = Task.Run(() => SoundPlayer.PlaySoundHelper(@"Crew\Welcome_Message" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.IntercomWithRadio,
+                                    _ = Task.Run(() => SoundPlayer.PlaySoundHelper(@"Crew\Welcome_Message" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.CabinCrew,
                 "Ladies and gentlemen, welcome to our destination. On behalf of our captain and the entire crew, we’d like to thank you for flying with us today. We hope you enjoyed your flight and have a wonderful stay."));
                                 }
                             }
@@ -761,8 +761,8 @@ namespace FSFO_V6.Classes
                                         _cabinCrewDelay = 0;
                                         // The two sounds are awaited in order, so the captain's
                                         // acknowledgement follows the attendant's message.
-                                        await SoundPlayer.PlaySoundHelper(@"Crew\DeBoarding_Done" + rnd.ToString() + ".wav", (int)SoundPriority.DepartureAnnounce, "Captain all passengers have departed the aircraft.");
-                                        await SoundPlayer.PlaySoundHelper(@"Capt\Acknowledged" + rnd.ToString() + ".wav", (int)SoundPriority.CopilotResponse, "thank you.");
+                                        await SoundPlayer.PlaySoundHelper(@"Crew\DeBoarding_Done" + rnd.ToString() + ".wav", (int)SoundPriority.SoundBoard, "Captain all passengers have departed the aircraft.");
+                                        await SoundPlayer.PlaySoundHelper(@"Capt\Acknowledged" + rnd.ToString() + ".wav", (int)SoundPriority.Captain, "thank you.");
                                     }
                                 }
                             }
@@ -857,7 +857,7 @@ namespace FSFO_V6.Classes
                         if (MainWindow.timeOfDay.Value == 0) msg = "Good morning Captain.";
                         else if ((MainWindow.timeOfDay.Value == 2) || (MainWindow.timeOfDay.Value == 3)) msg = "Good evening Captain.";
                         await Task.Delay(TimeSpan.FromSeconds(1.5));
-                        await SoundPlayer.PlaySoundHelper(@"FO\Greetings_" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.NoIntercom, msg);
+                        await SoundPlayer.PlaySoundHelper(@"FO\Greetings_" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.CoPilot, msg);
                     }
                     else
                     {
@@ -865,7 +865,7 @@ namespace FSFO_V6.Classes
                         else if (MainWindow.timeOfDay.Value == 1) msg = "Ready for the afternoon leg boss";
                         else if ((MainWindow.timeOfDay.Value == 2) || (MainWindow.timeOfDay.Value == 3)) msg = "Ready for the last leg tonight Captain";
                         await Task.Delay(TimeSpan.FromSeconds(1.5));
-                        await SoundPlayer.PlaySoundHelper(@"FO\Greetings_" + MainWindow.timeOfDay.Value.ToString() + "_T.wav", (int)SoundPriority.NoIntercom, msg);
+                        await SoundPlayer.PlaySoundHelper(@"FO\Greetings_" + MainWindow.timeOfDay.Value.ToString() + "_T.wav", (int)SoundPriority.CoPilot, msg);
                     }
                 }
 
@@ -879,7 +879,7 @@ namespace FSFO_V6.Classes
                                 // departure runway coordinates during TAXI-OUT, with the N cargo
                                 // value and the intercom option on.
                                 FlightData.Flags.isPrepareForTakeoffPlayed = true;
-                                await SoundPlayer.PlaySoundHelper(@"FO\Cabin_Crew_Prepare_For_Takeoff.wav", (int)SoundPriority.NoIntercom, "Cabin Crew Prepare for Takeoff");
+                                await SoundPlayer.PlaySoundHelper(@"FO\Cabin_Crew_Prepare_For_Takeoff.wav", (int)SoundPriority.CoPilot, "Cabin Crew Prepare for Takeoff");
                             }
 
                 // Pilot greetings to passengers during taxi out
@@ -905,7 +905,7 @@ namespace FSFO_V6.Classes
                                 _grndDelayPilots = 0;
                                 // The file name is WeLome_Aboard_ followed by the timeOfDay value,
                                 // so the audio and the caption are chosen separately.
-                                await SoundPlayer.PlaySoundHelper(@"FO\WeLome_Aboard_" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.NoIntercom, msg);
+                                await SoundPlayer.PlaySoundHelper(@"FO\WeLome_Aboard_" + MainWindow.timeOfDay.Value.ToString() + ".wav", (int)SoundPriority.CoPilot, msg);
                             }
                         }
             }
@@ -914,7 +914,7 @@ namespace FSFO_V6.Classes
             {
                 // A random number picks one of the numbered recordings of the same request.
                 int rnd = Utility.RandomNbrGenerated(1, 4);
-                await SoundPlayer.PlaySoundHelper(@"FO\Check_SidStar" + rnd.ToString() + ".wav", (int)SoundPriority.NoIntercom, "the route is loaded, can you check the sids and stars?");
+                await SoundPlayer.PlaySoundHelper(@"FO\Check_SidStar" + rnd.ToString() + ".wav", (int)SoundPriority.CoPilot, "the route is loaded, can you check the sids and stars?");
             }
 
         }

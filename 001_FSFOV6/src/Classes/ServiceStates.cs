@@ -13,22 +13,22 @@ namespace FSFO_V6.Classes
     {
         public const int Complete = 0;      // idle: not yet boarded, or deboarding finished
         public const int Boarding = 1;      // built-in service loading
-        public const int Departing = 2;     // loaded, ready to depart
-        public const int Equipping = 3;     // built-in service unloading
-        public const int Decoupling = 4;    // GSX loading
-        public const int Rollback = 5;      // GSX unloading
+        public const int Loaded = 2;        // loaded, ready to depart
+        public const int Deboarding = 3;    // built-in service unloading
+        public const int GsxBoarding = 4;   // GSX loading
+        public const int GsxDeboarding = 5; // GSX unloading
     }
 
     /// <summary>
     /// The member number PlaySoundHelper routes by: 0 co-pilot, 1 captain, 2 cabin crew on the
-    /// cabin (PA) device, 4 cabin crew speaking to the flight deck.
+    /// cabin (PA) device, 4 sound board on the pilot device.
     /// </summary>
     public enum SoundPriority
     {
-        NoIntercom = 0,
-        CopilotResponse = 1,
-        IntercomWithRadio = 2,
-        DepartureAnnounce = 4
+        CoPilot = 0,
+        Captain = 1,
+        CabinCrew = 2,
+        SoundBoard = 4
     }
 
     /// <summary>
