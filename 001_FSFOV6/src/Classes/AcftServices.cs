@@ -215,7 +215,7 @@ namespace FSFO_V6.Classes
             /// </summary>
             public static void CargoLoadingStatus()
             {
-                if (FlightData.CurrentInfo.fsfoCargoState != 1) { return; }
+                if (FlightData.CurrentInfo.fsfoCargoState != BoardingState.Boarding) { return; }
                 // The planned payload is reread on every call, so a flight-plan edit mid-load
                 // changes the target; a payload of 0 or less completes loading at once with
                 // nothing loaded.
@@ -223,7 +223,7 @@ namespace FSFO_V6.Classes
                 if (target <= 0)
                 {
                     FlightData.CurrentInfo.payloadLoaded = 0;
-                    FlightData.CurrentInfo.fsfoCargoState = 2;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Loaded;
                     return;
                 }
                 // Negative counts are treated as 0; a count at or past the target, for example
@@ -233,7 +233,7 @@ namespace FSFO_V6.Classes
                 if (loaded >= target)
                 {
                     FlightData.CurrentInfo.payloadLoaded = target;
-                    FlightData.CurrentInfo.fsfoCargoState = 2;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Loaded;
                     return;
                 }
                 if (_random.NextDouble() < 0.05)
@@ -246,7 +246,7 @@ namespace FSFO_V6.Classes
                     if (loaded >= target)
                     {
                         FlightData.CurrentInfo.payloadLoaded = target;
-                        FlightData.CurrentInfo.fsfoCargoState = 2;
+                        FlightData.CurrentInfo.fsfoCargoState = BoardingState.Loaded;
                     }
                 }
             }
@@ -258,19 +258,19 @@ namespace FSFO_V6.Classes
             /// </summary>
             public static void BoardingStatus()
             {
-                if (FlightData.CurrentInfo.fsfoBoardingState != 1) { return; }
+                if (FlightData.CurrentInfo.fsfoBoardingState != BoardingState.Boarding) { return; }
                 int target = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Pax);
                 if (target <= 0)
                 {
                     FlightData.CurrentInfo.paxBoarded = 0;
-                    FlightData.CurrentInfo.fsfoBoardingState = 2;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Loaded;
                     SoundPlayer.StopBoardingAmbiance();
                     return;
                 }
                 if (FlightData.CurrentInfo.paxBoarded >= target)
                 {
                     FlightData.CurrentInfo.paxBoarded = target;
-                    FlightData.CurrentInfo.fsfoBoardingState = 2;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Loaded;
                     SoundPlayer.StopBoardingAmbiance();
                     return;
                 }
@@ -287,7 +287,7 @@ namespace FSFO_V6.Classes
                     if (FlightData.CurrentInfo.paxBoarded >= target)
                     {
                         FlightData.CurrentInfo.paxBoarded = target;
-                        FlightData.CurrentInfo.fsfoBoardingState = 2;
+                        FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Loaded;
                         SoundPlayer.StopBoardingAmbiance();
                     }
                 }
@@ -300,13 +300,13 @@ namespace FSFO_V6.Classes
             /// </summary>
             public static void DeBoardingStatus()
             {
-                if (FlightData.CurrentInfo.fsfoBoardingState != 3) { return; }
+                if (FlightData.CurrentInfo.fsfoBoardingState != BoardingState.Deboarding) { return; }
                 // With no passengers aboard, deboarding ends at once and the state returns to idle
                 // 0.
                 if (FlightData.CurrentInfo.paxBoarded <= 0)
                 {
                     FlightData.CurrentInfo.paxDeBoarded = 0;
-                    FlightData.CurrentInfo.fsfoBoardingState = 0;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Complete;
                     return;
                 }
                 // When the two counts meet, the reset to 0 and the idle state happen on the next
@@ -324,7 +324,7 @@ namespace FSFO_V6.Classes
                 else
                 {
                     FlightData.CurrentInfo.paxDeBoarded = 0;
-                    FlightData.CurrentInfo.fsfoBoardingState = 0;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Complete;
                 }
             }
 
@@ -336,7 +336,7 @@ namespace FSFO_V6.Classes
             /// </summary>
             public static void CargoUnLoadingStatus()
             {
-                if (FlightData.CurrentInfo.fsfoCargoState != 3) { return; }
+                if (FlightData.CurrentInfo.fsfoCargoState != BoardingState.Deboarding) { return; }
                 int target = Utility.CheckStringForInt(FlightPlan.Data.FltPln_Payload);
                 int loaded = Math.Max(0, FlightData.CurrentInfo.payloadLoaded);
                 int unLoaded = Math.Max(0, FlightData.CurrentInfo.payloadUnLoaded);
@@ -344,7 +344,7 @@ namespace FSFO_V6.Classes
                 {
                     FlightData.CurrentInfo.payloadLoaded = 0;
                     FlightData.CurrentInfo.payloadUnLoaded = 0;
-                    FlightData.CurrentInfo.fsfoCargoState = 0;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Complete;
                     return;
                 }
                 if (_random.NextDouble() < 0.05)
@@ -358,7 +358,7 @@ namespace FSFO_V6.Classes
                     {
                         FlightData.CurrentInfo.payloadLoaded = 0;
                         FlightData.CurrentInfo.payloadUnLoaded = 0;
-                        FlightData.CurrentInfo.fsfoCargoState = 0;
+                        FlightData.CurrentInfo.fsfoCargoState = BoardingState.Complete;
                     }
                 }
             }
@@ -375,7 +375,7 @@ namespace FSFO_V6.Classes
                 if (FlightPlan.Data.FltPln_Cargo.StartsWith("N", StringComparison.OrdinalIgnoreCase))
                 {
                     FlightData.CurrentInfo.paxBoarded = 0;
-                    FlightData.CurrentInfo.fsfoBoardingState = 1;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Boarding;
                     if (Utility.CheckStringForBool(UsersConfigs.CurrentUserSettings.GenOpts_BoardLoadAmbience)) { SoundPlayer.StartBoardingAmbiance(); }
                 }
                 else
@@ -386,7 +386,7 @@ namespace FSFO_V6.Classes
                     if (pc > 100)
                     {
                         FlightData.CurrentInfo.payloadLoaded = 0;
-                        FlightData.CurrentInfo.fsfoCargoState = 1;
+                        FlightData.CurrentInfo.fsfoCargoState = BoardingState.Boarding;
                     }
                 }
             }
@@ -401,12 +401,12 @@ namespace FSFO_V6.Classes
                 if (FlightPlan.Data.FltPln_Cargo.StartsWith("N", StringComparison.OrdinalIgnoreCase))
                 {
                     FlightData.CurrentInfo.paxDeBoarded = 0;
-                    FlightData.CurrentInfo.fsfoBoardingState = 3;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Deboarding;
                 }
                 else
                 {
                     FlightData.CurrentInfo.payloadUnLoaded = 0;
-                    FlightData.CurrentInfo.fsfoCargoState = 3;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Deboarding;
                 }
             }
 
@@ -613,11 +613,11 @@ namespace FSFO_V6.Classes
                     // values if the add-on updates between reads.
                     if (FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_BOARDING_TOTAL") < FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_TOTAL"))
                     {
-                        FlightData.CurrentInfo.fsfoBoardingState = 4; FlightData.CurrentInfo.paxBoarded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_BOARDING_TOTAL");
+                        FlightData.CurrentInfo.fsfoBoardingState = BoardingState.GsxBoarding; FlightData.CurrentInfo.paxBoarded = (int)FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_BOARDING_TOTAL");
                     }
                     else if (FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_BOARDING_TOTAL") == FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_TOTAL"))
                     {
-                        FlightData.CurrentInfo.fsfoBoardingState = 2;
+                        FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Loaded;
                     }
                 }
             }
@@ -631,7 +631,7 @@ namespace FSFO_V6.Classes
                 }
                 else if (FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_CARGO_PERCENT") > 99)
                 {
-                    FlightData.CurrentInfo.fsfoCargoState = 2;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Loaded;
                 }
             }
 
@@ -645,7 +645,7 @@ namespace FSFO_V6.Classes
                 }
                 else if (FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS_DEBOARDING") == FSUIPCConnection.ReadLVar("FSDT_GSX_NUMPASSENGERS"))
                 {
-                    FlightData.CurrentInfo.fsfoBoardingState = 0;
+                    FlightData.CurrentInfo.fsfoBoardingState = BoardingState.Complete;
                 }
             }
 
@@ -659,7 +659,7 @@ namespace FSFO_V6.Classes
                 }
                 else if (FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_CARGO_PERCENT") == 100)
                 {
-                    FlightData.CurrentInfo.fsfoCargoState = 0;
+                    FlightData.CurrentInfo.fsfoCargoState = BoardingState.Complete;
                 }
             }
 
@@ -819,7 +819,7 @@ namespace FSFO_V6.Classes
                     if (FlightPlan.Data.FltPln_Cargo.StartsWith("N", StringComparison.OrdinalIgnoreCase))
                     {
                         FlightData.CurrentInfo.payloadLoaded = 0;
-                        FlightData.CurrentInfo.fsfoBoardingState = 4;
+                        FlightData.CurrentInfo.fsfoBoardingState = BoardingState.GsxBoarding;
                     }
                     else
                     {
@@ -827,7 +827,7 @@ namespace FSFO_V6.Classes
                         if (pc > 100)
                         {
                             FlightData.CurrentInfo.paxBoarded = 0;
-                            FlightData.CurrentInfo.fsfoCargoState = 4;
+                            FlightData.CurrentInfo.fsfoCargoState = BoardingState.GsxBoarding;
                         }
                     }
                 }
@@ -850,7 +850,7 @@ namespace FSFO_V6.Classes
                     if (FlightPlan.Data.FltPln_Cargo.StartsWith("N", StringComparison.OrdinalIgnoreCase))
                     {
                         FlightData.CurrentInfo.paxDeBoarded = 0;
-                        FlightData.CurrentInfo.fsfoBoardingState = 5;
+                        FlightData.CurrentInfo.fsfoBoardingState = BoardingState.GsxDeboarding;
                     }
                     else
                     {
@@ -858,7 +858,7 @@ namespace FSFO_V6.Classes
                         if (pc > 100)
                         {
                             FlightData.CurrentInfo.payloadUnLoaded = 0;
-                            FlightData.CurrentInfo.fsfoCargoState = 5;
+                            FlightData.CurrentInfo.fsfoCargoState = BoardingState.GsxDeboarding;
                         }
                     }
                 }

@@ -86,8 +86,8 @@ namespace FSFO_V6.Classes
                 flowPhase = "1";
                 chkLstLoaded = string.Empty;
                 userCreatedChkFlows = string.Empty;
-                fsfoBoardingState = 0;
-                fsfoCargoState = 0;
+                fsfoBoardingState = BoardingState.Complete;
+                fsfoCargoState = BoardingState.Complete;
                 paxBoarded = 0;
                 paxDeBoarded = 0;
                 payloadLoaded = 0;

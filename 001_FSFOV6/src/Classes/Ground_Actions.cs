@@ -270,18 +270,18 @@ namespace FSFO_V6.Classes
         {
             // Cargo states are checked first and the chain stops at the first match. While cargo
             // loading is in state 1 or 4, passenger boarding status is not polled on that call.
-            if (FlightData.CurrentInfo.fsfoCargoState == 1)
+            if (FlightData.CurrentInfo.fsfoCargoState == BoardingState.Boarding)
                 AcftServices.MSFS_Ground_Services.CargoLoadingStatus();
 
-            else if (FlightData.CurrentInfo.fsfoCargoState == 4)
+            else if (FlightData.CurrentInfo.fsfoCargoState == BoardingState.GsxBoarding)
                 AcftServices.GSX_Ground_Services.CargoLoadingStatus();
 
             // MSFS
-            else if (FlightData.CurrentInfo.fsfoBoardingState == 1)
+            else if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Boarding)
                 AcftServices.MSFS_Ground_Services.BoardingStatus();
 
             // GSX
-            else if (FlightData.CurrentInfo.fsfoBoardingState == 4)
+            else if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.GsxBoarding)
                 AcftServices.GSX_Ground_Services.BoardingStatus();
         }
         // DeBoarding Status
@@ -289,17 +289,17 @@ namespace FSFO_V6.Classes
         {
             // Mirrors BoardingStatus for unloading, again with cargo states taking priority over
             // passenger states.
-            if (FlightData.CurrentInfo.fsfoCargoState == 3)
+            if (FlightData.CurrentInfo.fsfoCargoState == BoardingState.Deboarding)
                 AcftServices.MSFS_Ground_Services.CargoUnLoadingStatus();
 
-            else if (FlightData.CurrentInfo.fsfoCargoState == 5)
+            else if (FlightData.CurrentInfo.fsfoCargoState == BoardingState.GsxDeboarding)
                 AcftServices.GSX_Ground_Services.CargoUnloadingStatus();
 
             // MSFS
-            else if (FlightData.CurrentInfo.fsfoBoardingState == 3)
+            else if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Deboarding)
                 AcftServices.MSFS_Ground_Services.DeBoardingStatus();
             // GSX
-            else if (FlightData.CurrentInfo.fsfoBoardingState == 5)
+            else if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.GsxDeboarding)
                 AcftServices.GSX_Ground_Services.DeBoardingStatus();
         }
 
@@ -701,7 +701,7 @@ namespace FSFO_V6.Classes
                         case "PREFLIGHT":
                             // The message needs the GSX boarding LVar to equal 6, or
                             // fsfoBoardingState to be 2.
-                            if ((FSUIPC.FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_STATE") == 6) || (FlightData.CurrentInfo.fsfoBoardingState == 2))
+                            if ((FSUIPC.FSUIPCConnection.ReadLVar("FSDT_GSX_BOARDING_STATE") == 6) || (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Loaded))
                             {
                                 if ((!FlightData.Flags.isBoardingDoneMessagePlayed) && (!SoundPlayer.isPilotsPlaying))
                                 {
@@ -748,7 +748,7 @@ namespace FSFO_V6.Classes
                             break;
                         case "SHUTDOWN":
                             // Play Crew Message only if DeBoarding status is DONE Or FSFO Boarding is not in use
-                            if ((FSUIPC.FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_STATE") == 6) || (FlightData.CurrentInfo.fsfoBoardingState == 0))
+                            if ((FSUIPC.FSUIPCConnection.ReadLVar("FSDT_GSX_DEBOARDING_STATE") == 6) || (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Complete))
                             {
                                 // This also waits for no flow or checklist to be in progress, and
                                 // it needs only 40 counted calls.

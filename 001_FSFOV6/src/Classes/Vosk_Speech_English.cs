@@ -695,21 +695,21 @@ namespace FSFO_V6.Classes
                             // Steering requests are plain values written to the pushback service:
                             // 0 straight, 1 right, 2 left. They are written only while pushback is
                             // running.
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 0;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Straight;
                         }
                         break;
 
                     case "nose right":
                         if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
                         {
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 1;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Right;
                         }
                         break;
 
                     case "nose left":
                         if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
                         {
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 2;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Left;
                         }
                         break;
 

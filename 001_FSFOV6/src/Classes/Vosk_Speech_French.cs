@@ -564,19 +564,19 @@ namespace FSFO_V6.Classes
                                 // Steering requests are written only while a pushback is running:
                                 // 0 for straight, 1 for right ("nez a droite") and 2 for left
                                 // ("nez a gauche").
-                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 0;
+                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Straight;
                             }
                             break;
                         case "nose right":
                             if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
                             {
-                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 1;
+                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Right;
                             }
                             break;
                         case "nose left":
                             if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
                             {
-                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 2;
+                                FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Left;
                             }
                             break;
                         case "stop push back":

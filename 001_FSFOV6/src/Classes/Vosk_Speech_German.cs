@@ -369,15 +369,15 @@ namespace FSFO_V6.Classes
                     // right and 2 is left.
                     case "nose straight":
                         if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 0;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Straight;
                         break;
                     case "nose right":
                         if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 1;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Right;
                         break;
                     case "nose left":
                         if (FSFO_V6.Helpers.Pushback.PushBack_Services.IsRunning)
-                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = 2;
+                            FSFO_V6.Helpers.Pushback.PushBack_Services.requestedPushbackValue = (int)PushbackState.Left;
                         break;
                     case "stop push back":
                         // The stop task is started without awaiting it, so this handler returns at

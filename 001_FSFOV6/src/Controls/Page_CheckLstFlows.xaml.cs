@@ -1662,7 +1662,7 @@ namespace FSFO_V6.Controls
                     // for NOSE LEFT, btnThree sends 0 for NOSE STRAIGHT and btnFour sends 1 for
                     // NOSE RIGHT, as their tooltips state.
                     if (PushBack_Services.IsRunning)
-                        PushBack_Services.requestedPushbackValue = 2;
+                        PushBack_Services.requestedPushbackValue = (int)PushbackState.Left;
                     else
                         SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nNo Pushback detected.", Brushes.Orange);
                     break;
@@ -1762,7 +1762,7 @@ namespace FSFO_V6.Controls
 
                 case 1:
                     if (PushBack_Services.IsRunning)
-                        PushBack_Services.requestedPushbackValue = 0;
+                        PushBack_Services.requestedPushbackValue = (int)PushbackState.Straight;
                     else
                         SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nNo Pushback detected.", Brushes.Orange);
                     break;
@@ -1871,7 +1871,7 @@ namespace FSFO_V6.Controls
 
                 case 1:
                     if (PushBack_Services.IsRunning)
-                        PushBack_Services.requestedPushbackValue = 1;
+                        PushBack_Services.requestedPushbackValue = (int)PushbackState.Right;
                     else
                         SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nNo Pushback detected.", Brushes.Orange);
                     break;
@@ -1921,7 +1921,7 @@ namespace FSFO_V6.Controls
                         // from 0 and deboarding only from 2.
                         if (FlightData.CurrentInfo.flightSegment == "PREFLIGHT")
                         {
-                            if (FlightData.CurrentInfo.fsfoBoardingState == 0)
+                            if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Complete)
                             {
                                 MSFS_Ground_Services.Boarding();
                                 SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nFSFO boarding started.", Brushes.PaleGreen);
@@ -1933,7 +1933,7 @@ namespace FSFO_V6.Controls
                         }
                         else
                         {
-                            if (FlightData.CurrentInfo.fsfoBoardingState == 2)
+                            if (FlightData.CurrentInfo.fsfoBoardingState == BoardingState.Loaded)
                             {
                                 MSFS_Ground_Services.Deboarding();
                                 SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nFSFO deboarding startedd.", Brushes.PaleGreen);

@@ -472,17 +472,17 @@ namespace FSFO_V6.Helpers
                         lastDir = requestedPushbackValue;
                         MainWindow.pushBackDirection.Value = lastDir;
 
-                        if (lastDir == 0)
+                        if (lastDir == (int)PushbackState.Straight)
                         {
                             PushbackMsg("Nose Straight", 1);
                             await PlayPushBackMessage("GRND\\Nose_Straight.wav", 3, "Nose Straight");
                         }
-                        else if (lastDir == 1)
+                        else if (lastDir == (int)PushbackState.Right)
                         {
                             PushbackMsg("Nose Right", 1);
                             await PlayPushBackMessage("GRND\\Nose_Right.wav", 3, "Nose Right");
                         }
-                        else if (lastDir == 2)
+                        else if (lastDir == (int)PushbackState.Left)
                         {
                             PushbackMsg("Nose Left", 1);
                             await PlayPushBackMessage("GRND\\Nose_Left.wav", 3, "Nose Left");
