@@ -51,7 +51,7 @@ namespace FSFO_V6.Classes
                                 // FBWA380 passes the requested state straight through as the
                                 // parameter of FSUIPC control 67184, instead of writing a
                                 // variable.
-                                FSUIPCConnection.SendControlToFS((FsControl)67184, 0);
+                                FSUIPCConnection.SendControlToFS(67184, 0);
                                 break;
                             case "INIA330":
                                 FsuipcMgt.SetLvar("INI_TURNOFF_LIGHT_SWITCH", 0);
@@ -109,7 +109,7 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("S_OH_EXT_LT_RWY_TURNOFF", 1);
                                 break;
                             case "FBWA380":
-                                FSUIPCConnection.SendControlToFS((FsControl)67184, 1);
+                                FSUIPCConnection.SendControlToFS(67184, 1);
                                 break;
                             default:
                                 FsuipcMgt.SetLvar("LIGHTING_TAXI_2", 1);
@@ -166,10 +166,10 @@ namespace FSFO_V6.Classes
                             // Off uses control 66060 and on uses 66059. FBWA380 sends parameter 2
                             // with either control, while the default sends 0 for off and 1 for on.
                             case "FBWA380":
-                                FSUIPCConnection.SendControlToFS((FsControl)66060, 2);
+                                FSUIPCConnection.SendControlToFS(66060, 2);
                                 break;
                             default:
-                                FSUIPCConnection.SendControlToFS((FsControl)66060, 0);
+                                FSUIPCConnection.SendControlToFS(66060, 0);
                                 break;
                             case "INIA350":
                                 FsuipcMgt.SetLvar("INI_LIGHTS_LANDING", 0);
@@ -193,8 +193,8 @@ namespace FSFO_V6.Classes
                                 // FBWA320 and HDWA320 share this branch because the empty FBWA320
                                 // label falls through. The same control is sent twice, first with
                                 // parameter 2 and then with 3.
-                                FSUIPCConnection.SendControlToFS((FsControl)66060, 2);
-                                FSUIPCConnection.SendControlToFS((FsControl)66060, 3);
+                                FSUIPCConnection.SendControlToFS(66060, 2);
+                                FSUIPCConnection.SendControlToFS(66060, 3);
                                 break;
                             case "FENA320":
                                 // For FENA320, off writes 0 to the left, right and nose switches.
@@ -259,10 +259,10 @@ namespace FSFO_V6.Classes
                         switch (FlightData.CurrentInfo.acftProfileLoaded)
                         {
                             case "FBWA380":
-                                FSUIPCConnection.SendControlToFS((FsControl)66059, 2);
+                                FSUIPCConnection.SendControlToFS(66059, 2);
                                 break;
                             default:
-                                FSUIPCConnection.SendControlToFS((FsControl)66059, 1);
+                                FSUIPCConnection.SendControlToFS(66059, 1);
                                 break;
                             case "FENA320":
                                 // The on branch has no third argument on the right-side write and
@@ -285,8 +285,8 @@ namespace FSFO_V6.Classes
                                 break;
                             case "FBWA320":
                             case "HDWA320":
-                                FSUIPCConnection.SendControlToFS((FsControl)66059, 2);
-                                FSUIPCConnection.SendControlToFS((FsControl)66059, 3);
+                                FSUIPCConnection.SendControlToFS(66059, 2);
+                                FSUIPCConnection.SendControlToFS(66059, 3);
                                 break;
                             case "PMDG737":
                                 Controls_Actions.PMDG.MoveUpDownSwitch("switch_111_73X", 100, 1110);
@@ -357,7 +357,7 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("S_OH_EXT_LT_STROBE", 0);
                                 break;
                             case "FBWA380":
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 0);
+                                FSUIPCConnection.SendControlToFS(66054, 0);
                                 break;
                             case "INIA350":
                                 // INIA350's strobe variable is inverted: 2 is off and 0 is on. Its
@@ -366,7 +366,7 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("INI_LIGHTS_STROBE", 2);
                                 break;
                             default:
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 0);
+                                FSUIPCConnection.SendControlToFS(66054, 0);
                                 break;
                             case "PMDG737":
                                 // PMDG737 strobe positions run opposite to the PMDG777 branch
@@ -422,13 +422,13 @@ namespace FSFO_V6.Classes
                                 FsuipcMgt.SetLvar("S_OH_EXT_LT_STROBE", 1);
                                 break;
                             case "FBWA380":
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 1);
+                                FSUIPCConnection.SendControlToFS(66054, 1);
                                 break;
                             case "INIA350":
                                 FsuipcMgt.SetLvar("INI_LIGHTS_STROBE", 0);
                                 break;
                             default:
-                                FSUIPCConnection.SendControlToFS((FsControl)66054, 1);
+                                FSUIPCConnection.SendControlToFS(66054, 1);
                                 break;
                             case "PMDG737":
                                 Controls_Actions.PMDG.MoveUpDownSwitch("switch_123_73X", 0, 1230);

@@ -130,10 +130,10 @@ namespace FSFO_V6.Classes
                 // The first control is followed by a 45-second wait labelled extension, and the
                 // second by a 30-second wait labelled retraction, so each control gets a monitored
                 // window before the next step. The bypass button can shorten either wait.
-                FSUIPCConnection.SendControlToFS((FsControl)65603, 1);
+                FSUIPCConnection.SendControlToFS(65603, 1);
 
                 CrewActions.WaitForAction(45, "Cold Wx Ops detected; monitor flap extention", 0);
-                FSUIPCConnection.SendControlToFS((FsControl)65595, 1);
+                FSUIPCConnection.SendControlToFS(65595, 1);
                 CrewActions.WaitForAction(30, "Cold Wx Ops detected; monitor flap retraction", 0);
             }
 

@@ -609,10 +609,10 @@ namespace FSFO_V6.Classes
                     case "flaps up":
                         // The flaps cases are not reached, since the prefix branch above returns
                         // for every flaps phrase; these two would send raw FSUIPC control numbers.
-                        FSUIPCConnection.SendControlToFS((FsControl)65595, 0);
+                        FSUIPCConnection.SendControlToFS(65595, 0);
                         break;
                     case "flaps full":
-                        FSUIPCConnection.SendControlToFS((FsControl)65603, 1);
+                        FSUIPCConnection.SendControlToFS(65603, 1);
                         break;
  
                     // Each label would pass its own phrase on to Config.Flaps, as the prefix

@@ -496,7 +496,7 @@ namespace FSFO_V6.Classes
                         case "arm speed brake": CrewActions.Config.SpeedBrake(3); return;
 
                         // Immediate direct flap sets
-                        case "flaps up": FSUIPCConnection.SendControlToFS((FsControl)65595, 0); return;
+                        case "flaps up": FSUIPCConnection.SendControlToFS(65595, 0); return;
                         // This case and "flaps up" just above send FSUIPC controls directly
                         // instead of going through CrewActions.Config.Flaps. Like every flaps case
                         // in this switch, they are not reached, since the flaps branch returns.
