@@ -32,7 +32,7 @@ namespace FSFO_V6.Controls
             try
             {
                 InitializeComponent();
-                FretchPefOptions();
+                FetchPerfOptions();
                 FetchPerfData();
                 Loaded += Page_Performance_Arrival_Loaded;
             }
@@ -58,7 +58,7 @@ namespace FSFO_V6.Controls
         /// items "UP", "1" and "FULL", because empty entries are dropped and the rest trimmed.
         /// Clearing first keeps a repeated call from duplicating items.
         /// </summary>
-        private void FretchPefOptions()
+        private void FetchPerfOptions()
         {
             string flaps = AcftSystemStatus.ConfigOptions.LandingFlaps();
 
@@ -144,7 +144,7 @@ namespace FSFO_V6.Controls
                 if (e.AddedItems.Count > 0)
                 {
                     // Items declared as ComboBoxItem give their Content; plain string items, such
-                    // as those added by FretchPefOptions, give their ToString.
+                    // as those added by FetchPerfOptions, give their ToString.
                     if (e.AddedItems[0] is ComboBoxItem selectedItem)
                     {
                         value = selectedItem.Content?.ToString() ?? "";
