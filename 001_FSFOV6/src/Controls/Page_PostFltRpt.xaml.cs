@@ -233,7 +233,7 @@ namespace FSFO_V6.Controls
 
         /// <summary>
         /// Fills the Log Book tab with key/value rows from FlightPlan.Data, LogBook.Data and the
-        /// FSUIPC aircraft model. Text values go through oh so that null becomes "-".
+        /// FSUIPC aircraft model. Text values go through InvariantTextOr so that null becomes "-".
         /// </summary>
         private void GetLogBookData()
         {
@@ -244,7 +244,7 @@ namespace FSFO_V6.Controls
                 string acftModel = "-";
                 // Any exception from reading the aircraft model is swallowed, leaving "-" so the
                 // rest of the grid still loads.
-                try { acftModel = oh(FsuipcMgt.acftModel?.Value, "-"); } catch { }
+                try { acftModel = InvariantTextOr(FsuipcMgt.acftModel?.Value, "-"); } catch { }
 
                 // The anonymous type's Key and Value property names must match the two DataGrid
                 // column bindings in the XAML. Numeric landing values use invariant formatting, so
@@ -252,15 +252,15 @@ namespace FSFO_V6.Controls
                 FlightLogGrid.ItemsSource = new[]
                 {
             new { Key = "Date",           Value = DateTime.Now.ToString("G", System.Globalization.CultureInfo.InvariantCulture) },
-            new { Key = "Flight Number",  Value = oh(FlightPlan.Data.Fltpln_FltNumber, "-") },
+            new { Key = "Flight Number",  Value = InvariantTextOr(FlightPlan.Data.Fltpln_FltNumber, "-") },
             new { Key = "Aircraft",       Value = acftModel },
-            new { Key = "From",           Value = oh(FlightPlan.Data.Fltpln_DepIcoa, "-") },
-            new { Key = "To",             Value = oh(FlightPlan.Data.FltPln_ArvIcoa, "-") },
-            new { Key = "Block Time",     Value = oh(LogBook.Data.blockTime, "-") },
-            new { Key = "Block Fuel",     Value = oh(LogBook.Data.blockFuel, "-") },
-            new { Key = "Pax",            Value = oh(FlightPlan.Data.FltPln_Pax, "-") },
+            new { Key = "From",           Value = InvariantTextOr(FlightPlan.Data.Fltpln_DepIcoa, "-") },
+            new { Key = "To",             Value = InvariantTextOr(FlightPlan.Data.FltPln_ArvIcoa, "-") },
+            new { Key = "Block Time",     Value = InvariantTextOr(LogBook.Data.blockTime, "-") },
+            new { Key = "Block Fuel",     Value = InvariantTextOr(LogBook.Data.blockFuel, "-") },
+            new { Key = "Pax",            Value = InvariantTextOr(FlightPlan.Data.FltPln_Pax, "-") },
 
-            new { Key = "Payload",        Value = oh(FlightPlan.Data.FltPln_Payload, "-") },
+            new { Key = "Payload",        Value = InvariantTextOr(FlightPlan.Data.FltPln_Payload, "-") },
 
             new { Key = "Landing Rate",   Value = LogBook.Data.landingVspd.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) },
             new { Key = "Landing G",      Value = LogBook.Data.landingGforce.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) },
@@ -501,14 +501,14 @@ namespace FSFO_V6.Controls
             // The "g" invariant pattern gives a short date and time without seconds, unlike the
             // "G" pattern in the on-screen grid.
             AddRow( tRows, "Date", DateTime.Now.ToString("g", System.Globalization.CultureInfo.InvariantCulture));
-            AddRow( tRows, "Flight Number", oi(FlightPlan.Data.Fltpln_FltNumber, "-"));
-            AddRow( tRows, "Aircraft", oi(FsuipcMgt.acftModel?.Value, "-"));
-            AddRow( tRows, "From", oi(FlightPlan.Data.Fltpln_DepIcoa, "-"));
-            AddRow( tRows, "To", oi(FlightPlan.Data.FltPln_ArvIcoa, "-"));
-            AddRow( tRows, "Block Time", oi(LogBook.Data.blockTime, "-"));
-            AddRow( tRows, "Block Fuel", oi(LogBook.Data.blockFuel, "-"));
-            AddRow( tRows, "PAX", oi(FlightPlan.Data.FltPln_Pax, "-"));
-            AddRow( tRows, "Payload", oi(FlightPlan.Data.FltPln_Payload, "-"));
+            AddRow( tRows, "Flight Number", InvariantTextOr(FlightPlan.Data.Fltpln_FltNumber, "-"));
+            AddRow( tRows, "Aircraft", InvariantTextOr(FsuipcMgt.acftModel?.Value, "-"));
+            AddRow( tRows, "From", InvariantTextOr(FlightPlan.Data.Fltpln_DepIcoa, "-"));
+            AddRow( tRows, "To", InvariantTextOr(FlightPlan.Data.FltPln_ArvIcoa, "-"));
+            AddRow( tRows, "Block Time", InvariantTextOr(LogBook.Data.blockTime, "-"));
+            AddRow( tRows, "Block Fuel", InvariantTextOr(LogBook.Data.blockFuel, "-"));
+            AddRow( tRows, "PAX", InvariantTextOr(FlightPlan.Data.FltPln_Pax, "-"));
+            AddRow( tRows, "Payload", InvariantTextOr(FlightPlan.Data.FltPln_Payload, "-"));
             // Unlike the on-screen grid, the export appends units to the landing rate and G
             // values.
             AddRow( tRows, "Landing Rate", LogBook.Data.landingVspd.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + " fpm");
@@ -1092,14 +1092,7 @@ namespace FSFO_V6.Controls
         /// Returns the fallback for null, otherwise the invariant-culture string form, so numbers
         /// use dot decimals; a null string result also falls back.
         /// </summary>
-        internal static string oh(object o, string fallback = "-")
-            => o == null
-              ? fallback
-              : Convert.ToString(o, CultureInfo.InvariantCulture) ?? fallback;
-        /// <summary>
-        /// Behaves identically to oh, and is used by the export report builder.
-        /// </summary>
-        internal static string oi(object o, string fallback = "-")
+        internal static string InvariantTextOr(object o, string fallback = "-")
             => o == null
               ? fallback
               : Convert.ToString(o, CultureInfo.InvariantCulture) ?? fallback;
