@@ -528,10 +528,10 @@ namespace FSFO_V6.Controls
 
             // CRITICAL
             var p_crit = new Paragraph { Margin = new Thickness(0, 8, 0, 2) };
-            // b_crit is reused for each section heading. A new Run is assigned each time, so no
+            // heading is reused for each section title. A new Run is assigned each time, so no
             // inline ends up with two parents.
-            var b_crit = new Run("CRITICAL") { Foreground = Brushes.Black };
-            p_crit.Inlines.Add(new Bold(b_crit) { });
+            var heading = new Run("CRITICAL") { Foreground = Brushes.Black };
+            p_crit.Inlines.Add(new Bold(heading) { });
             doc.Blocks.Add(p_crit);
             var tCrit = NewKvTable(); var gCrit = tCrit.RowGroups[0];
             // After a crash these rows were never written. TextBlock.Text defaults to an empty
@@ -543,8 +543,8 @@ namespace FSFO_V6.Controls
 
             // CONFIGURATION
             var p_cfg = new Paragraph { Margin = new Thickness(0, 8, 0, 2) };
-            b_crit = new Run("CONFIGURATION") { Foreground = Brushes.Black };
-            p_cfg.Inlines.Add(new Bold(b_crit) { });
+            heading = new Run("CONFIGURATION") { Foreground = Brushes.Black };
+            p_cfg.Inlines.Add(new Bold(heading) { });
             doc.Blocks.Add(p_cfg);
             var tCfg = NewKvTable(); var gCfg = tCfg.RowGroups[0];
             AddRow( gCfg, "Flaps", SafeTB(FlapsText));
@@ -554,8 +554,8 @@ namespace FSFO_V6.Controls
 
             // LIGHTS
             var p_lights = new Paragraph { Margin = new Thickness(0, 8, 0, 2) };
-            b_crit = new Run("LIGHTS") { Foreground = Brushes.Black };
-            p_lights.Inlines.Add(new Bold(b_crit) { });
+            heading = new Run("LIGHTS") { Foreground = Brushes.Black };
+            p_lights.Inlines.Add(new Bold(heading) { });
             doc.Blocks.Add(p_lights);
             var tLights = NewKvTable(); var gLights = tLights.RowGroups[0];
             AddRow( gLights, "Navigation", SafeTB(NavigationText));
@@ -566,8 +566,8 @@ namespace FSFO_V6.Controls
 
             // SPEEDS
             var p_speeds = new Paragraph { Margin = new Thickness(0, 8, 0, 2) };
-            b_crit = new Run("SPEEDS") { Foreground = Brushes.Black };
-            p_speeds.Inlines.Add(new Bold(b_crit) { });
+            heading = new Run("SPEEDS") { Foreground = Brushes.Black };
+            p_speeds.Inlines.Add(new Bold(heading) { });
             doc.Blocks.Add(p_speeds);
             var tSpd = NewKvTable(); var gSpd = tSpd.RowGroups[0];
             AddRow( gSpd, "Pitch", SafeTB(PitchText));
@@ -579,8 +579,8 @@ namespace FSFO_V6.Controls
 
             // EVENTS
             var p_ev = new Paragraph { Margin = new Thickness(0, 8, 0, 2) };
-            b_crit = new Run("EVENTS") { Foreground = Brushes.Black };
-            p_ev.Inlines.Add(new Bold(b_crit) { });
+            heading = new Run("EVENTS") { Foreground = Brushes.Black };
+            p_ev.Inlines.Add(new Bold(heading) { });
             doc.Blocks.Add(p_ev);
             var tEv = NewKvTable(); var gEv = tEv.RowGroups[0];
             AddRow( gEv, "Pause", SafeTB(PauseText));
@@ -877,8 +877,8 @@ namespace FSFO_V6.Controls
             doc.Blocks.Add(rev);
 
             AddSectionHeader("[DIRECT OPERATING COST]");
-            var doc1 = NewTable();
-            var dTbl = doc1.RowGroups[0];
+            var docTable = NewTable();
+            var dTbl = docTable.RowGroups[0];
             AddRow(dTbl, "Fuel", v0(fuelLb) + " lb × " + money(fuelCostPerLb) + "/lb", money(fuelCost));
             // Bands are shown one-based, so internal band 1 reads "MTOW band 2".
             AddRow(dTbl, "Landing Fees", "MTOW band " + (band + 1) + " (≤50t / 50–100t / 100–200t / >200t)", money(landingFee));
@@ -887,24 +887,24 @@ namespace FSFO_V6.Controls
             // rate and floor.
             AddRow(dTbl, "Operations (catering + dispatch + misc.)", "max(" + v0(pax) + " pax × " + money(cargoAdderPerLb) + ", " + money(opsMin) + ")", money(opsAmt));
             AddRow(dTbl, "Total Direct Operating Cost", "", money(operatingCost));
-            doc.Blocks.Add(doc1);
+            doc.Blocks.Add(docTable);
 
             AddSectionHeader("[ALLOCATIONS]");
-            var doc2 = NewTable();
-            var aTbl = doc2.RowGroups[0];
+            var allocTable = NewTable();
+            var aTbl = allocTable.RowGroups[0];
             AddRow(aTbl, "Lease / Ownership", "MTOW band " + (band + 1), money(leaseAmt));
             AddRow(aTbl, "Maintenance Reserves", "MTOW band " + (band + 1), money(maintAmt));
             AddRow(aTbl, "Insurance", "MTOW band " + (band + 1), money(insAmt));
             AddRow(aTbl, "Total Allocations", "", money(allocations));
-            doc.Blocks.Add(doc2);
+            doc.Blocks.Add(allocTable);
 
             AddSectionHeader("[BOTTOM LINE]");
-            var doc3 = NewTable();
-            var bTbl = doc3.RowGroups[0];
+            var bottomLineTable = NewTable();
+            var bTbl = bottomLineTable.RowGroups[0];
             AddRow(bTbl, "Total Revenue", "", money(revenue));
             AddRow(bTbl, "Total Cost (DOC + Allocations)", "", money(operatingCost + allocations));
             AddRow(bTbl, "Operating Profit", "", money(op) + "  (" + pct(ebitMargin) + ")");
-            doc.Blocks.Add(doc3);
+            doc.Blocks.Add(bottomLineTable);
 
             // unit note (kg)
             var note = new Paragraph { Margin = new Thickness(0, 6, 0, 0), FontSize = 10, Foreground = Brushes.Gray };
