@@ -615,7 +615,7 @@ namespace FSFO_V6.Controls
             double fuelCostPerLb = 0.55;
             double cargoAdderPerLb = 4.0;
             double opsMin = 250.0;
-            double cargoYieldRateUsPerTonMile = 0.6;
+            double cargoRatePerKg = 0.6;
 
             // currency
             string currency = "USD";
@@ -656,12 +656,12 @@ namespace FSFO_V6.Controls
 
             // Cargo revenue multiplies kilograms by the rate. With 4,535.92 kg that gives
             // $2,721.55, which makes total revenue $20,721.55 in this example.
-            double cargoAmt = payloadKg * cargoYieldRateUsPerTonMile;
+            double cargoAmt = payloadKg * cargoRatePerKg;
             revenue += cargoAmt;
 
             // This per-pound figure (0.6 / 2.20462262 ≈ 0.2722) is used only for the text in the
             // lb cargo row. It does not feed any amount.
-            double cargoTon = (cargoYieldRateUsPerTonMile / 2.20462262);
+            double cargoRatePerLb = (cargoRatePerKg / 2.20462262);
 
             // ---- route miles & ratios (for info) ----
             double miles = double.TryParse(FlightPlan.Data.FltPln_Dist, System.Globalization.NumberStyles.Any, inv, out var _m) ? _m : 0;
@@ -869,8 +869,8 @@ namespace FSFO_V6.Controls
             // Only the explanatory text changes with the display unit. The amount column always
             // shows cargoAmt, computed from kilograms.
             string cargoMathRev = display_USLB
-                ? v0(cargoDisplay) + " lb × " + money(cargoTon) + "/lb"
-                : v0(cargoDisplay) + " kg × " + money(cargoYieldRateUsPerTonMile) + "/kg";
+                ? v0(cargoDisplay) + " lb × " + money(cargoRatePerLb) + "/lb"
+                : v0(cargoDisplay) + " kg × " + money(cargoRatePerKg) + "/kg";
 
             AddRow(rTbl, "Cargo", cargoMathRev, money(cargoAmt));
             AddRow(rTbl, "Total Revenue", "", money(revenue));
