@@ -416,7 +416,7 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
             // 120000; a max gross of 174200 with a gross of 150000 gives an underload of 24200.
             if (!bKgs)
             {
-                var gwgt = payload.PayloadWeightLbs + payload.EmptyWeightLbs;
+                var zeroFuelWeight = payload.PayloadWeightLbs + payload.EmptyWeightLbs;
                 var underload = payload.MaxGrossWeightLbs - payload.GrossWeightLbs;
                 sb.AppendLine($"ALL WEIGHTS IN POUNDS");
                 sb.AppendLine();
@@ -426,21 +426,21 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
                 sb.AppendLine($"TOTAL PAYLOAD          \t{(int)payload.PayloadWeightLbs}\tPAX  {paxCount}");
                 sb.AppendLine($"DRY OPERATING WEIGHT   \t{(int)payload.EmptyWeightLbs}");
                 sb.AppendLine($"GROSS WEIGHT           \t{(int)payload.GrossWeightLbs}\tMAX  {(int)payload.MaxGrossWeightLbs}");
-                sb.AppendLine($"ZERO FUEL WEIGHT       \t{gwgt:F0}");
+                sb.AppendLine($"ZERO FUEL WEIGHT       \t{zeroFuelWeight:F0}");
                 sb.AppendLine($"FUEL WEIGHT            \t{(int)payload.FuelWeightLbs}\tMAX  {(int)payload.FuelCapacityLbs}");
                 sb.AppendLine($"UNDERLOAD              \t{underload:F0}");
                 sb.AppendLine(); // line break
             }
             else
             {
-                var gwgt = payload.PayloadWeightKgs + payload.EmptyWeightKgs;
+                var zeroFuelWeight = payload.PayloadWeightKgs + payload.EmptyWeightKgs;
                 var underload = payload.MaxGrossWeightKgs - payload.GrossWeightKgs;
                 sb.AppendLine($"ALL WEIGHTS IN KILOGRAMS");
                 sb.AppendLine();
                 sb.AppendLine($"TOTAL PAYLOAD          \t{(int)payload.PayloadWeightKgs}\tPAX  {paxCount}");
                 sb.AppendLine($"DRY OPERATING WEIGHT   \t{(int)payload.EmptyWeightKgs}");
                 sb.AppendLine($"GROSS WEIGHT           \t{(int)payload.GrossWeightKgs}\tMAX  {(int)payload.MaxGrossWeightKgs}");
-                sb.AppendLine($"ZERO FUEL WEIGHT       \t{gwgt:F0}");
+                sb.AppendLine($"ZERO FUEL WEIGHT       \t{zeroFuelWeight:F0}");
                 sb.AppendLine($"FUEL WEIGHT            \t{(int)payload.FuelWeightKgs}\tMAX  {(int)payload.FuelCapacityKgs}");
                 sb.AppendLine($"UNDERLOAD              \t{underload:F0}");
                 sb.AppendLine(); // line break
