@@ -826,9 +826,9 @@ namespace FSFO_V6.Controls
                         FlightPlan.Data.Perf_DepInitAlt = "0";
                     }
 
-                    string pax = txtPayload.Text;
+                    string payload = txtPayload.Text;
 
-                    if (pax == "")
+                    if (payload == "")
                     {
                         FlightPlan.Data.FltPln_Payload = "0";
                     }
