@@ -243,18 +243,18 @@ namespace FSFO_V6.Controls
                 string[] lines = File.ReadAllLines(savedPath);
                 foreach (string line in lines)
                 {
-                    string[] getProfileData = line.Split(';');
-                    if (getProfileData[0] == phase)
+                    string[] fields = line.Split(';');
+                    if (fields[0] == phase)
                     {
-                        if (getProfileData[1] == "1")
+                        if (fields[1] == "1")
                         {
-                            int pad = 36 - (getProfileData[2].Length + getProfileData[3].Length);
-                            profileData += getProfileData[2];
+                            int pad = 36 - (fields[2].Length + fields[3].Length);
+                            profileData += fields[2];
                             for (int i = 0; i < pad; i++)
                             {
                                 profileData += " ";
                             }
-                            profileData += getProfileData[3] + Environment.NewLine;
+                            profileData += fields[3] + Environment.NewLine;
                         }
                     }
                 }
@@ -275,18 +275,18 @@ namespace FSFO_V6.Controls
                 string[] lines = File.ReadAllLines(savedPath);
                 foreach (string line in lines)
                 {
-                    string[] getProfileData = line.Split(';');
-                    if (getProfileData[0] == phase)
+                    string[] fields = line.Split(';');
+                    if (fields[0] == phase)
                     {
-                        if (getProfileData[1] == "2")
+                        if (fields[1] == "2")
                         {
-                            int pad = 36 - (getProfileData[2].Length + getProfileData[3].Length);
-                            profileData += getProfileData[2];
+                            int pad = 36 - (fields[2].Length + fields[3].Length);
+                            profileData += fields[2];
                             for (int i = 0; i < pad; i++)
                             {
                                 profileData += ".";
                             }
-                            profileData += getProfileData[3] + Environment.NewLine;
+                            profileData += fields[3] + Environment.NewLine;
                         }
                     }
                 }
@@ -1095,9 +1095,9 @@ namespace FSFO_V6.Controls
 
             // Get the SystemName (e.g. Dome_Lights) from the selected row
             string systemName = GetCellText(0);   // 0 = SystemName column
-            string pilotName = GetCellText(2);   // 2 = Response column
+            string responseName = GetCellText(2);   // 2 = Response column
 
-            if (string.IsNullOrWhiteSpace(pilotName) || string.IsNullOrWhiteSpace(systemName))
+            if (string.IsNullOrWhiteSpace(responseName) || string.IsNullOrWhiteSpace(systemName))
             {
                 Utility.InfoMessage("Could not read pilot/copilot from the selected row.", "FSFO Info");
                 return;
@@ -1112,7 +1112,7 @@ namespace FSFO_V6.Controls
             string pilotFile = Path.Combine(
                 Utility.soundFolder,
                 UsersConfigs.CurrentUserSettings.Output_Region,
-                "Capt\\" + pilotName + ".wav");
+                "Capt\\" + responseName + ".wav");
 
             // Without the copilot clip nothing is played, while a missing captain clip is replaced
             // by the Set clip.
@@ -1125,7 +1125,7 @@ namespace FSFO_V6.Controls
             }
             if (!System.IO.File.Exists(pilotFile))
             {
-                pilotName = "Set"; //default.
+                responseName = "Set"; //default.
             }
 
             // Play the two wav files in sequence
@@ -1136,7 +1136,7 @@ namespace FSFO_V6.Controls
                 // task completes; underscores become spaces in the third argument, so Dome_Lights
                 // is passed as Dome Lights.
                 await SoundPlayer.PlaySoundHelper("FO\\" + systemName + ".wav", 0, systemName.Replace("_", " "));
-                await SoundPlayer.PlaySoundHelper("Capt\\" + pilotName + ".wav", 1, pilotName.Replace("_", " "));
+                await SoundPlayer.PlaySoundHelper("Capt\\" + responseName + ".wav", 1, responseName.Replace("_", " "));
             }
             catch (Exception ex)
             {
@@ -1249,7 +1249,7 @@ namespace FSFO_V6.Controls
 
             // The header lines, phase numbers and type codes in this guide describe the same
             // format that cbSavedProfiles_SelectionChanged parses and btnSaveProfile_Click writes.
-            var acft = "If you'd like to manually create or update your profile, please use the following structure as a guide." +
+            var guideText = "If you'd like to manually create or update your profile, please use the following structure as a guide." +
                 Environment.NewLine + Environment.NewLine +
                 "All SOPs must start with two lines - The first line ID's the type (BOEING or AIRBUS).  The Second line is for user generated flows/checklist.  You can cut and paste these:" +
                 Environment.NewLine + Environment.NewLine +
@@ -1320,7 +1320,7 @@ namespace FSFO_V6.Controls
                 "Below is the list of the available systems for aircraft: " + cbBaseProfiles.Text.ToUpper() + Environment.NewLine + Environment.NewLine;
 
             // Write & open in Notepad
-            File.WriteAllText(filePath, acft + sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(filePath, guideText + sb.ToString(), Encoding.UTF8);
             Process.Start("notepad.exe", filePath);
         }
         /// <summary>
