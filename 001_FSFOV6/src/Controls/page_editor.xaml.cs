@@ -1227,7 +1227,7 @@ namespace FSFO_V6.Controls
                                 .Trim()
                                 .Equals("Yes", StringComparison.OrdinalIgnoreCase);
 
-                // 7a) Heading: Name + marker
+                // Heading: Name + marker
                 sb.Append(name)
                   .Append(isYes ? " (Interactive)" : " (CALL ONLY)")
                   .AppendLine();
@@ -1243,7 +1243,7 @@ namespace FSFO_V6.Controls
                         sb.AppendLine($" - {sub.ToUpper()}");
                 }
 
-                // 7c) blank line between entries
+                // blank line between entries
                 sb.AppendLine();
             }
 
