@@ -523,7 +523,7 @@ namespace FSFO_V6.Helpers
                 // Thresholds are read on each call, so a changed setting applies on the next pass,
                 // and a value of 0 or less switches that trigger off. After-takeoff, approach and
                 // landing compare with radar altitude; descent compares with TOD distance.
-                int timeToClimb = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_AfterTakeoffStart);
+                int afterTakeoffStartFt = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_AfterTakeoffStart);
                 int toDStart = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_DescentStart); // Example: trigger descent flow 500-NM from TOD
                 int approachStart = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_ApproachStart); // Example: trigger approach flow around 5000 ft AGL
                 int landingStart = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_LndgStart); // Example: trigger landing flow around 500 ft AGL
@@ -543,14 +543,14 @@ namespace FSFO_V6.Helpers
 
  
                         // After Takeoff Climb
-                        if (timeToClimb > 0 && FlightData.Flags.isPhaseCompleted7 == false)
+                        if (afterTakeoffStartFt > 0 && FlightData.Flags.isPhaseCompleted7 == false)
                         {
                             // With a threshold of 1000 and 400 ft radar altitude the prompt reads
                             // 600 feet. These prompts are written on every pass without the
                             // duplicate filter of WriteAlertIfChanged.
-                            int remaining = timeToClimb - FsuipcMgt.CalculatedData.radarAltimeter;
+                            int remaining = afterTakeoffStartFt - FsuipcMgt.CalculatedData.radarAltimeter;
                             Page_CheckLstFlows.SetFormattedLineInRichTextBox(Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + remaining.ToString() + " feet to start the After Takeoff Flow.", System.Windows.Media.Brushes.Orange);
-                            if (FsuipcMgt.CalculatedData.radarAltimeter >= timeToClimb)
+                            if (FsuipcMgt.CalculatedData.radarAltimeter >= afterTakeoffStartFt)
                             {
                                 StartAutoFlow("7");
                                 break; // Only trigger one flow at a time
@@ -813,7 +813,7 @@ namespace FSFO_V6.Helpers
                 // 0 or less switches each smart trigger off, and the remaining ground flows use
                 // fixed brake, door and runway rules.
                 int timeToPreflight = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_PreFltStart); // Example: trigger GroundSetup flow 30 seconds after start
-                int timeToBeforeTakeoff = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_BeforeTakeoffStart); // Example: trigger BeforeTakeoff flow 500 ft before the departure runway
+                int beforeTakeoffDistFt = Utility.CheckStringForInt(UsersConfigs.CurrentUserSettings.Flows_BeforeTakeoffStart); // Example: trigger BeforeTakeoff flow 500 ft before the departure runway
 
                 // Check TakeOffZone distance
                 double depRwyDistance = FlightTracker.DistanceToObjectFeet(FlightPlan.StoredRunwayData.DepRwyLat, FlightPlan.StoredRunwayData.DepRwyLon);
@@ -916,13 +916,13 @@ namespace FSFO_V6.Helpers
                             }
                         }
                         // Takeoff - based on distance to the departure runway
-                        if (timeToBeforeTakeoff > 0 && FlightData.Flags.isPhaseCompleted6 == false && FlightData.Flags.isPhaseCompleted5 == true)
+                        if (beforeTakeoffDistFt > 0 && FlightData.Flags.isPhaseCompleted6 == false && FlightData.Flags.isPhaseCompleted5 == true)
                         {
                             // With 500 configured and 1800 from the runway point, the prompt reads
                             // 1300 feet, rounded by F0; flow 6 starts at or below 500.
-                            double remaining = depRwyDistance - timeToBeforeTakeoff;
+                            double remaining = depRwyDistance - beforeTakeoffDistFt;
                             Page_CheckLstFlows.SetFormattedLineInRichTextBox(Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\n" + remaining.ToString("F0") + " feet to start Takeoff/Lineup Flow.", System.Windows.Media.Brushes.Orange);
-                            if (depRwyDistance <= timeToBeforeTakeoff)
+                            if (depRwyDistance <= beforeTakeoffDistFt)
                             {
                                 StartAutoFlow("6");
                             }
