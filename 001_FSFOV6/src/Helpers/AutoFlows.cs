@@ -34,7 +34,7 @@ namespace FSFO_V6.Helpers
         /// count runs from the most recent flow start or flow switch, and ten increments are
         /// counted as one second.
         /// </summary>
-        static int _phaseDelay = 0;
+        static int _phaseTicks = 0;
         /// <summary>
         /// Increments on every call, so it must be read once per monitor pass; reading it twice
         /// would advance the count twice. Integer division truncates: after 125 calls it returns
@@ -42,8 +42,8 @@ namespace FSFO_V6.Helpers
         /// </summary>
         private static int GetElapsedSeconds()
         {
-            _phaseDelay += 1;
-            return _phaseDelay / 10;
+            _phaseTicks += 1;
+            return _phaseTicks / 10;
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace FSFO_V6.Helpers
             // Switching flows zeroes the TIME counter and forgets the last alert, so a prompt for
             // the new flow is shown even if its text matches the previous one.
             _lastPendingFlowId = pendingFlowId;
-            _phaseDelay = 0;
+            _phaseTicks = 0;
             _lastAlertMessage = null;
         }
 
@@ -255,7 +255,7 @@ namespace FSFO_V6.Helpers
             // once a flow has been started.
             CheckListAndFlows._isAutoFlowInProgress = true;
             // Zeroed so that countdowns for the next flow start from nothing.
-            _phaseDelay = 0;
+            _phaseTicks = 0;
             // On a turnaround flight, phase 1 runs flow 100 instead; TryGetMonitorConfigForFlow
             // maps 100 back to the phase 1 settings.
             if (phase == "1" && FlightData.Flags.isTurnAroundFlight)
@@ -705,8 +705,8 @@ namespace FSFO_V6.Helpers
                                 // later. Starting flow 2 zeroed it, and since ten ticks count as
                                 // one second, flow 3 starts once ticks divided by 10 exceed 60, at
                                 // 610 ticks.
-                                _phaseDelay++;
-                                int elapsedSecs = _phaseDelay / 10;
+                                _phaseTicks++;
+                                int elapsedSecs = _phaseTicks / 10;
                                 if (elapsedSecs > 60) // 60 seconds
                                 {
                                     StartAutoFlow("3");
@@ -840,10 +840,10 @@ namespace FSFO_V6.Helpers
                             // Each pass adds one tick. With 30 configured, the prompt counts down
                             // to 0 during ticks 300 to 309, and flow 1 starts at tick 310 because
                             // the test is strictly greater.
-                            _phaseDelay++;
-                            int remaining = timeToPreflight - _phaseDelay / 10;
+                            _phaseTicks++;
+                            int remaining = timeToPreflight - _phaseTicks / 10;
                             Page_CheckLstFlows.SetFormattedLineInRichTextBox(Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nPreflight/Cockpit Prep Flow starts in " + remaining.ToString() + " seconds.", System.Windows.Media.Brushes.Orange);
-                            if (_phaseDelay / 10 > timeToPreflight)
+                            if (_phaseTicks / 10 > timeToPreflight)
                             {
                                 StartAutoFlow("1");
                             }
@@ -870,8 +870,8 @@ namespace FSFO_V6.Helpers
                             {
                                 // Same pushback-gated count as the light preset: more than 60
                                 // seconds, that is 610 ticks since the last reset, starts flow 3.
-                                _phaseDelay++;
-                                int elapsedSecs = _phaseDelay / 10;
+                                _phaseTicks++;
+                                int elapsedSecs = _phaseTicks / 10;
                                 if (elapsedSecs > 60) // 60 seconds
                                 {
                                     StartAutoFlow("3");
