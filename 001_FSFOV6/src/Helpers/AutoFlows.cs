@@ -51,9 +51,9 @@ namespace FSFO_V6.Helpers
         /// on every MonitorUser pass before any validation, so they hold the configured text even
         /// when that monitor is switched off or rejected.
         /// </summary>
-        public static string montiorEvent = string.Empty;
-        public static string montiorTrigger = string.Empty;
-        public static string montiorValue = string.Empty;
+        public static string monitorEvent = string.Empty;
+        public static string monitorTrigger = string.Empty;
+        public static string monitorValue = string.Empty;
 
         /// <summary>
         /// Last text handed to the alert box by WriteAlertIfChanged, used to drop repeated
@@ -989,9 +989,9 @@ namespace FSFO_V6.Helpers
                     return;
 
                 // Published before the disabled and blank checks below.
-                montiorEvent = evt;
-                montiorTrigger = trigger;
-                montiorValue = value;
+                monitorEvent = evt;
+                monitorTrigger = trigger;
+                monitorValue = value;
 
                 // NA, NONE and OFF in any letter case, or a blank event, switch the monitor off
                 // for this flow.
