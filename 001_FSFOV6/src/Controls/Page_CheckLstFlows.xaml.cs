@@ -2142,9 +2142,9 @@ namespace FSFO_V6.Controls
             if (string.IsNullOrWhiteSpace(sixDigits) || sixDigits.Length != 6)
                 return sixDigits;
 
-            var baseKhz = sixDigits.Substring(0, 3);
+            var mhz = sixDigits.Substring(0, 3);
             var dec = sixDigits.Substring(3, 3);
-            return $"{baseKhz}.{dec}";
+            return $"{mhz}.{dec}";
         }
 
         /// <summary>
