@@ -318,8 +318,8 @@ namespace FSFO_V6.Controls
 
             if (CurrentInstance != null)
             {
-                SetRichTextBoxFontSize(CurrentInstance.rtbCopilotActions, (double)fontSize);
-                SetRichTextBoxFontSize(CurrentInstance.rtbPilotActions, (double)fontSize);
+                SetRichTextBoxFontSize(CurrentInstance.rtbCopilotActions, fontSize);
+                SetRichTextBoxFontSize(CurrentInstance.rtbPilotActions, fontSize);
             }
         }
 
