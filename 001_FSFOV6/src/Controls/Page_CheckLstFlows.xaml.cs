@@ -1877,7 +1877,7 @@ namespace FSFO_V6.Controls
                     break;
 
                 case 2:
-                    if (MainWindow.ground1_or_Air0.Value == 0 && MainWindow.ground1_or_Air0.Value == 0)
+                    if (MainWindow.ground1_or_Air0.Value == 0)
                     {
                         SetFormattedLineInRichTextBox(CurrentInstance.rtbAlerts, "\nYou must be on the ground to start Boarding", Brushes.Orange);
                         return;

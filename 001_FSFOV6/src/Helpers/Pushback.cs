@@ -157,7 +157,6 @@ namespace FSFO_V6.Helpers
             {
                 doorDelay = 0;
                 brakeWarn = 0;
-                doorDelay = 0;
                 brakeDelay = 0;
                 tugDelay = 0;
             }
