@@ -232,7 +232,7 @@ namespace FSFO_V6
         /// </summary>
         private void ShowBrowserUnavailable(string title, string msg)
         {
-            if (IsCefReady && (object)webViewer != null)
+            if (IsCefReady && webViewer != null)
                 LoadHtmlIntoBrowser(webViewer, BuildMessageHtml(title, msg), "https://logbook.local/");
             else
                 MessageBox.Show(msg, title, MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -252,8 +252,7 @@ namespace FSFO_V6
                 return;
             }
 
-            // Casting to object makes this a plain reference check on the named control.
-            if (!IsCefReady || (object)webViewer == null)
+            if (!IsCefReady || webViewer == null)
             {
                 ShowBrowserUnavailable("Route", "Embedded browser isn't available. Restart FSFO or reinstall components.");
                 return;
@@ -270,7 +269,7 @@ namespace FSFO_V6
         {
             // Same guard as LoadWebViewer, so this method never hands HTML to a browser while CEF
             // is not initialized.
-            if (!IsCefReady || (object)webViewer == null)
+            if (!IsCefReady || webViewer == null)
             {
                 ShowBrowserUnavailable("Route", "Browser not ready.");
                 return;
@@ -423,7 +422,7 @@ namespace FSFO_V6
         private static void LoadHtmlIntoBrowser(ChromiumWebBrowser browser, string html, string baseUrl)
         {
             // Reference check; with no browser control there is nowhere to load the page.
-            if ((object)browser == null)
+            if (browser == null)
             {
                 return;
             }
