@@ -551,7 +551,7 @@ namespace FSFO_MAKE_RUNWAY
 		private void OnRecvAirportList(SimConnect sender, SIMCONNECT_RECV_AIRPORT_LIST data)
 		{
 			// only handle airport list packets
-			if ((uint)data.dwRequestID != (uint)REQUESTS.AirportList)
+			if (data.dwRequestID != (uint)REQUESTS.AirportList)
 			{
 				return;
 			}
