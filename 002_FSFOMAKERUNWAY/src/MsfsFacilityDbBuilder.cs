@@ -728,7 +728,7 @@ namespace FSFO_MAKE_RUNWAY
 
 			try
 			{
-				int wrote = await WriteRunwayRowsForCurrentAirportAsync();
+				await WriteRunwayRowsForCurrentAirportAsync();
 				_processedAirports++;
 
 				{
@@ -1089,7 +1089,6 @@ namespace FSFO_MAKE_RUNWAY
 			}
 
 			// Write the row
-			int rowsWritten = 0;
 			WriteRunwayRow(
 				_writer,
 				icao: icao,
@@ -1107,8 +1106,7 @@ namespace FSFO_MAKE_RUNWAY
 				centreLon: centreLon,
 				thresholdOffsetFt: thresholdOffsetFt
 			);
-			rowsWritten = 1;
-			return rowsWritten;
+			return 1;
 		}
 
 		/// <summary>
