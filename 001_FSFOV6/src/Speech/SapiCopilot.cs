@@ -430,9 +430,8 @@ namespace FSFO_V6.Speech
 			{
 				// A hundreds value with a remainder gets a word form, so 275 yields "two hundred
 				// seventy five", while 300 gets only the digit forms.
-				int handred = n;
-				if (handred % 100 != 0)
-					yield return NumberToWords(handred);
+				if (n % 100 != 0)
+					yield return NumberToWords(n);
 			}
 			else if (n % 10 == 0)
 			{
@@ -448,10 +447,8 @@ namespace FSFO_V6.Speech
 			int thousands = feet / 1000;
 			// Only the thousands count is spoken here, so 45000 becomes "forty five thousand".
 			yield return NumberToWords(thousands) + " thousand";
-			// Digit-by-digit thousands: "one two thousand"
-			string b = string.Join(" ", thousands.ToString().Select(c => DigitWord(c - '0')));
 			// Digit-by-digit thousands: 12000 becomes "one two thousand".
-			yield return b + " thousand";
+			yield return string.Join(" ", thousands.ToString().Select(c => DigitWord(c - '0'))) + " thousand";
 
 			// Flight level form for FL 180 and above
 			if (thousands >= 18)
