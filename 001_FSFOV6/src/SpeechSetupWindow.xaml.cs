@@ -513,8 +513,7 @@ namespace FSFO_V6
         {
             if (_suppressConfEvent) return;
 
-            var newVal = (float)Math.Round(e.NewValue, 2);
-            _confidenceThreshold = newVal;
+            _confidenceThreshold = (float)Math.Round(e.NewValue, 2);
             lblConf.Text = _confidenceThreshold.ToString("0.00", CultureInfo.InvariantCulture);
             UsersConfigs.CurrentUserSettings.Input_VoiceAccuracy =
                 _confidenceThreshold.ToString("0.00", CultureInfo.InvariantCulture);

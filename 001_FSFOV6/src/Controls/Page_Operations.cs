@@ -254,7 +254,7 @@ namespace FSFO_V6.Controls
         {
             // Title and message are escaped, so an exception text holding angle brackets shows as
             // plain text rather than markup.
-            var doc = @"
+            return @"
 <!doctype html>
 <html>
 <head><meta charset='utf-8'/><style>
@@ -269,8 +269,6 @@ h1{color:skyblue;font-size:14px;margin:0 0 8px 0;font-weight:600}
     <div class='box'>" + Escape(message ?? "") + @"</div>
   </div>
 </body></html>";
-
-            return doc;
         }
 
         /// <summary>

@@ -154,8 +154,7 @@ namespace FSFO_V6.Controls
         /// </summary>
         private void txtFilter_TextChanged(object sender, TextChangedEventArgs e)
         {
-            var q = txtSearchSys.Text;
-            ApplySearchOrder(q);
+            ApplySearchOrder(txtSearchSys.Text);
         }
         /// <summary>
         /// Orders all options by where the query first appears in SystemName, ignoring case.
@@ -1022,8 +1021,7 @@ namespace FSFO_V6.Controls
                 }
                 else
                 {
-                    string line = $"{phaseNumber};{codeEvent};{detail.System};{detail.Response}";
-                    lines.Add(line);
+                    lines.Add($"{phaseNumber};{codeEvent};{detail.System};{detail.Response}");
                 }
                  
             }

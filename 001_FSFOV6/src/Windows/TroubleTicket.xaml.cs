@@ -585,8 +585,7 @@ ORDER BY submitted_at_utc DESC;";
                     Utility.WarnMessage("Could not read the log file. It may be locked or inaccessible.", "FSFO Warning");
                 });
 
-                var logSnapshot = Logs.CurrentFsfoLog;
-                logSnapshot.ACTIVATION += Environment.NewLine + ex?.ToString() + Environment.NewLine;
+                Logs.CurrentFsfoLog.ACTIVATION += Environment.NewLine + ex?.ToString() + Environment.NewLine;
             }
         }
 
