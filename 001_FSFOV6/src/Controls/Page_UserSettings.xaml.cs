@@ -1008,11 +1008,11 @@ namespace FSFO_V6.Controls
         /// is locked. For any other engine, the list is unlocked and rebuilt from the wave-in
         /// devices by GetMicInputs.
         /// </summary>
-        private void CheckForDefaultMic(string selectedText)
+        private void CheckForDefaultMic(string speechEngine)
         {
             try
             {
-                if (string.Equals(selectedText ?? string.Empty, "Microsoft", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(speechEngine ?? string.Empty, "Microsoft", StringComparison.OrdinalIgnoreCase))
                 {
                     string defaultMic = Classes.Microsoft_Speech.GetDefaultMicName();
 
