@@ -123,10 +123,10 @@ namespace FSFO_V6
             try
             {
                 // user data root
-                string ProgramDataroot = Utility.userDataFolder;
+                string userDataRoot = Utility.userDataFolder;
                 // CreateDirectory does nothing when the folder exists and creates any missing
                 // parent folders.
-                Directory.CreateDirectory(ProgramDataroot);
+                Directory.CreateDirectory(userDataRoot);
 
                 // path to the subprocess helper next to app
                 string subExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CefSharp.BrowserSubprocess.exe");
@@ -136,9 +136,9 @@ namespace FSFO_V6
                     BrowserSubprocessPath = subExe,
 
                     // Keep caches under our private folder
-                    CachePath = Path.Combine(ProgramDataroot, "cef_root_cache", "cef_cache"),
-                    RootCachePath = Path.Combine(ProgramDataroot, "cef_root_cache"),
-                    LogFile = Path.Combine(ProgramDataroot, "cef.log"),
+                    CachePath = Path.Combine(userDataRoot, "cef_root_cache", "cef_cache"),
+                    RootCachePath = Path.Combine(userDataRoot, "cef_root_cache"),
+                    LogFile = Path.Combine(userDataRoot, "cef.log"),
 
                     LogSeverity = LogSeverity.Info,
                     Locale = "en-US",
