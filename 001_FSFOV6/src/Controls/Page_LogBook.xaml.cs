@@ -81,10 +81,10 @@ namespace FSFO_V6.Controls
                     "SQLite native DLL not found (Interop). Ensure System.Data.SQLite.Core deployed.\n" + dllEx.Message,
                     "FSFO Warning");
             }
-            catch (System.BadImageFormatException eff)
+            catch (System.BadImageFormatException badImageEx)
             {
                 Utility.WarnMessage(
-                    "SQLite architecture mismatch (x86/x64). Rebuild to match platform.\n" + eff.Message,
+                    "SQLite architecture mismatch (x86/x64). Rebuild to match platform.\n" + badImageEx.Message,
                     "FSFO Warning");
             }
             catch (System.Data.SQLite.SQLiteException sex)

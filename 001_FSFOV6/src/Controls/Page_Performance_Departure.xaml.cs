@@ -64,9 +64,9 @@ namespace FSFO_V6.Controls
         {
             // The option string is semicolon separated; for example, "1; 2;;3" gives the items
             // "1", "2" and "3", because empty entries are dropped and each part is trimmed.
-            string fastflaps = AcftSystemStatus.ConfigOptions.TakeoffFlaps();
+            string takeoffFlaps = AcftSystemStatus.ConfigOptions.TakeoffFlaps();
             cbDepFlaps.Items.Clear();
-            foreach (string flap in fastflaps.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string flap in takeoffFlaps.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 cbDepFlaps.Items.Add(flap.Trim());
             }
@@ -213,11 +213,11 @@ namespace FSFO_V6.Controls
                                 System.Windows.MessageBox.Show("Dep ICAO: " + (FlightPlan.Data.Fltpln_DepIcoa ?? "null") + Environment.NewLine + "Dep Runway: " + (FlightPlan.Data.FltPln_DepRwy ?? "null"));
                             }
                         }
-                        catch (Exception msg)
+                        catch (Exception ex)
                         {
                             // Lookup failures are shown in a message box and not rethrown, so the
                             // runway text blocks keep their earlier values.
-                            System.Windows.MessageBox.Show(msg.Message);
+                            System.Windows.MessageBox.Show(ex.Message);
                         }
                         break;
                     case "cbDepTransAltitude":
