@@ -1424,15 +1424,10 @@ namespace FSFO_V6.Classes
 
                 }
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is NAudio.MmException)
             {
                 // InvalidOperationException and NAudio's MmException are caught here; other
                 // exceptions from Initialize's callers or StartRecording reach the caller.
-                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition: " + ex.Message + "\r\n";
-                MessageBox.Show("Error starting recognition: " + ex.Message);
-            }
-            catch (NAudio.MmException ex)
-            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition: " + ex.Message + "\r\n";
                 MessageBox.Show("Error starting recognition: " + ex.Message);
             }

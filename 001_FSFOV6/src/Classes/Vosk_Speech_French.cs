@@ -1438,15 +1438,10 @@ namespace FSFO_V6.Classes
                     }
                 }
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is NAudio.MmException)
             {
                 // InvalidOperationException and NAudio's MmException are handled here; each is
                 // logged and also shown to the user.
-                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (FR): " + ex.Message + "\r\n";
-                MessageBox.Show("Error starting recognition (FR): " + ex.Message);
-            }
-            catch (NAudio.MmException ex)
-            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (FR): " + ex.Message + "\r\n";
                 MessageBox.Show("Error starting recognition (FR): " + ex.Message);
             }

@@ -1198,15 +1198,10 @@ namespace FSFO_V6.Classes
                     }
                 }
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is NAudio.MmException)
             {
                 // InvalidOperationException and NAudio's MmException are caught here; each is
                 // logged and shown in a message box.
-                Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (DE): " + ex.Message + "\r\n";
-                System.Windows.MessageBox.Show("Error starting recognition (DE): " + ex.Message);
-            }
-            catch (NAudio.MmException ex)
-            {
                 Logs.CurrentFsfoLog.SPEECH += "Error starting recognition (DE): " + ex.Message + "\r\n";
                 System.Windows.MessageBox.Show("Error starting recognition (DE): " + ex.Message);
             }
