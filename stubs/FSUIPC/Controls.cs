@@ -66,7 +66,6 @@ namespace FSUIPC
         SPOILERS_ARM_OFF = 57,
         SPOILERS_ARM_ON = 58,
         SPOILERS_ARM_SET = 59,
-        SPOILERS_ARM_TOGGLE = 60,
         SPOILERS_OFF = 61,
         SPOILERS_ON = 62,
         SPOILER_ARM_ON = 63,

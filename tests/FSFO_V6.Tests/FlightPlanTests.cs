@@ -3,6 +3,7 @@
  * flight plan page calls it) over a runways.csv, transAlt.cfg and gates.csv written by the test.
  */
 using System;
+using System.Globalization;
 using System.IO;
 using FSFO_V6.Classes;
 using Xunit;
@@ -17,7 +18,7 @@ namespace FSFO_V6.Tests
             // Departure at 0N 0E, 320 ft (its first row counts); arrival 10 degrees east, 150 ft.
             File.WriteAllLines(Path.Combine(Utility.navDataFolder, "runways.csv"), new[]
             {
-                "LFXA,090,0.0,0.0,320,90,9000,110.10,150,0,0,0,0",
+                "LFXA,90,0.0,0.0,320,89.6,9000,110.10,150,0,0,0,0",
                 "LFXA,270,0.0,0.02,999,270,9000,0,150,0,0,0,0",
                 "LFXB,180,0.0,10.0,150,180,8000,109.50,150,0,0,0,0"
             });
@@ -53,6 +54,22 @@ namespace FSFO_V6.Tests
             File.Delete(Path.Combine(Utility.navDataFolder, "runways.csv"));
             Assert.Throws<FileNotFoundException>(() => FlightPlan.FlightDataCalculator.CalculateFlightData("LFXA", "LFXB", "35000", "150"));
             Assert.Equal("PREV", FlightPlan.Data.Fltpln_DepIcoa);
+        }
+
+        // runways.csv is written with a decimal point, whatever the user's number format.
+        [Fact]
+        public void RunwayHeading_IsReadAlikeInEveryCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("90", FlightPlan.GetRunwayData("LFXA", "09", 2).Heading);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

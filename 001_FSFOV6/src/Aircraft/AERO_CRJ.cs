@@ -576,7 +576,7 @@ namespace FSFO_V6.Aircraft
                     // temperature controllers.
                     int value1 = 0;
                     if (value == "LOW") { value1 = 25; }
-                    else if (value == "MED") { value1 = 25; }
+                    else if (value == "MED") { value1 = 50; }
                     else if (value == "HIGH") { value1 = 75; }
                     else if (value == "MAX") { value1 = 100; }
                     // Cabin and cockpit controllers always receive the same number in this item.
@@ -1101,13 +1101,13 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "FULL":
-                            if (flowChk == 1) { FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_OFF, 1); break; }
+                            if (flowChk == 1) { FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_ON, 1); break; }
                             // The checklist reads ASCRJ_SPOILER_SET and needs exactly 100 for FULL
                             // and exactly 0 for OFF.
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_SPOILER_SET") == 100) { CheckListAndFlows._isCheckListItemSet = true; }
                             break;
                         case "OFF":
-                            if (flowChk == 1) { FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_ON, 1); break; }
+                            if (flowChk == 1) { FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_OFF, 1); break; }
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_SPOILER_SET") == 0) { CheckListAndFlows._isCheckListItemSet = true; }
                             break;
                     }
@@ -1207,7 +1207,7 @@ namespace FSFO_V6.Aircraft
                     // checklist runs pass without reading any panel.
                     int value3 = 0;
                     if (value == "LOW") { value3 = 25; }
-                    else if (value == "MED") { value3 = 25; }
+                    else if (value == "MED") { value3 = 50; }
                     else if (value == "HIGH") { value3 = 75; }
                     else if (value == "MAX") { value3 = 100; }
                     // The overhead panel is written straight through FSUIPCConnection.WriteLVar,
@@ -1562,7 +1562,7 @@ namespace FSFO_V6.Aircraft
                             // The checklist reads only ASCRJ_RSP_RDR, passing at 0 for OFF and on
                             // any positive reading for SET or ON.
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_RSP_RDR") == 0) { CheckListAndFlows._isCheckListItemSet = true; break; }
-                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_RSP_TERR", 1, 1); FsuipcMgt.SetLvar("ASCRJ_RSP_RDR", 1); break; }
+                            if (flowChk == 1) { FsuipcMgt.SetLvar("ASCRJ_RSP_TERR", 1, 1); FsuipcMgt.SetLvar("ASCRJ_RSP_RDR", 0); break; }
                             break;
                         case "SET" or "ON":
                             if (flowChk == 2 && FSUIPCConnection.ReadLVar("ASCRJ_RSP_RDR") > 0) { CheckListAndFlows._isCheckListItemSet = true; break; }

@@ -1222,7 +1222,7 @@ namespace FSFO_V6.Aircraft
                             {
 
                                 // Seatbelts - Select off
-                                FsuipcMgt.SetLvar("FSS_EXX_OVHD_PSGR_FSTN_BELT_SWITCH", Convert.ToInt32(1), 1);
+                                FsuipcMgt.SetLvar("FSS_EXX_OVHD_PSGR_FSTN_BELT_SWITCH", Convert.ToInt32(0), 1);
 
                             }
 
@@ -1277,7 +1277,7 @@ namespace FSFO_V6.Aircraft
                             {
 
                                 // No smoke - Select off
-                                FsuipcMgt.SetLvar("FSS_EXX_OVHD_PSGR_NOSMK_SWITCH", Convert.ToInt32(1), 1);
+                                FsuipcMgt.SetLvar("FSS_EXX_OVHD_PSGR_NOSMK_SWITCH", Convert.ToInt32(0), 1);
 
                             }
 
@@ -2539,7 +2539,7 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
 
-                                FsuipcMgt.SetLvar("FSS_EXX_FGC_BTN_YD", Convert.ToInt32(0), 1);
+                                FsuipcMgt.SetLvar("FSS_EXX_FGC_BTN_YD", Convert.ToInt32(1), 1);
 
                             }
 
@@ -3154,7 +3154,7 @@ namespace FSFO_V6.Aircraft
                             {
                                 // Both Throttle axis need setting at idle first as ATDC is originally magnetic.
                                 FSUIPC.FSUIPCConnection.SendControlToFS(65967, 0);   // Axis Set First
-                                FSUIPC.FSUIPCConnection.SendControlToFS(65967, 0);   // Axis Set Second
+                                FSUIPC.FSUIPCConnection.SendControlToFS(65972, 0);   // Axis Set Second
                                 // A two-second pause after the two controls, before the flow moves
                                 // on.
                                 await Task.Delay(2000);                    // Needs time to set
@@ -3430,7 +3430,7 @@ namespace FSFO_V6.Aircraft
                             {
 
                                 // Check Transponder - 0=Off 1=Standby 2=Altitude 3=TARA
-                                if (MainWindow.transponderState.Value == 2)
+                                if (MainWindow.transponderState.Value == 3)
                                 {
                                     Classes.CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -3794,8 +3794,10 @@ namespace FSFO_V6.Aircraft
 
                     break;
 
-                // The inspection light switch follows the logo light pattern: exact 0 and 1
-                // checks, with SET decided by the time of day in the action pass.
+                // The inspection light switch, which the crew's wing light requests also reach,
+                // follows the logo light pattern: exact 0 and 1 checks, with SET decided by the
+                // time of day in the action pass.
+                case "WING_LIGHTS":
                 case "INSPECTION_LIGHTS":
 
                     switch (value)
@@ -4293,7 +4295,7 @@ namespace FSFO_V6.Aircraft
                             {
 
                                 // Check Door
-                                if (FSUIPCConnection.ReadLVar("FSS_EXX_DOOR_AFT_L_HANDLE") == 0)
+                                if (FSUIPCConnection.ReadLVar("FSS_EXX_DOOR_AFT_R_HANDLE") == 0)
                                 {
                                     Classes.CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -4302,7 +4304,7 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
 
-                                Classes.FsuipcMgt.SetLvar("FSS_EXX_DOOR_AFT_L_HANDLE", Convert.ToInt32(0), 1);
+                                Classes.FsuipcMgt.SetLvar("FSS_EXX_DOOR_AFT_R_HANDLE", Convert.ToInt32(0), 1);
 
                             }
 
@@ -4314,7 +4316,7 @@ namespace FSFO_V6.Aircraft
                             {
 
                                 // Check Door
-                                if (FSUIPCConnection.ReadLVar("FSS_EXX_DOOR_AFT_L_HANDLE") > 0)
+                                if (FSUIPCConnection.ReadLVar("FSS_EXX_DOOR_AFT_R_HANDLE") > 0)
                                 {
                                     Classes.CheckListAndFlows._isCheckListItemSet = true;
                                 }
@@ -4323,7 +4325,7 @@ namespace FSFO_V6.Aircraft
                             else if (flowChk == 1)
                             {
 
-                                Classes.FsuipcMgt.SetLvar("FSS_EXX_DOOR_AFT_L_HANDLE", Convert.ToInt32(1), 1);
+                                Classes.FsuipcMgt.SetLvar("FSS_EXX_DOOR_AFT_R_HANDLE", Convert.ToInt32(1), 1);
 
                             }
 

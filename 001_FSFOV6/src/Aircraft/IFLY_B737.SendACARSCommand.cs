@@ -487,7 +487,7 @@ namespace FSFO_V6.Aircraft
                         case "OFF":
                             if (flowChk == 2)
                             {
-                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") == 0)
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_AFT_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_L_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_CENTER_R_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_FWD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_R_AFT_SW_VAL") == 0)
                                     CheckListAndFlows._isCheckListItemSet = true;
                             }
                             else if (flowChk == 1)
@@ -500,7 +500,7 @@ namespace FSFO_V6.Aircraft
                                 {
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 8, 1);
                                 }
-                                else if (FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") > 0)
+                                else if (FSUIPC.FSUIPCConnection.ReadLVar("VC_APU_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_L_FWD_SW_VAL") > 0)
                                     Classes.FsuipcMgt.SetLvarNoValueTest("VC_Fuel_trigger_VAL", 9, 1);
                                 // The centre pumps get their stop codes 3 and 5 whenever they read
                                 // above 0, whatever the tank quantity. Only ON looks at the centre
@@ -1064,8 +1064,8 @@ namespace FSFO_V6.Aircraft
                                 // ToggleSwitch receives the position Lvar, the wanted value (0 or
                                 // 10), the trigger Lvar, a trigger code and a last argument of 500
                                 // or 1000.
-                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 1, 500);
-                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 7, 500);
+                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_1_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 2, 500);
+                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 8, 500);
                             }
                             break;
                         case "B_OFF":
@@ -1075,7 +1075,7 @@ namespace FSFO_V6.Aircraft
                                 if (flowChk == 1)
                             {
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_1_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 6, 500);
-                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 3, 1000);
+                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_2_HYD_SW_VAL", 0, "VC_Hydraulics_trigger_VAL", 4, 1000);
                             }
                             break;
                         case "A_ON":
@@ -1094,7 +1094,7 @@ namespace FSFO_V6.Aircraft
                             else
                                 if (flowChk == 1)
                             {
-                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 6, 500);
+                                Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ELEC_1_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 5, 500);
                                 Classes.Controls_Actions.IFLY.ToggleSwitch("VC_ENG_2_HYD_SW_VAL", 10, "VC_Hydraulics_trigger_VAL", 3, 1000);
                             }
                             break;
@@ -1135,7 +1135,7 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ELEC_OFF":
-                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_1_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ELEC_2_HYD_SW_VAL") == 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_1_HYD_SW_VAL") > 0 && FSUIPC.FSUIPCConnection.ReadLVar("VC_ENG_2_HYD_SW_VAL") > 0)
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
@@ -2120,13 +2120,13 @@ namespace FSFO_V6.Aircraft
                         // In a flow, ON and OFF both send code 51 with parameter 1. The HDG SEL
                         // light Lvar, read just before, decides which of the two sends it.
                         case "ON":
-                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("switch_3921_73X") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") == 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 51, 1);
                             break;
                         case "OFF":
-                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("switch_3921_73X") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_HDG_SEL_SW_LIGHT_VAL") > 0)
                                 Classes.FsuipcMgt.SetLvarNoValueTest("VC_Automatic_Flight_trigger_VAL", 51, 1);
@@ -2465,6 +2465,8 @@ namespace FSFO_V6.Aircraft
                             break;
                         case "RATE":
                             if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Fuel_Flow_SW_VAL") > 0)
+                                CheckListAndFlows._isCheckListItemSet = true;
+                            else if (flowChk == 1)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Fuel_Flow_SW_VAL", "VC_Engine_APU_trigger_VAL", 26, 10);
                             break;
                     }
@@ -3404,13 +3406,13 @@ namespace FSFO_V6.Aircraft
                     switch (value)
                     {
                         case "ONE":
-                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW") == 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW_VAL") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 0)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_ALT_SW_VAL", "VC_Navigation_trigger_VAL", 382, 0);
                             break;
                         case "TWO":
-                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW") > 0)
+                            if (flowChk == 2 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_ALT_SW_VAL") > 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && FSUIPC.FSUIPCConnection.ReadLVar("VC_Transponder_Mode_SW_VAL") == 0)
                                 Classes.Controls_Actions.IFLY.RotateLeftRightSwitch("VC_Transponder_ALT_SW_VAL", "VC_Navigation_trigger_VAL", 382, 10);

@@ -996,7 +996,7 @@ namespace FSFO_V6.Aircraft
 
                 // DISARM and ARMED test the armed flag acftSpoilerArmed and act only from the
                 // opposite reading, with a one-second pause. OFF tests the spoiler position
-                // acftSpoilerPosn instead and, in mode 1, sends SPOILERS_ARM_TOGGLE without
+                // acftSpoilerPosn instead and, in mode 1, sends SPOILERS_OFF without
                 // reading anything first.
                 case "SPEED_BRAKE":
                     switch (value)
@@ -1030,7 +1030,7 @@ namespace FSFO_V6.Aircraft
                             }
                             else if (flowChk == 1)
                             {
-                                FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_ARM_TOGGLE,1);
+                                FSUIPCConnection.SendControlToFS(FsControl.SPOILERS_OFF,1);
                             }
                             break;
                     }

@@ -595,7 +595,7 @@ namespace FSFO_V6.Aircraft
                             break;
 
                         case "OPEN":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_98_a") > 0 && FSUIPCConnection.ReadLVar("switch_100_a") == 0)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_98_a") > 0 && FSUIPCConnection.ReadLVar("switch_100_a") > 0)
                             { _isCheckListItemSet = true; }
 
                             else if (flowChk == 1)
@@ -625,7 +625,7 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "ON":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_107_a") > 0 && FSUIPCConnection.ReadLVar("switch_108_a") == 0)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_107_a") > 0 && FSUIPCConnection.ReadLVar("switch_108_a") > 0)
                             { _isCheckListItemSet = true; }
 
                             else if (flowChk == 1)
@@ -1936,7 +1936,7 @@ namespace FSFO_V6.Aircraft
                             }
                             break;
                         case "HPA":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_422_73X") > 0 && FSUIPCConnection.ReadLVar("switch_366_73X") > 0)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("switch_190_a") > 0 && FSUIPCConnection.ReadLVar("switch_257_a") > 0)
                             { _isCheckListItemSet = true; }
 
                             else if (flowChk == 1)
@@ -2935,7 +2935,7 @@ namespace FSFO_V6.Aircraft
                 "Emergency_Exit;Off,Arm,On;Yes\n" +
                 "Seatbelt_Signs;Off,Auto,On;Yes\n" +
                 "Smoking_Signs;Off,Auto,On;Yes\n" +
-                "Wipers;Park,Int,Low,High;Yes\n" +
+                "Wipers;Off,Int,Low,High;Yes\n" +
                 "Engine_Start_Switches;Norm,Start,Start_1,Start_2;Yes\n" +
                 "Window_Heat;Off,On;Yes\n" +
                 "Hydraulic_Pumps;Off,On,Elec_Off;Yes\n" +
@@ -2973,7 +2973,7 @@ namespace FSFO_V6.Aircraft
                 "Baro_Selector;IN,HPA;Yes\n" +
                 "EFIS_Range;10,20,40,80,160,320,640;Yes\n" +
                 "EFIS_Mode;APP,VOR,MAP,PLN;Yes\n" +
-                "EFIS_Filter;Ctr,Tfc,Wxr,Sta,Wpt,Arpt,Data,Pos,Ter;Yes\n" +
+                "EFIS_Filter;Ctr,Tfc,Wxr,Sta,Wpt,Arpt,Data,Pos,Terr;Yes\n" +
                 "Clock;Start_Capt,Stop_Capt,Start_FO,Stop_FO;Yes\n" +
                 "Display_Select_Panel;Eng,Stat,Elec,Hyd,Fuel,Air,Door,Gear,Fctl,Chkl,Comm,Nav,Rcl;Yes\n" +
                 "Auto_Brakes;RTO,OFF,SET;Yes\n" +

@@ -982,6 +982,8 @@ namespace FSFO_V6.Classes
             private static readonly Dictionary<Guid, bool> prevMuteState = new Dictionary<Guid, bool>();
             private static readonly Dictionary<Guid, bool> prevBypassState = new Dictionary<Guid, bool>();
             private static readonly Dictionary<Guid, bool> prevPauseState = new Dictionary<Guid, bool>();
+            private static readonly Dictionary<Guid, bool> prevMinState = new Dictionary<Guid, bool>();
+            private static readonly Dictionary<Guid, bool> prevActionState = new Dictionary<Guid, bool>();
 
             /// <summary>
             /// Previous states for keyboard key-based detection
@@ -1041,11 +1043,13 @@ namespace FSFO_V6.Classes
 
                     // Ensure previous‑state dictionaries have entries
                     if (!prevPttState.ContainsKey(joyGuid)) prevPttState[joyGuid] = false;
-                    // Seeding all four entries lets the code below index the dictionaries without
+                    // Seeding every entry lets the code below index the dictionaries without
                     // a missing-key exception.
                     if (!prevMuteState.ContainsKey(joyGuid)) prevMuteState[joyGuid] = false;
                     if (!prevPauseState.ContainsKey(joyGuid)) prevPauseState[joyGuid] = false;
                     if (!prevBypassState.ContainsKey(joyGuid)) prevBypassState[joyGuid] = false;
+                    if (!prevMinState.ContainsKey(joyGuid)) prevMinState[joyGuid] = false;
+                    if (!prevActionState.ContainsKey(joyGuid)) prevActionState[joyGuid] = false;
 
                     // Poll hardware buffer and get an instant snapshot
                     joystick.Poll();
@@ -1146,7 +1150,7 @@ namespace FSFO_V6.Classes
                             // MIN (minimizes / restores FSFO window)
                             else if (mappedButton == mapping.MinBtn)
                             {
-                                if (isPressed && !prevBypassState[joyGuid])
+                                if (isPressed && !prevMinState[joyGuid])
                                 {
                                     // The window toggle has to run on the UI thread. It is called
                                     // directly when polling already runs there and is queued with
@@ -1158,19 +1162,19 @@ namespace FSFO_V6.Classes
                                     else
                                         dispatcher?.BeginInvoke(new Action(MainWindow.ToggleMainWindowMinimize));
                                 }
-                                prevBypassState[joyGuid] = isPressed;
+                                prevMinState[joyGuid] = isPressed;
                             }
                             // ACTION (FSFO action → start of Action list)
                             else if (mappedButton == mapping.ActionBtn)
                             {
-                                if (isPressed && !prevBypassState[joyGuid])
+                                if (isPressed && !prevActionState[joyGuid])
                                 {
                                     // StartAction runs on the polling thread and applies its own
                                     // guards, so a press while a flow is running does nothing
                                     // there.
                                     Controllers.StartAction();
                                 }
-                                prevBypassState[joyGuid] = isPressed;
+                                prevActionState[joyGuid] = isPressed;
                             }
                         }
                     }

@@ -96,13 +96,12 @@ namespace FSFO_V6.Classes
             public static async  Task Ground()
             {
 
-                // The block runs when timeOfDay is not 1, or when precipState is not 2 and the
-                // departure flag is unset. The flag only appears in the second part, so while
-                // timeOfDay differs from 1 the ON command is sent on every call.
-                if (MainWindow.timeOfDay.Value != 1 || (MainWindow.precipState.Value != 2 && !FlightData.Flags.isTurnOffLightsTurnedOnDep))
+                // The block runs once, while the departure flag is unset, when timeOfDay is not 1
+                // or precipState is not 2.
+                if ((MainWindow.timeOfDay.Value != 1 || MainWindow.precipState.Value != 2) && !FlightData.Flags.isTurnOffLightsTurnedOnDep)
                 {
                     // The flag is set before dispatching, so a command that throws is not retried
-                    // through the precipitation branch on later calls.
+                    // on later calls.
                     FlightData.Flags.isTurnOffLightsTurnedOnDep = true;
                     // Only the nine profiles listed here get a turnoff command. Profiles such as
                     // "DEFAULT" or "FBWA320" fall through with no action, although they are
@@ -322,11 +321,11 @@ namespace FSFO_V6.Classes
                                 await Aircraft.MSFS_ATR.FlowAndChecklistActions("LANDING_LIGHTS", "ON");
                                 break;
                             case "JF146":
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("STROBE_LIGHTS", "ON");
+                                await Aircraft.JF_146.FlowAndChecklistActions("STROBE_LIGHTS", "ON", 1);
                                 Thread.Sleep(500);
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("WING_LIGHTS", "ON");
+                                await Aircraft.JF_146.FlowAndChecklistActions("WING_LIGHTS", "ON", 1);
                                 Thread.Sleep(500);
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("LANDING_LIGHTS", "ON");
+                                await Aircraft.JF_146.FlowAndChecklistActions("LANDING_LIGHTS", "ON", 1);
                                 break; ;
                         }
                     } 
@@ -453,11 +452,11 @@ namespace FSFO_V6.Classes
                                 await Aircraft.MSFS_ATR.FlowAndChecklistActions("LANDING_LIGHTS", "OFF");
                                 break;
                             case "JF146":
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("STROBE_LIGHTS", "OFF");
+                                await Aircraft.JF_146.FlowAndChecklistActions("STROBE_LIGHTS", "OFF", 1);
                                 Thread.Sleep(500);
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("WING_LIGHTS", "OFF");
+                                await Aircraft.JF_146.FlowAndChecklistActions("WING_LIGHTS", "OFF", 1);
                                 Thread.Sleep(500);
-                                await Aircraft.MSFS_ATR.FlowAndChecklistActions("LANDING_LIGHTS", "TAXI");
+                                await Aircraft.JF_146.FlowAndChecklistActions("LANDING_LIGHTS", "TAXI", 1);
                                 break;
                         }
                     }

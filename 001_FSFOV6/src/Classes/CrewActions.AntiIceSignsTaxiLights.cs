@@ -55,7 +55,7 @@ namespace FSFO_V6.Classes
                             case "INIA350":
                                 FsuipcMgt.SetLvar("INI_WING_ANTI_ICE1_STATE", 0);
                                 FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE1_STATE", 0);
-                                FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE1_STATE", 0);
+                                FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE2_STATE", 0);
                                 break;
                             case "INIA310":
                                 FsuipcMgt.SetLvar("A310_WING_ANTI_ICE", 0);
@@ -183,9 +183,9 @@ namespace FSFO_V6.Classes
                         switch (FlightData.CurrentInfo.acftProfileLoaded)
                         {
                             case "DEFAULT":
-                                // DEFAULT sends a different control number from the off path,
-                                // again without reading the current state first.
-                                FSUIPC.FSUIPCConnection.SendControlToFS(65792, 1);
+                                // DEFAULT sends the anti-ice on control, again without reading
+                                // the current state first.
+                                FSUIPC.FSUIPCConnection.SendControlToFS(FSUIPC.FsControl.ANTI_ICE_ON, 1);
                                 break;
 
                             case "FENA320":
@@ -197,7 +197,7 @@ namespace FSFO_V6.Classes
                             case "INIA350":
                                 FsuipcMgt.SetLvar("INI_WING_ANTI_ICE1_STATE", 1);
                                 FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE1_STATE", 1);
-                                FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE1_STATE", 1);
+                                FsuipcMgt.SetLvar("INI_ENG_ANTI_ICE2_STATE", 1);
                                 break;
 
                             case "INIA310":
@@ -354,11 +354,14 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "INIA300":
-                            case "INIA330":
                             case "INIA350":
-                                // For these three profiles, position 2 means off and 0 means on,
+                                // For these two profiles, position 2 means off and 0 means on,
                                 // the reverse of most other profiles in this method.
                                 FsuipcMgt.SetLvar("INI_SEATBELTS_SWITCH", 2, 0);
+                                break;
+
+                            case "INIA330":
+                                FsuipcMgt.SetLvar("INI_SEATBELTS_SWITCH", 0, 0);
                                 break;
 
                             case "INIA310":
@@ -439,11 +442,14 @@ namespace FSFO_V6.Classes
                                     FSUIPC.FSUIPCConnection.SendControlToFS(66719, 1);
                                 break;
 
-                            case "INIA330":
                             case "INIA300":
                             case "INIA350":
-                                // Writing 0 is the on position for these three profiles.
+                                // Writing 0 is the on position for these two profiles.
                                 FsuipcMgt.SetLvar("INI_SEATBELTS_SWITCH", 0, 0);
+                                break;
+
+                            case "INIA330":
+                                FsuipcMgt.SetLvar("INI_SEATBELTS_SWITCH", 1, 0);
                                 break;
 
                             case "INIA310":
@@ -541,13 +547,13 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "INIA310":
-                                // INIA310 and INIA300 write 1 for off and 0 for on and pass 1 as
+                                // INIA310 and INIA300 write 2 for off and 1 for on and pass 1 as
                                 // the third argument, while most other profiles pass 0.
-                                FsuipcMgt.SetLvar("A310_TAXI_LIGHTS_SWITCH", 1, 1);
+                                FsuipcMgt.SetLvar("A310_TAXI_LIGHTS_SWITCH", 2, 1);
                                 break;
 
                             case "INIA300":
-                                FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 1, 1);
+                                FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 2, 1);
                                 break;
 
                             case "INIA330":
@@ -558,19 +564,21 @@ namespace FSFO_V6.Classes
 
                             case "FBWA380":
                                 // Taxi lighting for this profile is driven through
-                                // LIGHTING_LANDING_1, read live from the simulator; each condition
-                                // performs its own read. A reading of 2 or 1 leads to writing 0
-                                // and sending control 66059, and a reading of 0 sends nothing, so
-                                // a repeated off request is harmless.
-                                if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 2)
+                                // LIGHTING_LANDING_1 (2 OFF, 1 TAXI, 0 TO), read live from the
+                                // simulator; each condition performs its own read. From 0 the code
+                                // writes 2 and sends 66060 and then 67167, from 1 it writes 2 and
+                                // sends only 67167, and a reading of 2 sends nothing, so a repeated
+                                // off request is harmless.
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 0)
                                 {
-                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 0, 0);
-                                    FSUIPC.FSUIPCConnection.SendControlToFS(66059, 1);
+                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(66060, 1);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(67167, 1);
                                 }
                                 else if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 1)
                                 {
-                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 0, 0);
-                                    FSUIPC.FSUIPCConnection.SendControlToFS(66059, 1);
+                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(67167, 1);
                                 }
                                 break;
 
@@ -637,11 +645,11 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "INIA310":
-                                FsuipcMgt.SetLvar("A310_TAXI_LIGHTS_SWITCH", 0, 1);
+                                FsuipcMgt.SetLvar("A310_TAXI_LIGHTS_SWITCH", 1, 1);
                                 break;
 
                             case "INIA300":
-                                FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 0, 1);
+                                FsuipcMgt.SetLvar("INI_TAXI_LIGHTS_SWITCH", 1, 1);
                                 break;
 
                             case "INIA330":
@@ -649,20 +657,18 @@ namespace FSFO_V6.Classes
                                 break;
 
                             case "FBWA380":
-                                // The action depends on the live reading. At 0 the code writes 2
-                                // and sends 66060 and then 67167. At 1 it writes 2 and sends only
-                                // 67167. At 2 it sends nothing. For example, lights reading 1 cost
-                                // one control.
-                                if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 0)
+                                // The action depends on the live reading. At 2 the code writes 1
+                                // and sends 67166. At 0 it writes 1 and sends 66060. At 1 it sends
+                                // nothing.
+                                if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 2)
                                 {
-                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
-                                    FSUIPC.FSUIPCConnection.SendControlToFS(66060, 1);
-                                    FSUIPC.FSUIPCConnection.SendControlToFS(67167, 1);
+                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 1, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(67166, 1);
                                 }
-                                else if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 1)
+                                else if (FSUIPC.FSUIPCConnection.ReadLVar("LIGHTING_LANDING_1") == 0)
                                 {
-                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 2, 0);
-                                    FSUIPC.FSUIPCConnection.SendControlToFS(67167, 1);
+                                    FsuipcMgt.SetLvar("LIGHTING_LANDING_1", 1, 0);
+                                    FSUIPC.FSUIPCConnection.SendControlToFS(66060, 1);
                                 }
                                 break;
 

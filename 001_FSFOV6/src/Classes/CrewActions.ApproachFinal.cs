@@ -1057,9 +1057,9 @@ namespace FSFO_V6.Classes {
                         
                         #region FSLabs B777
                         case "PMDG777":
-                            if ((FSUIPCConnection.ReadLVar("switch_2281_a")) == 0)
+                            if ((FSUIPCConnection.ReadLVar("switch_2031_a")) > 0)
                             {
-                                    PMDG.ToggleSwitch("switch_2281_a", 0, 22801, 0);  //Autopilot engage switch...On/Off
+                                    PMDG.SinglePushSwitch(20301);  //Autopilot engage switch...On/Off
                             }
                             break;
                         #endregion

@@ -351,8 +351,8 @@ namespace FSFO_V6.Classes
                         };
                         double hdgRaw;
                         // The heading is rounded to the nearest degree, e.g. 273.6 gives "274".
-                        // The parse uses the current culture.
-                        if (double.TryParse(fields[5], out hdgRaw))
+                        // The parse uses the invariant culture that runways.csv is written in.
+                        if (double.TryParse(fields[5], NumberStyles.Any, CultureInfo.InvariantCulture, out hdgRaw))
                         {
                             // Convert the raw heading to an int (rounded) and store as string.
                             data.Heading = ((int)(System.Math.Round(hdgRaw))).ToString();
@@ -1318,8 +1318,9 @@ namespace FSFO_V6.Classes
                             for (int i = 0; i < parts.Length; i++)
                             {
                                 // Takes the first token with a slash that is at most seven
-                                // characters long, e.g. "18/12" or "M05/M08".
-                                if (parts[i].Contains("/") && parts[i].Length <= 7)
+                                // characters long and is not a visibility in statute miles
+                                // ("1/2SM"), e.g. "18/12" or "M05/M08".
+                                if (parts[i].Contains("/") && parts[i].Length <= 7 && !parts[i].EndsWith("SM"))
                                 {
                                     // e.g. "18/12" or "M05/M08"
                                     tempToken = parts[i];
@@ -1938,7 +1939,7 @@ namespace FSFO_V6.Classes
                 int magHeading = 0;
                 // Here the heading is truncated, not rounded: 273.6 shows as 273, while
                 // GetRunwayData stores 274. A value that does not parse shows as 0.
-                if (double.TryParse(rawMag, out double parsed))
+                if (double.TryParse(rawMag, NumberStyles.Any, CultureInfo.InvariantCulture, out double parsed))
                     magHeading = (int)System.Math.Truncate(parsed);
 
                 string lengthFt = row[6].Trim();
@@ -1956,7 +1957,7 @@ namespace FSFO_V6.Classes
                 sb.AppendLine($"  - Altitude: {altitude} ft");
 
                 // ILS Frequency if nonzero
-                if (double.TryParse(ilsFreq, out double ilsVal) && ilsVal > 0)
+                if (double.TryParse(ilsFreq, NumberStyles.Any, CultureInfo.InvariantCulture, out double ilsVal) && ilsVal > 0)
                 {
                     // Only a positive numeric frequency is shown; "0" or a non-numeric value
                     // prints "N/A".

@@ -427,17 +427,17 @@ namespace FSFO_V6.Classes
                     {
                         if (!isEngStarted)
                         {
+                            isEngStarted = true;
                             Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nAll Engines Stabilized", Brushes.PaleGreen);
                             await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.CoPilot, "All Engines Stabilized");
-                            isEngStarted = true;
                             _EngStableDelay = 0;
                         }
                     }
                     else if ((_EngStableDelay / 10 > 45) && (!isEngStarted))
                     {
+                        isEngStarted = true;
                         Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nAll Engines Stabilized", Brushes.PaleGreen);
                         await SoundPlayer.PlaySoundHelper(@"FO\All_Engines_Stabilized.wav", (int)SoundPriority.CoPilot, "All Engines Stabilized");
-                        isEngStarted = true;
                         _EngStableDelay = 0;
                     }
                 }
