@@ -298,7 +298,7 @@ namespace FSFO_V6.Aircraft
                             if (flowChk == 2 && MainWindow.apuActiveFlag.Value == 0) { CheckListAndFlows._isCheckListItemSet = true; break; }
                             // The stop write is repeated twice in the loop and only while
                             // apuActiveFlag is positive, so an APU already off is left alone.
-                            if (flowChk == 1 && MainWindow.apuActiveFlag.Value > 0) { for (int i = 0; i < 2; i++) { FsuipcMgt.SetLvar("ASCRJ_APU_STARTSTOP", 0, 1); if (FSUIPCConnection.ReadLVar("APU_DOOR_POS") > 0) { FsuipcMgt.SetLvar("ASCRJ_APU_PWRFUEL", 1); } } }
+                            if (flowChk == 1 && MainWindow.apuActiveFlag.Value > 0) { for (int i = 0; i < 2; i++) { FsuipcMgt.SetLvar("ASCRJ_APU_STARTSTOP", 0, 1); if (FSUIPCConnection.ReadLVar("APU_DOOR_POS") > 0) { FsuipcMgt.SetLvar("ASCRJ_APU_PWRFUEL", 0); } } }
                             break;
                     }
                     break;

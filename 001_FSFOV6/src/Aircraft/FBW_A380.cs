@@ -715,36 +715,36 @@ namespace FSFO_V6.Aircraft
                     break;
                 #endregion
                 #region SEATBELT_SIGNS
-                // Reads and writes XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position with 2 for OFF, 1
-                // for AUTO and 0 for ON, the same variable and mapping SMOKING_SIGNS uses, so both
-                // items end up setting one switch.
+                // Reads and writes XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position with 2 for OFF, 1
+                // for AUTO and 0 for ON, the variable the crew's seatbelt call and the sign status
+                // use, with the same mapping as SMOKING_SIGNS.
                 case "SEATBELT_SIGNS":
                     switch (value)
                     {
                         case "OFF":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position") == 2)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position") == 2)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1)
                             {
-                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position", 2, 1);
+                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position", 2, 1);
                             }
                             break;
                         case "ON":
                             // For ON and AUTO the flow writes only while MainWindow.seatBeltSign
                             // reads 0. OFF has no such guard.
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position") == 0)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position") == 0)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.seatBeltSign.Value == 0)
                             {
-                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position", 0, 1);
+                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position", 0, 1);
                             }
                             break;
                         case "AUTO":
-                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position") == 1)
+                            if (flowChk == 2 && FSUIPCConnection.ReadLVar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position") == 1)
                                 CheckListAndFlows._isCheckListItemSet = true;
                             else if (flowChk == 1 && MainWindow.seatBeltSign.Value == 0)
                             {
-                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_NOSMOKING_Position", 1, 1);
+                                FsuipcMgt.SetLvar("XMLVAR_SWITCH_OVHD_INTLT_SEATBELT_Position", 1, 1);
                             }
                             break;
                     }
@@ -752,8 +752,8 @@ namespace FSFO_V6.Aircraft
                     break;
                 #endregion
                 #region SMOKING_SIGNS
-                // Same position variable and 0/1/2 mapping as SEATBELT_SIGNS, but none of the flow
-                // writes is guarded by MainWindow.seatBeltSign.
+                // Same 0/1/2 mapping as SEATBELT_SIGNS, but none of the flow writes is guarded by
+                // MainWindow.seatBeltSign.
                 case "SMOKING_SIGNS":
                     switch (value)
                     {

@@ -2166,9 +2166,10 @@ namespace FSFO_V6.Aircraft
                             {
                                 CheckListAndFlows._isCheckListItemSet = true;
                             }
-                            else if (flowChk == 1)
+                            else if (flowChk == 1 && FSUIPCConnection.ReadLVar("INI_ap1_on") == 0)
                             {
-                                // ON presses the AP1 button without first reading its state.
+                                // ON presses the AP1 button only while AP1 reads 0, as AP1_ON
+                                // does, because a press toggles it.
                                 FsuipcMgt.SetLvarNoValueTest("INI_AP1_BUTTON", 1, 1);
                             }
                             break;

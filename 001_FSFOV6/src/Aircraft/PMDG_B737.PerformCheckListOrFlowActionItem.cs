@@ -1704,8 +1704,8 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                PMDG.ToggleSwitch("switch_378_73X", 100, 37801, 1000);
-                                PMDG.ToggleSwitch("switch_407_73X", 100, 40701, 1000);
+                                PMDG.ToggleSwitch("switch_378_73X", 0, 37801, 1000);
+                                PMDG.ToggleSwitch("switch_407_73X", 0, 40701, 1000);
                             }
                             return;
                         case "ON":
@@ -1716,8 +1716,8 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                PMDG.ToggleSwitch("switch_378_73X", 0, 37801, 1000);
-                                PMDG.ToggleSwitch("switch_407_73X", 0, 40701, 1000);
+                                PMDG.ToggleSwitch("switch_378_73X", 100, 37801, 1000);
+                                PMDG.ToggleSwitch("switch_407_73X", 100, 40701, 1000);
                             }
                             return;
                     }
@@ -1736,7 +1736,7 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                PMDG.ToggleSwitch("switch_380_73X", 100, 38001, 1000);
+                                PMDG.ToggleSwitch("switch_380_73X", 0, 38001, 1000);
                             }
                             return;
                         case "ARMED":
@@ -1747,7 +1747,7 @@ namespace FSFO_V6.Aircraft
                             }
                             if (flowChk == 1)
                             {
-                                PMDG.ToggleSwitch("switch_380_73X", 0, 38001, 1000);
+                                PMDG.ToggleSwitch("switch_380_73X", 100, 38001, 1000);
                             }
                             return;
                     }

@@ -36,6 +36,13 @@ namespace FSFO_V6.Classes
     {
         #region ***VARIABLES***
         /// <summary>
+        /// user32's virtual-key to scan-code map. Type 4 keeps the 0xE0 prefix of an extended key
+        /// in the high byte.
+        /// </summary>
+        [DllImport("user32.dll")]
+        private static extern uint MapVirtualKey(uint uCode, uint uMapType);
+
+        /// <summary>
         /// The active joystick device detected on initialization.
         /// </summary>
         public static Joystick joystick;
@@ -591,9 +598,14 @@ namespace FSFO_V6.Classes
             var completedTask = await Task.WhenAny(tcs.Task, WaitForCancellation(token));
             if (completedTask == tcs.Task)
             {
-                // The stored text is the WPF key name from the event, for example Space for the
-                // space bar.
-                var newKey = tcs.Task.Result.Key.ToString();
+                // PollInputs parses the stored text as a DirectInput key, whose names differ from
+                // WPF's for keys such as LeftCtrl or OemComma. The WPF key is therefore turned
+                // into its scan code (an extended key has 0x80 added in DirectInput) and stored
+                // under the DirectInput name, for example LeftControl or Comma. Alt arrives as
+                // System, with the real key in SystemKey.
+                var keyArgs = tcs.Task.Result;
+                uint scanCode = MapVirtualKey((uint)KeyInterop.VirtualKeyFromKey(keyArgs.Key == System.Windows.Input.Key.System ? keyArgs.SystemKey : keyArgs.Key), 4);
+                var newKey = ((Key)((scanCode & 0xFF) | ((scanCode & 0xFF00) != 0 ? 0x80u : 0))).ToString();
                 txtControllerInput.Text = newKey;
                 string action = comboAction.Text;
                 // The action is checked only after a key arrives. An unknown action shows a
@@ -997,6 +1009,7 @@ namespace FSFO_V6.Classes
             private static bool prevKeyBypass = false;
             private static bool prevKeyPause = false;
             private static bool prevKeyAction = false;
+            private static bool prevKeyMin = false;
 
             /// <summary>
             /// Monitors joystick/gamepad button  and keyboard key  states to respond to PTT, Mute, Bypass, Pause, Min and Action events.
@@ -1254,6 +1267,22 @@ namespace FSFO_V6.Classes
                         }
 
                         prevKeyBypass = isPressed;
+                    }
+                    // Min key
+                    if (Enum.TryParse(MinBtnKey, out Key minKey))
+                    {
+                        bool isPressed = state.IsPressed(minKey);
+                        // As with the joystick button, the window toggles once per press on the UI
+                        // thread.
+                        if (isPressed && !prevKeyMin)
+                        {
+                            var dispatcher = Application.Current?.Dispatcher;
+                            if (dispatcher?.CheckAccess() == true)
+                                MainWindow.ToggleMainWindowMinimize();
+                            else
+                                dispatcher?.BeginInvoke(new Action(MainWindow.ToggleMainWindowMinimize));
+                        }
+                        prevKeyMin = isPressed;
                     }
                     // Action key
                     if (Enum.TryParse(ActionBtnKey, out Key actionKey))

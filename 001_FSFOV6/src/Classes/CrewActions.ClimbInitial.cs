@@ -914,7 +914,7 @@ namespace FSFO_V6.Classes
                                 {
                                     FlightData.Flags.isFlapSet1Climb = true;
                                     await SoundPlayer.PlaySoundHelper(@"Capt\Flaps_8.wav", 1, "Flaps 8");
-                                    Controls_Actions.PMDG.SinglePushSwitch(507301, 0);
+                                    FsuipcMgt.SetLvar("ASCRJ_FLAPS_SET", 2, 0);
                                 }
                                 if (speed > (v2Speed + 45) && flapPos > 0 && !FlightData.Flags.isFlapSetAllClimb)
                                 {

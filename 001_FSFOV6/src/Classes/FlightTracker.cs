@@ -173,9 +173,10 @@ namespace FSFO_V6.Classes
             // past top of descent shows 0.
             todDistance = (int)Math.Max(0, Math.Round(distanceNm));
 
-            // Top of descent is flagged only when the rounded distance is 1 to 4 nm; a value of
-            // exactly 0 leaves the flag unset, so the method keeps running on later calls.
-            if (todDistance <= 4 && todDistance > 0)
+            // Top of descent is flagged when the rounded distance is 0 to 4 nm, so a position
+            // already past it flags it too. A NaN arvDistance (no arrival coordinates) leaves the
+            // flag unset.
+            if (todDistance <= 4 && !double.IsNaN(distanceNm))
             {
                 Flags.isTopDescentReachedCruise = true;
                 todDistance = 0;

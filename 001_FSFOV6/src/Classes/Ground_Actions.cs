@@ -422,7 +422,8 @@ namespace FSFO_V6.Classes
                     // carry over if the engines stop and restart before stabilization.
                     _EngStableDelay++;
                     // For aircraft with more than two engines, the first branch waits for 760
-                    // counted calls (76 > 75). The else branch below fires at 460 (46 > 45).
+                    // counted calls (76 > 75). The else branch below, for two engines or fewer,
+                    // fires at 460 (46 > 45).
                     if ((MainWindow.totalAcftEngines.Value > 2) && (_EngStableDelay / 10 > 75))
                     {
                         if (!isEngStarted)
@@ -433,7 +434,7 @@ namespace FSFO_V6.Classes
                             _EngStableDelay = 0;
                         }
                     }
-                    else if ((_EngStableDelay / 10 > 45) && (!isEngStarted))
+                    else if ((MainWindow.totalAcftEngines.Value <= 2) && (_EngStableDelay / 10 > 45) && (!isEngStarted))
                     {
                         isEngStarted = true;
                         Controls.Page_CheckLstFlows.SetFormattedLineInRichTextBox(Controls.Page_CheckLstFlows.CurrentInstance.rtbAlerts, "\nAll Engines Stabilized", Brushes.PaleGreen);

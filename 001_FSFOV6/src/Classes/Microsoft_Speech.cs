@@ -72,8 +72,9 @@ namespace FSFO_V6.Classes
         /// <summary>
         /// Creates the engine for the first installed English recogniser, binds it to the default
         /// audio device, loads one combined grammar and subscribes the recognised handler. Any
-        /// failure is logged and shown in a message box, and recognizer keeps whatever state it had
-        /// reached. Each call builds a new engine and subscribes the handler to that new engine.
+        /// failure is logged and shown in a message box, and recognizer is cleared, so the next
+        /// StartListening initialises again. Each call builds a new engine and subscribes the
+        /// handler to that new engine.
         /// </summary>
         public static void Initialize()
         {
@@ -411,6 +412,7 @@ namespace FSFO_V6.Classes
             catch (Exception ex)
             {
                 Logs.CurrentFsfoLog.SPEECH += $"Error initializing speech recognizer: {ex}{Environment.NewLine}";
+                recognizer = null;
                 MessageBox.Show("Error initializing speech recognizer: " + ex.Message,
                                 "FSFO Speech", MessageBoxButton.OK, MessageBoxImage.Error);
             }

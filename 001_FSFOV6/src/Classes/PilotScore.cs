@@ -469,14 +469,16 @@ namespace FSFO_V6.Classes
                             }
                             // These strobe and landing light entries go to the general log, while
                             // the matching checks in FINAL log to the final block; both share the
-                            // same flags, so only the first one found is ever scored.
+                            // same flags, so only the first one found is ever scored. Landing
+                            // lights are wanted on only up to 18500 feet, above which they must be
+                            // off.
                             if (!Criteria.isStrobeLightsMisconfigured && !StrobeLight)
                             {
                                 Criteria.isStrobeLightsMisconfigured = true;
                                 Log.updateLog("Strobe Lights not on: " + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + " AGL", "MISC");
                                 Criteria.PilotScore -= 2;
                             }
-                            if (!Criteria.isLandingLightsMisconfigured && !LandingLight)
+                            if (!Criteria.isLandingLightsMisconfigured && !LandingLight && FsuipcMgt.CalculatedData.radarAltimeter <= 18500)
                             {
                                 Criteria.isLandingLightsMisconfigured = true;
                                 Log.updateLog("Landing Lights not on: " + FsuipcMgt.CalculatedData.radarAltimeter.ToString("F0") + " AGL", "MISC");

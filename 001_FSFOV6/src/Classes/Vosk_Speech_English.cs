@@ -462,6 +462,16 @@ namespace FSFO_V6.Classes
                         CrewActions.Power.ClimbPower();
                         break;
 
+                    // -------- VALUE PROMPTS ---------
+                    // A bare value command opens the pending setting, so the next utterance is
+                    // read as its value. These return, so this phrase does not take it up itself.
+                    case "set heading": _expectedCommand = "Heading"; _awaitingParam = true; return;
+                    case "set speed": _expectedCommand = "Airspeed"; _awaitingParam = true; return;
+                    case "set altitude": _expectedCommand = "Altitude"; _awaitingParam = true; return;
+                    case "set flight level": _expectedCommand = "FlightLevel"; _awaitingParam = true; return;
+                    case "set comm 1": if (!isRadioCmdsDisabled) { _expectedCommand = "Comm1"; _awaitingParam = true; } return;
+                    case "squawk": if (!isRadioCmdsDisabled) { _expectedCommand = "squawk"; _awaitingParam = true; } return;
+
 
                     // -------- BARO ---------
                     case "standard pressure":

@@ -579,7 +579,7 @@ namespace FSFO_V6.Controls
                 // When the folder exists its files become the saved profile list and the file
                 // named like the base profile is selected, which loads it into the phase buffers
                 // through cbSavedProfiles_SelectionChanged; that name also becomes the default
-                // save name.
+                // save name. Without such a file nothing is selected and the save name is empty.
                 if (Directory.Exists(baseFolder))
                 {
                     var files = Directory.GetFiles(baseFolder);
@@ -596,7 +596,7 @@ namespace FSFO_V6.Controls
                     }
                     //default values
                     cbSavedProfiles.SelectedItem = basepath;
-                    txtFileName.Text = cbSavedProfiles.SelectedItem.ToString();
+                    txtFileName.Text = cbSavedProfiles.SelectedItem?.ToString();
                 }
                 // The profile's own options are appended to the common ones, so a system defined
                 // in both sources appears twice in the grid.
