@@ -1012,6 +1012,20 @@ namespace FSFO_V6.Classes
             private static bool prevKeyMin = false;
 
             /// <summary>
+            /// The window toggle has to run on the UI thread. It is called directly when polling
+            /// already runs there and is queued with BeginInvoke otherwise. Without a current
+            /// Application nothing happens.
+            /// </summary>
+            private static void ToggleMainWindowOnUiThread()
+            {
+                var dispatcher = Application.Current?.Dispatcher;
+                if (dispatcher?.CheckAccess() == true)
+                    MainWindow.ToggleMainWindowMinimize();
+                else
+                    dispatcher?.BeginInvoke(new Action(MainWindow.ToggleMainWindowMinimize));
+            }
+
+            /// <summary>
             /// Monitors joystick/gamepad button  and keyboard key  states to respond to PTT, Mute, Bypass, Pause, Min and Action events.
             /// </summary>
             /// <param name="activeJoysticks"></param>
@@ -1165,15 +1179,7 @@ namespace FSFO_V6.Classes
                             {
                                 if (isPressed && !prevMinState[joyGuid])
                                 {
-                                    // The window toggle has to run on the UI thread. It is called
-                                    // directly when polling already runs there and is queued with
-                                    // BeginInvoke otherwise. Without a current Application nothing
-                                    // happens.
-                                    var dispatcher = Application.Current?.Dispatcher;
-                                    if (dispatcher?.CheckAccess() == true)
-                                        MainWindow.ToggleMainWindowMinimize();
-                                    else
-                                        dispatcher?.BeginInvoke(new Action(MainWindow.ToggleMainWindowMinimize));
+                                    ToggleMainWindowOnUiThread();
                                 }
                                 prevMinState[joyGuid] = isPressed;
                             }
@@ -1272,15 +1278,10 @@ namespace FSFO_V6.Classes
                     if (Enum.TryParse(MinBtnKey, out Key minKey))
                     {
                         bool isPressed = state.IsPressed(minKey);
-                        // As with the joystick button, the window toggles once per press on the UI
-                        // thread.
+                        // As with the joystick button, the window toggles once per press.
                         if (isPressed && !prevKeyMin)
                         {
-                            var dispatcher = Application.Current?.Dispatcher;
-                            if (dispatcher?.CheckAccess() == true)
-                                MainWindow.ToggleMainWindowMinimize();
-                            else
-                                dispatcher?.BeginInvoke(new Action(MainWindow.ToggleMainWindowMinimize));
+                            ToggleMainWindowOnUiThread();
                         }
                         prevKeyMin = isPressed;
                     }
